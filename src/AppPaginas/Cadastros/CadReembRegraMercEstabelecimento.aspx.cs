@@ -1,0 +1,223 @@
+using System;
+using System.Data.SqlClient;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using JALLENIX.Core.Utils;
+using OnConect.Repositorio.Factory;
+using OnConect.Dominio;
+using System.Xml.XPath;
+using System.Xml.Xsl;
+using JALLENIX.Onco.AppBaseInfo;
+using JALLENIX.Onco.AppControles;
+using SAMWeb.Security;
+using SAMWeb;
+using OnCore.Cache;
+using JALLENIX.Onco.AppDados;
+
+namespace JALLENIX.Onco.AppPaginas.Cadastros
+{
+    public partial class CadReembRegraMercEstabelecimento : OncoBase
+    {
+        #region Variaveis
+        IControleDevolucaoRepositorio controleDevolucaoRepositorio;
+        IReembolsoRegraMercado reembolsoRegraMercado;
+        UsuarioKraft userAtivo;
+        #endregion
+        #region Métodos
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            // Static factory settings are reassigned per request before the repositories are
+            // fetched.
+            RepositorioFactory.ProviderName = System.Configuration.
+                   ConfigurationManager.ConnectionStrings["defaultConnection"].ProviderName;
+
+            RepositorioFactory.ConnectionString = System.Configuration.
+                   ConfigurationManager.ConnectionStrings["defaultConnection"].ConnectionString;
+
+            RepositorioFactory.TipoRepositorio = (TipoRepositorio)Convert.ToInt32(System.Configuration.
+                  ConfigurationManager.AppSettings["TipoRepositorio"]);
+
+            controleDevolucaoRepositorio = RepositorioFactory.GetControleDevolucaoRepositorio();
+            reembolsoRegraMercado = RepositorioFactory.GetReembolsoRegraMercadoRepositorio();
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                CarregaDrop(drpMercadoRegraFiltro, reembolsoRegraMercado.Listar(), "nomeMercado", "id");
+            }
+        }
+        #region REGION DE CONTROLE DO PAINEL...
+        protected void imbGridCloseFollow_Click(object sender, ImageClickEventArgs e)
+        {
+            ShowHidePanelPop(false);
+        }
+        private void ShowHidePanelPop(bool flag)
+        {
+            pnlPopModelo.Visible = flag;
+        }
+        #endregion
+        #endregion
+
+        protected void imbFiltros_Click(object sender, ImageClickEventArgs e)
+        {
+            ShowHideMenu(imbFiltros, pnlFiltros);
+        }
+
+        protected void btnEdit_Click(object sender, EventArgs e)
+        {
+            ReembolsoRegraMercado produto = new ReembolsoRegraMercado();
+            int marcado = 0;
+
+            // An empty value means no rule chosen; the edit panel opens only for an existing rule.
+            if (drpMercadoRegraFiltro.SelectedValue != "")
+            {
+                marcado = Convert.ToInt32(drpMercadoRegraFiltro.SelectedValue);
+                produto = reembolsoRegraMercado.Listar(marcado);
+                txtRegraMercado.Text = produto.nomeMercado;
+
+                // Right list holds establishments tied to the rule, left list those not tied to
+                // it.
+                BindLadoDireito(marcado);
+                BindLadoEsquerdo(marcado);
+                ShowHidePanelPop(true);
+            }
+        }
+        protected void btnAddNew_Click(object sender, EventArgs e)
+        {
+            ShowHidePanelPop(true);
+            txtRegraMercado.Text = "";
+            // A new rule has no links: 0 for the tied list and -1 for the untied one, leaving the
+            // meaning of those ids to the repository.
+            BindLadoDireito(0);
+            BindLadoEsquerdo(-1);
+            // An empty hidden field marks the save as an insert; ddlMercadoFiltro_Changed fills it
+            // with the chosen rule id for updates.
+            hfRegraMercado.Value = "";
+
+        }
+        protected void btnAssociar_Click(object sender, EventArgs e)
+        {
+            // Selected ids arrive pipe-joined, e.g. "12|40|" gives 12 and 40; empty parts are
+            // dropped.
+            string[] arrayModelIds = ucUsuarios.ValuesDireita.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+            ReembolsoRegraMercado produto = new ReembolsoRegraMercado();
+            int userId = 0;
+
+            if (hfRegraMercado.Value == "")
+            {
+                produto.nomeMercado = txtRegraMercado.Text;
+                int IdUserInserted = reembolsoRegraMercado.Incluir(produto);
+
+
+                // Links are written only when the insert returned a positive id.
+                if (IdUserInserted > 0)
+                {
+                    foreach (string s in arrayModelIds)
+                    {
+                        userId = Convert.ToInt32(s);
+                        reembolsoRegraMercado.IncluirRegraMercadoEstabelecimento(IdUserInserted, userId);
+                    }
+                }
+            }
+            else
+            {
+                int mercadoRegraId = Convert.ToInt32(hfRegraMercado.Value);
+                produto.nomeMercado = txtRegraMercado.Text;
+                produto.id = mercadoRegraId;
+
+                reembolsoRegraMercado.AlteraRegraMercado(produto);
+                // Editing replaces the links: all existing ones are removed, then the current
+                // right-hand list is inserted again.
+                reembolsoRegraMercado.DeletarRegraMercadoEstabelecimento(produto);
+
+                foreach (string s in arrayModelIds)
+                {
+                    userId = Convert.ToInt32(s);
+                    reembolsoRegraMercado.IncluirRegraMercadoEstabelecimento(mercadoRegraId, userId);
+                }
+            }
+
+            ShowHidePanelPop(false);
+            // The combo is reloaded so a new or renamed rule appears in it.
+            CarregaDrop(drpMercadoRegraFiltro, reembolsoRegraMercado.Listar(), "nomeMercado", "id");
+            CarregaGridView();
+        }
+
+        protected void ddlMercadoFiltro_Changed(object sender, EventArgs e)
+        {
+            hfRegraMercado.Value = drpMercadoRegraFiltro.SelectedValue;
+
+            if (drpMercadoRegraFiltro.SelectedValue != "")
+            {
+                btnEdit.Visible = true;
+            }
+            else
+            {
+                btnEdit.Visible = false;
+            }
+
+            CarregaGridView();
+        }
+
+        private void CarregaGridView()
+        {
+            List<Estabelecimento> estabelecimentos = new List<Estabelecimento>();
+            int marcado = 0;
+
+            // With no rule chosen, 0 is passed to the listing.
+            if (drpMercadoRegraFiltro.SelectedValue != "")
+            {
+                marcado = Convert.ToInt32(drpMercadoRegraFiltro.SelectedValue);
+            }
+
+            estabelecimentos = reembolsoRegraMercado.ListarEstabelecimento(marcado);
+
+            grdEstabelecimentosMercado.AutoGenerateColumns = false;
+            grdEstabelecimentosMercado.DataSource = estabelecimentos;
+            grdEstabelecimentosMercado.DataBind();
+        }
+
+        protected void grdEstabelecimentosMercado_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            // CarregaGridView binds again, so the page index is set before the rebind.
+            grdEstabelecimentosMercado.PageIndex = e.NewPageIndex;
+            CarregaGridView();
+            grdEstabelecimentosMercado.PageIndex = e.NewPageIndex;
+        }
+        private void BindLadoEsquerdo(int idMercado)
+        {
+            List<Estabelecimento> estabs = new List<Estabelecimento>();
+
+            ucUsuarios.LbEsquerda.DataValueField = "estabelecimentoId";
+            ucUsuarios.LbEsquerda.DataTextField = "estabelecimentoRazaoSocial";
+            ucUsuarios.LbEsquerda.DataSource = reembolsoRegraMercado.ListarEstabelecimentoNaoAssociado(idMercado);
+            ucUsuarios.LbEsquerda.DataBind();
+
+            ucUsuarios.RefreshValues();
+        }
+        private void BindLadoDireito(int idMercado)
+        {
+            List<Estabelecimento> estabs = new List<Estabelecimento>();
+
+            ucUsuarios.LbDireita.DataValueField = "estabelecimentoId";
+            ucUsuarios.LbDireita.DataTextField = "estabelecimentoRazaoSocial";
+            ucUsuarios.LbDireita.DataSource = reembolsoRegraMercado.ListarEstabelecimento(idMercado);
+            ucUsuarios.LbDireita.DataBind();
+
+            ucUsuarios.RefreshValues();
+        }
+        protected void btnDeletar_Click(object sender, EventArgs e)
+        {
+
+        }
+
+    }
+}

@@ -1,4 +1,5 @@
 using System;
+using System.Web.UI.WebControls;
 
 namespace JALLENIX.Onco.AppControles
 {
@@ -27,5 +28,46 @@ namespace JALLENIX.Onco.AppControles
         /// Retorna o parâmetro que foi repassado para o evento
         /// </summary>
         public Object[] RetrieveParameters { get; set; }
+    }
+
+    /// <summary>
+    /// A Yes/No question: Show puts the message on the page that this request returns and keeps
+    /// the command text; the answer posts back and raises OnSelection with that command text.
+    /// </summary>
+    public class CtlOptionOnco : OncoUserControlBase
+    {
+        public delegate void Selection(OptionBodyOnco e);
+
+        public event Selection OnSelection;
+
+        protected Panel pnlOption;
+        protected Label lblTitulo;
+        protected Label lblMensagem;
+        protected Button btnSim;
+        protected Button btnNao;
+
+        public void Show(string message, string command, string title)
+        {
+            lblTitulo.Text = title;
+            lblMensagem.Text = message;
+            ViewState["CommandText"] = command;
+            pnlOption.Visible = true;
+        }
+
+        protected void btnSim_Click(object sender, EventArgs e)
+        {
+            Responder(OptionBodyOnco.Option.Yes);
+        }
+
+        protected void btnNao_Click(object sender, EventArgs e)
+        {
+            Responder(OptionBodyOnco.Option.No);
+        }
+
+        private void Responder(OptionBodyOnco.Option decision)
+        {
+            if (OnSelection != null)
+                OnSelection(new OptionBodyOnco { Decision = decision, CommandText = (string)ViewState["CommandText"] });
+        }
     }
 }

@@ -93,7 +93,6 @@ namespace JALLENIX.Onco.AppPaginaErro
                         msg.AppendLine("Erro Interno: " + Server.HtmlEncode(Request.Cookies["ErroAplicacao"]["InnerException"]) + "<br>");
                         msg.AppendLine("Erro Ocorrido: " + Server.HtmlEncode(Request.Cookies["ErroAplicacao"]["MensagemErro"]) + "<br>");
                         Response.Cookies["ErroAplicacao"].Expires = DateTime.Now;
-                        Response.Cookies.Remove("ErroAplicacao");
                         return msg.ToString();
                     }
                     else

@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="JALLENIX.Onco.Global" %>

@@ -1,0 +1,20 @@
+using System;
+
+namespace OnConect.Dominio
+{
+    [Serializable]
+    public class UsuarioKraft
+    {
+        public string usuarioId { get; set; }
+        public string usuarioLogin { get; set; }
+        public string usuarioNome { get; set; }
+        public bool usuarioAtivo { get; set; }
+        public string usuarioTipoId { get; set; }
+        /// <summary>"M" or "F".</summary>
+        public string usuarioGenero { get; set; }
+        public string perfilAcessoNome { get; set; }
+        public string unidadeNegocioDescricao { get; set; }
+        /// <summary>Null until the first sign-in is recorded.</summary>
+        public DateTime? usuarioUltimoAcesso { get; set; }
+    }
+}

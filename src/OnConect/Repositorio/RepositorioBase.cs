@@ -1,0 +1,65 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using OnConect.Repositorio.Factory;
+
+namespace OnConect.Repositorio
+{
+    /// <summary>
+    /// ADO.NET access through the provider and connection string set on RepositorioFactory.
+    /// Values go in as parameters named @p0, @p1, ... in the order given.
+    /// </summary>
+    public abstract class RepositorioBase
+    {
+        private static DbCommand Comando(DbConnection conexao, string sql, object[] valores)
+        {
+            DbCommand comando = conexao.CreateCommand();
+            comando.CommandText = sql;
+            for (int i = 0; i < valores.Length; i++)
+            {
+                DbParameter parametro = comando.CreateParameter();
+                parametro.ParameterName = "@p" + i;
+                parametro.Value = valores[i] ?? DBNull.Value;
+                comando.Parameters.Add(parametro);
+            }
+            return comando;
+        }
+
+        private static DbConnection Conexao()
+        {
+            DbConnection conexao = DbProviderFactories.GetFactory(RepositorioFactory.ProviderName).CreateConnection();
+            conexao.ConnectionString = RepositorioFactory.ConnectionString;
+            conexao.Open();
+            return conexao;
+        }
+
+        protected static DataTable Consultar(string sql, params object[] valores)
+        {
+            using (DbConnection conexao = Conexao())
+            using (DbCommand comando = Comando(conexao, sql, valores))
+            using (DbDataReader leitor = comando.ExecuteReader())
+            {
+                DataTable tabela = new DataTable();
+                tabela.Load(leitor);
+                return tabela;
+            }
+        }
+
+        protected static int Executar(string sql, params object[] valores)
+        {
+            using (DbConnection conexao = Conexao())
+            using (DbCommand comando = Comando(conexao, sql, valores))
+                return comando.ExecuteNonQuery();
+        }
+
+        protected static string Texto(DataRow linha, string coluna)
+        {
+            return linha[coluna] == DBNull.Value ? null : linha[coluna].ToString();
+        }
+
+        protected static DateTime? Data(DataRow linha, string coluna)
+        {
+            return linha[coluna] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(linha[coluna]);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+
+namespace Onco.Tests
+{
+    /// <summary>
+    /// Uses the site as a browser does: keeps the session cookie, and posts a page back with its
+    /// hidden fields (view state, event validation), the fields given, and the button pressed or
+    /// the __EVENTTARGET and __EVENTARGUMENT that a link or grid command sends.
+    /// </summary>
+    public class Browser
+    {
+        private readonly Site site;
+        private readonly HttpClient client;
+        public CookieContainer Cookies { get; } = new CookieContainer();
+        public HttpResponseMessage Response { get; private set; }
+        public string Html { get; private set; }
+        public string Path { get; private set; }
+
+        public Browser(Site site)
+        {
+            this.site = site;
+            client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies });
+        }
+
+        public string Get(string path)
+        {
+            return Send(new HttpRequestMessage(HttpMethod.Get, site.Url + path));
+        }
+
+        /// <summary>Posts the current page back. Field names may be given by their ID's end ("txtLogin").</summary>
+        public string Post(IDictionary<string, string> fields = null, string button = null, string target = "", string argument = "")
+        {
+            Dictionary<string, string> form = Inputs("hidden").ToDictionary(i => i.Key, i => i.Value);
+            form["__EVENTTARGET"] = target == "" ? "" : Name(target);
+            form["__EVENTARGUMENT"] = argument;
+            foreach (KeyValuePair<string, string> field in fields ?? new Dictionary<string, string>())
+                form[Name(field.Key)] = field.Value;
+            if (button != null)
+                form[Name(button)] = Inputs("submit").FirstOrDefault(i => i.Key == Name(button)).Value ?? "";
+            return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = new FormUrlEncodedContent(form) });
+        }
+
+        /// <summary>The full name of the form field whose name ends with the given ID.</summary>
+        public string Name(string id)
+        {
+            return Regex.Matches(Html, "name=\"([^\"]*)\"|__doPostBack\\(&#39;([^&]*)&#39;").Cast<Match>().Select(m => m.Groups[1].Value + m.Groups[2].Value)
+                .FirstOrDefault(n => n == id || n.EndsWith("$" + id)) ?? id;
+        }
+
+        private IEnumerable<KeyValuePair<string, string>> Inputs(string type)
+        {
+            foreach (Match input in Regex.Matches(Html, "<input[^>]*type=\"" + type + "\"[^>]*>"))
+            {
+                Match name = Regex.Match(input.Value, "name=\"([^\"]*)\""), value = Regex.Match(input.Value, "value=\"([^\"]*)\"");
+                if (name.Success)
+                    yield return new KeyValuePair<string, string>(name.Groups[1].Value, WebUtility.HtmlDecode(value.Groups[1].Value));
+            }
+        }
+
+        private string Send(HttpRequestMessage request)
+        {
+            Response = client.SendAsync(request).Result;
+            Html = Response.Content.ReadAsStringAsync().Result;
+            Path = Response.RequestMessage.RequestUri.AbsolutePath;
+            return Html;
+        }
+
+        /// <summary>Signs in through Home's form.</summary>
+        public Browser SignIn(string login, string senha)
+        {
+            Get("/AppPaginas/Home/Home.aspx");
+            Post(new Dictionary<string, string> { { "txtLogin", login }, { "txtSenha", senha } }, "btnEntrar");
+            return this;
+        }
+    }
+}

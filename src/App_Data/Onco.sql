@@ -20,10 +20,120 @@ CREATE TABLE ksUsuario (
     usuarioUltimoAcesso DATETIME NULL
 );
 
+CREATE TABLE ksUnidadeNegocio (
+    unidadeNegocioId TEXT PRIMARY KEY,
+    unidadeNegocioDescricao TEXT NOT NULL
+);
+
+CREATE TABLE ksUsuarioUnidadeNegocio (
+    usuarioId TEXT NOT NULL,
+    unidadeNegocioId TEXT NOT NULL,
+    PRIMARY KEY (usuarioId, unidadeNegocioId)
+);
+
+CREATE TABLE ksEstabelecimento (
+    estabelecimentoId TEXT PRIMARY KEY,
+    estabelecimentoRazaoSocial TEXT NOT NULL
+);
+
+CREATE TABLE ksProduto (
+    itemId TEXT PRIMARY KEY,
+    itemDescricao TEXT NOT NULL
+);
+
+CREATE TABLE ksPais (
+    paisId TEXT PRIMARY KEY,
+    paisNome TEXT NOT NULL
+);
+
+CREATE TABLE ksUF (
+    ufId TEXT NOT NULL,
+    paisId TEXT NOT NULL,
+    estadoNome TEXT NOT NULL,
+    PRIMARY KEY (ufId, paisId)
+);
+
+-- issue 3: tables
+
+
+-- issue 4: tables
+
+
+-- issue 5: tables
+
+
+-- issue 6: tables
+
+
+-- issue 7: tables
+
+
+-- issue 8: tables
+
+
+-- issue 9: tables
+
+
+-- issue 10: tables
+
+
+-- issue 11: tables
+
+
 INSERT INTO ksMenu VALUES ('1', NULL, '~/AppPaginas/Home/Home.aspx', 'Início', 1);
 INSERT INTO ksMenu VALUES ('2', NULL, '', 'Cadastros', 2);
 INSERT INTO ksMenu VALUES ('3', NULL, '', 'Consultas', 3);
 INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx', 'Dados do usuário', 99);
+
+-- menu rows by issue
+-- issue 3: menu
+
+-- issue 4: menu
+
+-- issue 5: menu
+
+-- issue 6: menu
+
+-- issue 7: menu
+
+-- issue 8: menu
+
+-- issue 9: menu
+
+-- issue 10: menu
+
+-- issue 11: menu
+
+
+INSERT INTO ksPais VALUES ('001', 'Brasil');
+INSERT INTO ksUF (ufId, paisId, estadoNome) VALUES
+    ('AC', '001', 'Acre'),
+    ('AL', '001', 'Alagoas'),
+    ('AP', '001', 'Amapá'),
+    ('AM', '001', 'Amazonas'),
+    ('BA', '001', 'Bahia'),
+    ('CE', '001', 'Ceará'),
+    ('DF', '001', 'Distrito Federal'),
+    ('ES', '001', 'Espírito Santo'),
+    ('GO', '001', 'Goiás'),
+    ('MA', '001', 'Maranhão'),
+    ('MT', '001', 'Mato Grosso'),
+    ('MS', '001', 'Mato Grosso do Sul'),
+    ('MG', '001', 'Minas Gerais'),
+    ('PA', '001', 'Pará'),
+    ('PB', '001', 'Paraíba'),
+    ('PR', '001', 'Paraná'),
+    ('PE', '001', 'Pernambuco'),
+    ('PI', '001', 'Piauí'),
+    ('RJ', '001', 'Rio de Janeiro'),
+    ('RN', '001', 'Rio Grande do Norte'),
+    ('RS', '001', 'Rio Grande do Sul'),
+    ('RO', '001', 'Rondônia'),
+    ('RR', '001', 'Roraima'),
+    ('SC', '001', 'Santa Catarina'),
+    ('SP', '001', 'São Paulo'),
+    ('SE', '001', 'Sergipe'),
+    ('TO', '001', 'Tocantins');
 
 INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuarioTipoId, usuarioGenero, perfilAcessoNome, unidadeNegocioDescricao)
 VALUES ('ADMIN', 'admin', 'admin', 'Administrador', 'ADM', 'M', 'Administrador', 'Matriz');

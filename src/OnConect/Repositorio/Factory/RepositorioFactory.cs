@@ -18,5 +18,52 @@ namespace OnConect.Repositorio.Factory
         {
             return new UsuarioKraftRepositorio();
         }
+
+        public static IEstabelecimentoRepositorio GetEstabelecimentoRepositorio()
+        {
+            return new EstabelecimentoRepositorio();
+        }
+
+        public static IProdutoRepositorio GetProdutoRepositorio()
+        {
+            return new ProdutoRepositorio();
+        }
+
+        public static IUfRepositorio GetUfRepositorio()
+        {
+            return new UfRepositorio();
+        }
+
+        public static IUnidadeNegocioRepositorio GetUnidadeNegocioRepositorio()
+        {
+            return new UnidadeNegocioRepositorio();
+        }
+
+        // issue 3
+
+
+        // issue 4
+
+
+        // issue 5
+
+
+        // issue 6
+
+
+        // issue 7
+
+
+        // issue 8
+
+
+        // issue 9
+
+
+        // issue 10
+
+
+        // issue 11
+
     }
 }

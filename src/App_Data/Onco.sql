@@ -53,6 +53,31 @@ CREATE TABLE ksUF (
     PRIMARY KEY (ufId, paisId)
 );
 
+CREATE TABLE ksTransportadora (
+    transportadoraId TEXT PRIMARY KEY,
+    transportadoraNome TEXT NOT NULL
+);
+
+-- The cities registered per state; an assignment below names its state's capital among them.
+CREATE TABLE ksUFCapital (
+    idUfCapital INTEGER PRIMARY KEY AUTOINCREMENT,
+    paisId TEXT NOT NULL,
+    ufId TEXT NOT NULL,
+    ufCapital TEXT NOT NULL
+);
+
+-- The carriers an establishment uses in a state: for the capital, the interior, and the redispatches.
+CREATE TABLE ksUFCapitalTransportadora (
+    idUfCapitalTransportadora INTEGER PRIMARY KEY AUTOINCREMENT,
+    estabelecimentoId TEXT NOT NULL,
+    ufId TEXT NOT NULL,
+    IdUfCapital INTEGER NOT NULL,
+    transportadoraIdCapital TEXT NOT NULL,
+    transportadoraIdInterior TEXT NOT NULL,
+    transportadoraIdRedespCapital TEXT NULL,
+    transportadoraIdRedespInterior TEXT NULL
+);
+
 -- issue 3: tables
 
 

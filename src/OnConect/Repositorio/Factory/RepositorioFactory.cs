@@ -39,6 +39,11 @@ namespace OnConect.Repositorio.Factory
             return new UnidadeNegocioRepositorio();
         }
 
+        public static IUFCapitalTransportadoraRepositorio GetUFCapitalTransportadoraRepositorio()
+        {
+            return new UFCapitalTransportadoraRepositorio();
+        }
+
         // issue 3
 
 

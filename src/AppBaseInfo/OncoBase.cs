@@ -133,21 +133,22 @@ namespace JALLENIX.Onco.AppBaseInfo
         #region " Listas e grades "
         public void CarregaDrop(DropDownList oDrp, object source, string textField, string valueField)
         {
-            oDrp.Items.Clear();
-            oDrp.DataSource = source;
-            oDrp.DataTextField = textField;
-            oDrp.DataValueField = valueField;
-            oDrp.DataBind();
+            CarregaLista(oDrp, source, textField, valueField);
             oDrp.Items.Insert(0, new ListItem(string.Empty, string.Empty));
         }
 
         public void CarregaListBox(ListBox oLst, object source, string textField, string valueField)
         {
-            oLst.Items.Clear();
-            oLst.DataSource = source;
-            oLst.DataTextField = textField;
-            oLst.DataValueField = valueField;
-            oLst.DataBind();
+            CarregaLista(oLst, source, textField, valueField);
+        }
+
+        private static void CarregaLista(ListControl oLista, object source, string textField, string valueField)
+        {
+            oLista.Items.Clear();
+            oLista.DataSource = source;
+            oLista.DataTextField = textField;
+            oLista.DataValueField = valueField;
+            oLista.DataBind();
         }
 
         protected void ShowHideMenu(ImageButton oImb, Panel oPnl)

@@ -17,7 +17,15 @@ CREATE TABLE ksUsuario (
     usuarioGenero TEXT NOT NULL DEFAULT 'M',
     perfilAcessoNome TEXT,
     unidadeNegocioDescricao TEXT,
-    usuarioUltimoAcesso DATETIME NULL
+    usuarioUltimoAcesso DATETIME NULL,
+    usuarioEmail TEXT NOT NULL DEFAULT '',
+    perIpadMode INTEGER NOT NULL DEFAULT 0,
+    perWebMode INTEGER NOT NULL DEFAULT 0,
+    perXlsExport INTEGER NOT NULL DEFAULT 0,
+    gerenteNome TEXT NULL,
+    -- the reason and time of the last block (usuarioAtivo 0) or unblock (usuarioAtivo 1)
+    blockMotivo TEXT NULL,
+    blockData DATETIME NULL
 );
 
 CREATE TABLE ksUnidadeNegocio (
@@ -112,6 +120,8 @@ INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx',
 
 -- menu rows by issue
 -- issue 3: menu
+INSERT INTO ksMenu VALUES ('2.31', '2', '~/AppPaginas/Cadastros/esp_BlockUser.aspx', 'Bloqueio de usuários', 131);
+INSERT INTO ksMenu VALUES ('2.32', '2', '~/AppPaginas/Cadastros/esp_pefrep.aspx', 'Perfil de representantes', 132);
 
 -- issue 4: menu
 

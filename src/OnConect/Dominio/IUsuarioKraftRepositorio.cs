@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace OnConect.Dominio
 {
     public interface IUsuarioKraftRepositorio
@@ -5,9 +7,20 @@ namespace OnConect.Dominio
         /// <summary>The active user with that login and password; an empty UsuarioKraft (usuarioNome null) when none.</summary>
         UsuarioKraft Autenticar(string login, string senha);
 
-        /// <summary>The user with that id; an empty UsuarioKraft when none.</summary>
+        /// <summary>The user with that id or login; an empty UsuarioKraft when none.</summary>
         UsuarioKraft Listar(string usuarioId);
 
         void RegistrarAcesso(string usuarioId);
+
+        /// <summary>Users whose name or login contains the text; visibilidade "T" all, "A" active, "B" blocked.</summary>
+        List<UsuarioKraftBlock> ListarRpt(string texto, string visibilidade);
+
+        /// <summary>Representatives (type "REP") whose name or login contains the text and whose manager's name contains gerente.</summary>
+        List<UsuarioKraft> ListarRep(string texto, string gerente);
+
+        /// <summary>tipo 0 blocks the user (no sign-in), 1 unblocks; the reason and time are kept.</summary>
+        void BlockUser(string usuarioId, string motivo, int tipo);
+
+        void Editar(UsuarioKraft usuarioKraft);
     }
 }

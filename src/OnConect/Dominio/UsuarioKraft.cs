@@ -16,5 +16,10 @@ namespace OnConect.Dominio
         public string unidadeNegocioDescricao { get; set; }
         /// <summary>Null until the first sign-in is recorded.</summary>
         public DateTime? usuarioUltimoAcesso { get; set; }
+        public string usuarioEmail { get; set; }
+        public bool perIpadMode { get; set; }
+        public bool perWebMode { get; set; }
+        public bool perXlsExport { get; set; }
+        public string gerenteNome { get; set; }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using OnConect.Dominio;
 
 namespace OnConect.Repositorio
@@ -10,7 +12,11 @@ namespace OnConect.Repositorio
         {
             if (tabela.Rows.Count == 0)
                 return new UsuarioKraft();
-            DataRow linha = tabela.Rows[0];
+            return Usuario(tabela.Rows[0]);
+        }
+
+        private static UsuarioKraft Usuario(DataRow linha)
+        {
             return new UsuarioKraft
             {
                 usuarioId = Texto(linha, "usuarioId"),
@@ -21,7 +27,12 @@ namespace OnConect.Repositorio
                 usuarioGenero = Texto(linha, "usuarioGenero"),
                 perfilAcessoNome = Texto(linha, "perfilAcessoNome"),
                 unidadeNegocioDescricao = Texto(linha, "unidadeNegocioDescricao"),
-                usuarioUltimoAcesso = Data(linha, "usuarioUltimoAcesso")
+                usuarioUltimoAcesso = Data(linha, "usuarioUltimoAcesso"),
+                usuarioEmail = Texto(linha, "usuarioEmail"),
+                perIpadMode = Convert.ToBoolean(linha["perIpadMode"]),
+                perWebMode = Convert.ToBoolean(linha["perWebMode"]),
+                perXlsExport = Convert.ToBoolean(linha["perXlsExport"]),
+                gerenteNome = Texto(linha, "gerenteNome")
             };
         }
 
@@ -32,12 +43,48 @@ namespace OnConect.Repositorio
 
         public UsuarioKraft Listar(string usuarioId)
         {
-            return Primeiro(Consultar("SELECT * FROM ksUsuario WHERE usuarioId = @p0", usuarioId));
+            return Primeiro(Consultar("SELECT * FROM ksUsuario WHERE usuarioId = @p0 OR usuarioLogin = @p0", usuarioId));
         }
 
         public void RegistrarAcesso(string usuarioId)
         {
             Executar("UPDATE ksUsuario SET usuarioUltimoAcesso = @p0 WHERE usuarioId = @p1", DateTime.Now, usuarioId);
+        }
+
+        public List<UsuarioKraftBlock> ListarRpt(string texto, string visibilidade)
+        {
+            return Consultar("SELECT * FROM ksUsuario WHERE (usuarioNome LIKE @p0 OR usuarioLogin LIKE @p0)" +
+                " AND (@p1 = 'T' OR (@p1 = 'A' AND usuarioAtivo = 1) OR (@p1 = 'B' AND usuarioAtivo = 0)) ORDER BY usuarioNome",
+                "%" + texto + "%", visibilidade).Rows.Cast<DataRow>()
+                .Select(r => new UsuarioKraftBlock
+                {
+                    usuarioId = Texto(r, "usuarioId"),
+                    usuarioLogin = Texto(r, "usuarioLogin"),
+                    usuarioNome = Texto(r, "usuarioNome"),
+                    usuarioTipoId = Texto(r, "usuarioTipoId"),
+                    usuarioAtivo = Convert.ToBoolean(r["usuarioAtivo"]),
+                    blockMotivo = Texto(r, "blockMotivo") ?? string.Empty,
+                    blockData = r["blockData"] == DBNull.Value ? string.Empty : Data(r, "blockData").Value.ToString("dd/MM/yyyy HH:mm")
+                }).ToList();
+        }
+
+        public List<UsuarioKraft> ListarRep(string texto, string gerente)
+        {
+            return Consultar("SELECT * FROM ksUsuario WHERE usuarioTipoId = 'REP' AND (usuarioNome LIKE @p0 OR usuarioLogin LIKE @p0)" +
+                " AND COALESCE(gerenteNome, '') LIKE @p1 ORDER BY usuarioNome", "%" + texto + "%", "%" + gerente + "%")
+                .Rows.Cast<DataRow>().Select(Usuario).ToList();
+        }
+
+        public void BlockUser(string usuarioId, string motivo, int tipo)
+        {
+            Executar("UPDATE ksUsuario SET usuarioAtivo = @p0, blockMotivo = @p1, blockData = @p2 WHERE usuarioId = @p3", tipo, motivo, DateTime.Now, usuarioId);
+        }
+
+        public void Editar(UsuarioKraft usuarioKraft)
+        {
+            Executar("UPDATE ksUsuario SET usuarioNome = @p0, usuarioLogin = @p1, usuarioEmail = @p2, usuarioAtivo = @p3, perIpadMode = @p4, perWebMode = @p5, perXlsExport = @p6 WHERE usuarioId = @p7",
+                usuarioKraft.usuarioNome, usuarioKraft.usuarioLogin, usuarioKraft.usuarioEmail, usuarioKraft.usuarioAtivo,
+                usuarioKraft.perIpadMode, usuarioKraft.perWebMode, usuarioKraft.perXlsExport, usuarioKraft.usuarioId);
         }
     }
 }

@@ -85,6 +85,23 @@ CREATE TABLE ksUFCapitalTransportadora (
 
 
 -- issue 5: tables
+-- Product departments; idDeptoPai 0 = no parent. ativoDepto holds '1' or '0'.
+CREATE TABLE ksItemDepto (
+    IdDepto INTEGER PRIMARY KEY AUTOINCREMENT,
+    nomeDepto TEXT NOT NULL,
+    descricaoDepto TEXT NOT NULL DEFAULT '',
+    ativoDepto TEXT NOT NULL DEFAULT '1',
+    ordemDepto INTEGER NOT NULL,
+    idDeptoPai INTEGER NOT NULL DEFAULT 0
+);
+
+-- The departments an item belongs to, with the item's exit type.
+CREATE TABLE ksItemDeptoDetail (
+    ItemId TEXT NOT NULL,
+    IdDepto INTEGER NOT NULL,
+    ItemTipoSaida INTEGER NOT NULL,
+    PRIMARY KEY (ItemId, IdDepto)
+);
 
 
 -- issue 6: tables
@@ -116,6 +133,8 @@ INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx',
 -- issue 4: menu
 
 -- issue 5: menu
+INSERT INTO ksMenu VALUES ('2.51', '2', '~/AppPaginas/Cadastros/esp_deptos.aspx', 'Departamentos', 501);
+INSERT INTO ksMenu VALUES ('2.52', '2', '~/AppPaginas/Cadastros/esp_itensDepto.aspx', 'Itens por departamento', 502);
 
 -- issue 6: menu
 

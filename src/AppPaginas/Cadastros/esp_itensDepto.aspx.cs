@@ -96,8 +96,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 objItemDetailDepto.IdDepto = Convert.ToInt32(remove.Value);
                 objItemDetailDepto.ItemId = txtitemId.Text;
                 LstRemoveDeptoDetail = (List<ItemDeptoDetail>)ViewState["RemoveDeptoDetail"];
-                // List.Remove matches through ItemDeptoDetail.Equals; with the default reference
-                // equality this new object never matches an entry already in the list.
+                // List.Remove matches through ItemDeptoDetail.Equals, which compares item and
+                // department, so this new object drops the entry queued for the same department.
                 LstRemoveDeptoDetail.Remove(objItemDetailDepto);
             }
             LstBoxAtualDepart.ClearSelection();

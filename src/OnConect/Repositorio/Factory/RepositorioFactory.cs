@@ -51,7 +51,15 @@ namespace OnConect.Repositorio.Factory
 
 
         // issue 5
+        public static IItemDeptoRepositorio GetItemDeptoRepositorio()
+        {
+            return new ItemDeptoRepositorio();
+        }
 
+        public static IItemDeptoDetailRepositorio GetItemDeptoDetailRepositorio()
+        {
+            return new ItemDeptoDetailRepositorio();
+        }
 
         // issue 6
 

@@ -114,6 +114,8 @@ INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx',
 -- issue 3: menu
 
 -- issue 4: menu
+INSERT INTO ksMenu VALUES ('2.41', '2', '~/AppPaginas/Cadastros/esp_ufcapital.aspx', 'Capitais por UF', 141);
+INSERT INTO ksMenu VALUES ('2.42', '2', '~/AppPaginas/Cadastros/esp_ufcapitaltransportadora.aspx', 'Transportadoras por UF', 142);
 
 -- issue 5: menu
 

@@ -94,6 +94,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void btnNovo_Click(object sender, EventArgs e)
         {
+            txtID.Text = string.Empty;
             modalInsert.Show();
         }
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace OnConect.Dominio
 {
     public interface IUFCapitalTransportadoraRepositorio
@@ -8,5 +10,17 @@ namespace OnConect.Dominio
         /// the establishment has no assignment for the state.
         /// </summary>
         string GetTransportadoraUfCapitalInterior(string estabelecimentoId, string ufId, string cidade);
+
+        /// <summary>The assignments whose establishment, state or city contains the text; null lists them all.</summary>
+        List<UFCapitalTransportadora> Listar(string filtro);
+
+        /// <summary>null when no assignment has that id.</summary>
+        UFCapitalTransportadora getUnique(int idUfCapitalTransportadora);
+
+        /// <summary>The state is taken from the city (IdUfCapital).</summary>
+        void Adicionar(UFCapitalTransportadora ufCapitalTransportadora);
+
+        /// <summary>The state is taken from the city (IdUfCapital).</summary>
+        void Editar(UFCapitalTransportadora ufCapitalTransportadora);
     }
 }

@@ -48,7 +48,20 @@ namespace OnConect.Repositorio.Factory
 
 
         // issue 4
+        public static IUfCapitalRepositorio GetUfCapitalRepositorio()
+        {
+            return new UfCapitalRepositorio();
+        }
 
+        public static IPaisRepositorio GetPaisRepositorio()
+        {
+            return new PaisRepositorio();
+        }
+
+        public static ITransportadoraRepositorio GetTransportadoraRepositorio()
+        {
+            return new TransportadoraRepositorio();
+        }
 
         // issue 5
 

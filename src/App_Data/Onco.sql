@@ -141,6 +141,8 @@ INSERT INTO ksMenu VALUES ('2.31', '2', '~/AppPaginas/Cadastros/esp_BlockUser.as
 INSERT INTO ksMenu VALUES ('2.32', '2', '~/AppPaginas/Cadastros/esp_pefrep.aspx', 'Perfil de representantes', 132);
 
 -- issue 4: menu
+INSERT INTO ksMenu VALUES ('2.41', '2', '~/AppPaginas/Cadastros/esp_ufcapital.aspx', 'Capitais por UF', 141);
+INSERT INTO ksMenu VALUES ('2.42', '2', '~/AppPaginas/Cadastros/esp_ufcapitaltransportadora.aspx', 'Transportadoras por UF', 142);
 
 -- issue 5: menu
 INSERT INTO ksMenu VALUES ('2.51', '2', '~/AppPaginas/Cadastros/esp_deptos.aspx', 'Departamentos', 501);

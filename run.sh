@@ -42,7 +42,7 @@ CONF
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null; wait' EXIT INT TERM
 /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:25 -c aiosmtpd.handlers.Mailbox "$run/mail" & pids+=($!)
-fastcgi-mono-server4 /socket=tcp:127.0.0.1:$fcgi /applications=/:"$root/src" /printlog=false & pids+=($!)
+fastcgi-mono-server4 /socket=tcp:127.0.0.1:$fcgi /applications=/:"$root/src" /root="$root/src" /printlog=false & pids+=($!)
 nginx -c "$run/nginx/nginx.conf" & pids+=($!)
 echo "OncoSales: http://127.0.0.1:$port/AppPaginas/Home/Home.aspx"
 wait

@@ -91,6 +91,39 @@ CREATE TABLE ksUFCapitalTransportadora (
 
 
 -- issue 7: tables
+-- The mobile price table: one item's prices at one establishment per row, replaced by each import.
+-- ItemId is kept with five digits ("00101"), as the query page's filters compare it.
+CREATE TABLE ksTabelaPrecoMobile (
+    ItemId TEXT NOT NULL,
+    ItemDescricao TEXT,
+    EstabelecimentoId INTEGER NOT NULL,
+    EstabelecimentoDescricao TEXT,
+    Laboratorio TEXT,
+    Tipo TEXT,
+    NomeQuimico TEXT,
+    NCM TEXT,
+    Categoria TEXT,
+    EAN TEXT,
+    Observacoes TEXT,
+    Hospitalar TEXT,
+    Lista TEXT,
+    Preco_17 REAL NOT NULL,
+    Preco_17_5 REAL NOT NULL,
+    Preco_18 REAL NOT NULL,
+    Preco_20 REAL NOT NULL,
+    PF_CMED_17 REAL NOT NULL,
+    PF_CMED_17_5 REAL NOT NULL,
+    PF_CMED_18 REAL NOT NULL,
+    PF_CMED_20 REAL NOT NULL
+);
+
+-- Who imported the mobile price table, and when.
+CREATE TABLE ksHistoricoTabelaPrecoMobile (
+    idHistorico INTEGER PRIMARY KEY AUTOINCREMENT,
+    UsuarioID TEXT NOT NULL,
+    UsuarioNome TEXT,
+    DataHistorico DATETIME NOT NULL
+);
 
 
 -- issue 8: tables
@@ -120,6 +153,9 @@ INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx',
 -- issue 6: menu
 
 -- issue 7: menu
+INSERT INTO ksMenu VALUES ('2.71', '2', '~/AppPaginas/Cadastros/CadTabelaPrecoImportacaoMobile.aspx', 'Importação da tabela de preços mobile', 171);
+INSERT INTO ksMenu VALUES ('3.71', '3', '~/AppPaginas/Consultas/esp_tabelaPrecoMobile.aspx', 'Tabela de preços mobile', 171);
+INSERT INTO ksMenu VALUES ('3.72', '3', '~/AppPaginas/Consultas/esp_simuladorPrecos.aspx', 'Simulador de preços', 172);
 
 -- issue 8: menu
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Onco.Tests
@@ -31,8 +32,11 @@ namespace Onco.Tests
             return Send(new HttpRequestMessage(HttpMethod.Get, site.Url + path));
         }
 
-        /// <summary>Posts the current page back. Field names may be given by their ID's end ("txtLogin").</summary>
-        public string Post(IDictionary<string, string> fields = null, string button = null, string target = "", string argument = "")
+        /// <summary>
+        /// Posts the current page back. Field names may be given by their ID's end ("txtLogin").
+        /// With a file (FileUpload ID, file name, text) the form goes as multipart/form-data.
+        /// </summary>
+        public string Post(IDictionary<string, string> fields = null, string button = null, string target = "", string argument = "", (string id, string name, string text)? file = null)
         {
             Dictionary<string, string> form = Inputs("hidden").ToDictionary(i => i.Key, i => i.Value);
             form["__EVENTTARGET"] = target == "" ? "" : Name(target);
@@ -41,7 +45,16 @@ namespace Onco.Tests
                 form[Name(field.Key)] = field.Value;
             if (button != null)
                 form[Name(button)] = Inputs("submit").FirstOrDefault(i => i.Key == Name(button)).Value ?? "";
-            return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = new FormUrlEncodedContent(form) });
+            HttpContent content = new FormUrlEncodedContent(form);
+            if (file != null)
+            {
+                MultipartFormDataContent multipart = new MultipartFormDataContent();
+                foreach (KeyValuePair<string, string> field in form)
+                    multipart.Add(new StringContent(field.Value), field.Key);
+                multipart.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(file.Value.text)), Name(file.Value.id), file.Value.name);
+                content = multipart;
+            }
+            return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = content });
         }
 
         /// <summary>The full name of the form field whose name ends with the given ID.</summary>
@@ -63,6 +76,8 @@ namespace Onco.Tests
 
         private string Send(HttpRequestMessage request)
         {
+            // As a browser does, each request names the page it was made from.
+            request.Headers.Referrer = Response?.RequestMessage.RequestUri;
             Response = client.SendAsync(request).Result;
             Html = Response.Content.ReadAsStringAsync().Result;
             Path = Response.RequestMessage.RequestUri.AbsolutePath;

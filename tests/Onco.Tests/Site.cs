@@ -55,7 +55,7 @@ namespace Onco.Tests
             processes = new[]
             {
                 Start("/usr/bin/python3", "-m aiosmtpd -n -l " + smtp + ":25 -c aiosmtpd.handlers.Mailbox " + MailFolder),
-                Start("fastcgi-mono-server4", "/socket=tcp:127.0.0.1:" + fcgi + " /applications=/:" + web),
+                Start("fastcgi-mono-server4", "/socket=tcp:127.0.0.1:" + fcgi + " /applications=/:" + web + " /root=" + web),
                 Start("nginx", "-c " + Path.Combine(nginx, "nginx.conf")),
             };
             // The first request compiles the site's markup, which takes a while.

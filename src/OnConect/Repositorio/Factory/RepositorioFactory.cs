@@ -57,7 +57,15 @@ namespace OnConect.Repositorio.Factory
 
 
         // issue 7
+        public static ITabelaPrecoMobileRepositorio GetTabelaPrecoMobileRepositorio()
+        {
+            return new TabelaPrecoMobileRepositorio();
+        }
 
+        public static IHistoricoTabelaPrecoMobileRepositorico GetHistoricoTabelaPrecoMobileRepositorico()
+        {
+            return new HistoricoTabelaPrecoMobileRepositorico();
+        }
 
         // issue 8
 

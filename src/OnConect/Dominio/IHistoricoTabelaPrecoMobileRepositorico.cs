@@ -1,0 +1,11 @@
+namespace OnConect.Dominio
+{
+    public interface IHistoricoTabelaPrecoMobileRepositorico
+    {
+        /// <summary>Records an import made now by the user.</summary>
+        bool Inserir(string usuarioId, string usuarioNome);
+
+        /// <summary>The latest import; an empty HistoricoTabelaPrecoMobile (UsuarioID null) when none.</summary>
+        HistoricoTabelaPrecoMobile Listar();
+    }
+}

@@ -88,6 +88,39 @@ CREATE TABLE ksUFCapitalTransportadora (
 
 
 -- issue 6: tables
+-- Reimbursement rule types: 1 by client, 2 for all, 3 by doctor.
+CREATE TABLE ksReembolsoTipoRegra (
+    idTipoRole INTEGER PRIMARY KEY,
+    tipoRoleDesc TEXT NOT NULL
+);
+INSERT INTO ksReembolsoTipoRegra VALUES (1, 'Por cliente'), (2, 'Geral'), (3, 'Por médico');
+
+-- Market rules: named groups of establishments.
+CREATE TABLE ksReembolsoRegraMercado (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    nomeMercado TEXT NOT NULL
+);
+
+CREATE TABLE ksReembolsoRegraMercadoEstabelecimento (
+    mercadoRegraId INTEGER NOT NULL,
+    estabelecimentoId TEXT NOT NULL,
+    PRIMARY KEY (mercadoRegraId, estabelecimentoId)
+);
+
+-- Reimbursement rules; cod_estabel '0' stands for all establishments.
+CREATE TABLE ksReembolsoRegra (
+    idRole INTEGER PRIMARY KEY AUTOINCREMENT,
+    cod_estabel TEXT NOT NULL,
+    idTipoRole INTEGER NOT NULL,
+    cliMedDesc TEXT NULL,
+    itemId TEXT NOT NULL,
+    vlProdVend NUMERIC NOT NULL,
+    vlReemb NUMERIC NOT NULL,
+    percReemb NUMERIC NOT NULL,
+    dataVigIniRole DATETIME NOT NULL,
+    dataVigFimRole DATETIME NOT NULL,
+    mercadoRegraID INTEGER NOT NULL
+);
 
 
 -- issue 7: tables
@@ -118,6 +151,8 @@ INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx',
 -- issue 5: menu
 
 -- issue 6: menu
+INSERT INTO ksMenu VALUES ('2.61', '2', '~/AppPaginas/Cadastros/esp_reembolsoregra.aspx', 'Regras de reembolso', 161);
+INSERT INTO ksMenu VALUES ('2.62', '2', '~/AppPaginas/Cadastros/CadReembRegraMercEstabelecimento.aspx', 'Regras de mercado', 162);
 
 -- issue 7: menu
 

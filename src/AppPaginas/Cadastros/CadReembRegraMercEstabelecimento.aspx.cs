@@ -8,17 +8,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using JALLENIX.Core.Utils;
 using OnConect.Repositorio.Factory;
 using OnConect.Dominio;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using JALLENIX.Onco.AppBaseInfo;
 using JALLENIX.Onco.AppControles;
-using SAMWeb.Security;
 using SAMWeb;
-using OnCore.Cache;
-using JALLENIX.Onco.AppDados;
 
 namespace JALLENIX.Onco.AppPaginas.Cadastros
 {

@@ -370,7 +370,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         /// </summary>
         protected void txtVlProdVend_TextChanged(object sender, EventArgs e)
         {
-            if(Convert.ToDecimal(txtVlProdVend.Text) > 0)
+            if(Convert.ToDecimal(txtVlProdVend.Text.Replace("R$", "")) > 0)
             {
                 txtPercReemb.Text = "0,00";
             }
@@ -382,7 +382,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         /// </summary>
         protected void txtVlReemb_TextChanged(object sender, EventArgs e)
         {
-            if(Convert.ToDecimal(txtVlReemb.Text) > 0)
+            if(Convert.ToDecimal(txtVlReemb.Text.Replace("R$", "")) > 0)
             {
                 txtVlProdVend.Text = "0,00";
             }

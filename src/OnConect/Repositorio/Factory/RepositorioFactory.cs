@@ -54,6 +54,15 @@ namespace OnConect.Repositorio.Factory
 
 
         // issue 6
+        public static IReembolsoRegraRepositorio GetReembolsoRegraRepositorio()
+        {
+            return new ReembolsoRegraRepositorio();
+        }
+
+        public static IReembolsoRegraMercado GetReembolsoRegraMercadoRepositorio()
+        {
+            return new ReembolsoRegraMercadoRepositorio();
+        }
 
 
         // issue 7
@@ -66,6 +75,7 @@ namespace OnConect.Repositorio.Factory
 
 
         // issue 10
+        public static IControleDevolucaoRepositorio GetControleDevolucaoRepositorio() { return new ControleDevolucaoRepositorio(); }
 
 
         // issue 11

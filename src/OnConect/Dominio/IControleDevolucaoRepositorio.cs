@@ -1,0 +1,4 @@
+namespace OnConect.Dominio
+{
+    public interface IControleDevolucaoRepositorio { }
+}

@@ -1,0 +1,6 @@
+using OnConect.Dominio;
+
+namespace OnConect.Repositorio
+{
+    public class ControleDevolucaoRepositorio : RepositorioBase, IControleDevolucaoRepositorio { }
+}

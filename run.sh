@@ -7,7 +7,7 @@ root=$(pwd)
 port=${PORT:-8080}
 fcgi=${FCGI_PORT:-9000}
 run="$root/.run"
-mkdir -p "$run/mail" "$run/nginx"
+mkdir -p "$run/mail/tmp" "$run/mail/new" "$run/mail/cur" "$run/nginx"
 export MONO_IOMAP=all
 
 dotnet build src/Onco.csproj -nologo -v q

@@ -100,6 +100,120 @@ CREATE TABLE ksUFCapitalTransportadora (
 
 
 -- issue 10: tables
+-- The role in the returns workflow (esp_fadcontrole, esp_fadResposta): Sac, Gen, Proc, Tec, Rec, Exp or empty.
+ALTER TABLE ksUsuario ADD COLUMN perSacTipo TEXT NOT NULL DEFAULT '';
+-- The date the current password was set, and the passwords each login had before.
+ALTER TABLE ksUsuario ADD COLUMN usuarioSenhaData DATETIME NULL;
+CREATE TABLE ksUsuarioSenhaHistorico (
+    usuarioLogin TEXT NOT NULL COLLATE NOCASE,
+    usuarioSenha TEXT NOT NULL,
+    senhaData DATETIME NOT NULL
+);
+
+-- The pages each user opened.
+CREATE TABLE ksNaviLog (
+    idNaviLog INTEGER PRIMARY KEY AUTOINCREMENT,
+    usuarioId TEXT,
+    pagina TEXT NOT NULL,
+    dataAcesso DATETIME NOT NULL
+);
+
+-- The customers' invoices, one row per invoice line.
+CREATE TABLE ksHistCliente (
+    estabelecimentoId TEXT NOT NULL,
+    nr_pedCli TEXT NOT NULL,
+    nr_nota_fis TEXT NOT NULL,
+    serie TEXT NOT NULL,
+    dataEmissao DATETIME NOT NULL,
+    natOperacao TEXT NOT NULL DEFAULT '',
+    clienteErp TEXT NOT NULL,
+    clienteRazao TEXT NOT NULL,
+    clienteEndereco TEXT NOT NULL DEFAULT '',
+    clienteBairro TEXT NOT NULL DEFAULT '',
+    clienteCidade TEXT NOT NULL DEFAULT '',
+    clienteCep TEXT NOT NULL DEFAULT '',
+    clienteEstado TEXT NOT NULL DEFAULT '',
+    clienteTransporta TEXT NOT NULL DEFAULT '',
+    obsNota TEXT NOT NULL DEFAULT '',
+    valorTotalNf NUMERIC NOT NULL DEFAULT 0,
+    itemId TEXT NOT NULL,
+    itemDescricao TEXT NOT NULL,
+    lote TEXT NOT NULL DEFAULT '',
+    dataValidadeLote DATETIME NULL,
+    quantidade INTEGER NOT NULL,
+    precoUnitario NUMERIC NOT NULL,
+    valorTotalItem NUMERIC NOT NULL DEFAULT 0
+);
+
+CREATE TABLE ksMotivoDevolucao (
+    idMotivo INTEGER PRIMARY KEY,
+    motivoDevolucao TEXT NOT NULL
+);
+
+-- Returns (FAD): the invoice returned, the answer of each stage (GEN, PROC, TEC, REC, EXP) and who gave it.
+CREATE TABLE ksControleDevolucao (
+    fadId INTEGER PRIMARY KEY AUTOINCREMENT,
+    usuarioId TEXT NOT NULL,
+    estabelecimentoId TEXT NOT NULL,
+    nr_nota_fis TEXT NOT NULL,
+    serie TEXT NOT NULL,
+    nr_pedCli TEXT NOT NULL,
+    fadDataEmiss DATETIME NOT NULL,
+    fadTotalDev NUMERIC NOT NULL DEFAULT 0,
+    fadCodMot INTEGER NOT NULL,
+    fadObservacao TEXT NOT NULL DEFAULT '',
+    fadObservacaoNF TEXT NOT NULL DEFAULT '',
+    fadDest TEXT NOT NULL DEFAULT '',
+    fadDestCC TEXT NOT NULL DEFAULT '',
+    fadTipoDev TEXT NOT NULL DEFAULT '',
+    fadSelo INTEGER NOT NULL DEFAULT 0,
+    fadCartaConf INTEGER NOT NULL DEFAULT 0,
+    fadRepCli INTEGER NOT NULL DEFAULT 0,
+    fadAut_Gen INTEGER NOT NULL DEFAULT 0,
+    fadAut_GenResp TEXT NOT NULL DEFAULT '',
+    fadAut_Exp INTEGER NOT NULL DEFAULT 0,
+    fadAut_ExpResp TEXT NOT NULL DEFAULT '',
+    fadAut_Tecno INTEGER NOT NULL DEFAULT 0,
+    fadAut_TecnoResp TEXT NOT NULL DEFAULT '',
+    fadAut_Rec INTEGER NOT NULL DEFAULT 0,
+    fadAut_RecResp TEXT NOT NULL DEFAULT '',
+    fadAut_Proc INTEGER NOT NULL DEFAULT 0,
+    fadAut_ProcResp TEXT NOT NULL DEFAULT '',
+    fadMail INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE ksControleDevolucaoItem (
+    fadId INTEGER NOT NULL,
+    fadCodItem TEXT NOT NULL,
+    fadDescItem TEXT NOT NULL DEFAULT '',
+    fadLote TEXT NOT NULL DEFAULT '',
+    fadDtValidLote DATETIME NULL,
+    fadNatOp TEXT NOT NULL DEFAULT '',
+    fadQtdOrig INTEGER NOT NULL,
+    fadQtdDevolucao INTEGER NOT NULL,
+    fadPrecoUnit NUMERIC NOT NULL,
+    fadTotalDevolucao NUMERIC NOT NULL
+);
+
+CREATE TABLE ksControleDevolucaoFollow (
+    idFollow INTEGER PRIMARY KEY AUTOINCREMENT,
+    fadId INTEGER NOT NULL,
+    dataFollow DATETIME NOT NULL,
+    usuarioId TEXT NOT NULL DEFAULT '',
+    assuntoFollow TEXT NOT NULL DEFAULT '',
+    textoFollow TEXT NOT NULL DEFAULT ''
+);
+
+CREATE TABLE ksControleDevolucaoAnexo (
+    idtAnexo INTEGER PRIMARY KEY AUTOINCREMENT,
+    fadId INTEGER NOT NULL,
+    dataAnexo DATETIME NOT NULL,
+    caminhoAnexo TEXT NOT NULL,
+    nomeAnexo TEXT NOT NULL,
+    usuarioId TEXT NOT NULL DEFAULT ''
+);
+
+INSERT INTO ksMotivoDevolucao VALUES (1, 'Avaria no transporte'), (2, 'Produto vencido'), (3, 'Erro no pedido'), (4, 'Recusa do cliente');
 
 
 -- issue 11: tables
@@ -126,6 +240,7 @@ INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx',
 -- issue 9: menu
 
 -- issue 10: menu
+INSERT INTO ksMenu VALUES ('2.101', '2', '~/AppPaginas/Cadastros/esp_fadcontrole.aspx', 'Controle de devoluções', 101);
 
 -- issue 11: menu
 
@@ -160,5 +275,5 @@ INSERT INTO ksUF (ufId, paisId, estadoNome) VALUES
     ('SE', '001', 'Sergipe'),
     ('TO', '001', 'Tocantins');
 
-INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuarioTipoId, usuarioGenero, perfilAcessoNome, unidadeNegocioDescricao)
-VALUES ('ADMIN', 'admin', 'admin', 'Administrador', 'ADM', 'M', 'Administrador', 'Matriz');
+INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuarioTipoId, usuarioGenero, perfilAcessoNome, unidadeNegocioDescricao, perSacTipo)
+VALUES ('ADMIN', 'admin', 'admin', 'Administrador', 'ADM', 'M', 'Administrador', 'Matriz', 'Sac');

@@ -34,6 +34,21 @@ namespace Onco.Tests
         /// <summary>Posts the current page back. Field names may be given by their ID's end ("txtLogin").</summary>
         public string Post(IDictionary<string, string> fields = null, string button = null, string target = "", string argument = "")
         {
+            return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = new FormUrlEncodedContent(Form(fields, button, target, argument)) });
+        }
+
+        /// <summary>Posts the current page back as multipart/form-data with a file in the file field (ID end) given.</summary>
+        public string Upload(string fileField, string fileName, byte[] content, string button)
+        {
+            MultipartFormDataContent form = new MultipartFormDataContent();
+            foreach (KeyValuePair<string, string> field in Form(null, button, "", ""))
+                form.Add(new StringContent(field.Value), "\"" + field.Key + "\"");
+            form.Add(new ByteArrayContent(content), "\"" + Name(fileField) + "\"", "\"" + fileName + "\"");
+            return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = form });
+        }
+
+        private Dictionary<string, string> Form(IDictionary<string, string> fields, string button, string target, string argument)
+        {
             Dictionary<string, string> form = Inputs("hidden").ToDictionary(i => i.Key, i => i.Value);
             form["__EVENTTARGET"] = target == "" ? "" : Name(target);
             form["__EVENTARGUMENT"] = argument;
@@ -41,7 +56,7 @@ namespace Onco.Tests
                 form[Name(field.Key)] = field.Value;
             if (button != null)
                 form[Name(button)] = Inputs("submit").FirstOrDefault(i => i.Key == Name(button)).Value ?? "";
-            return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = new FormUrlEncodedContent(form) });
+            return form;
         }
 
         /// <summary>The full name of the form field whose name ends with the given ID.</summary>

@@ -30,7 +30,9 @@ namespace Onco.Tests
             string web = Path.Combine(Root, "site");
             Copy(Path.Combine(repo, "src"), web);
             MailFolder = Path.Combine(Root, "mail");
-            Directory.CreateDirectory(MailFolder);
+            // aiosmtpd's Mailbox makes the maildir's folders only when the mail folder is missing.
+            foreach (string folder in new[] { "tmp", "new", "cur" })
+                Directory.CreateDirectory(Path.Combine(MailFolder, folder));
 
             string sql = string.Join("\n", new[] { Path.Combine(repo, "src", "App_Data", "Onco.sql") }
                 .Concat(Directory.GetFiles(Path.Combine(repo, "tests", "data"), "*.sql").OrderBy(f => f))

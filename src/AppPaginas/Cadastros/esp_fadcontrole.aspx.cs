@@ -24,7 +24,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         private INaviLogRepositorio naviLogRepositorio;
         private UsuarioKraft userAtivo;
 
-        private const string SmtpHost = "203.0.113.7";
+        private static readonly string SmtpHost = ConfigurationManager.AppSettings["SmtpHost"];
         private const string LogoSac1 = "\\\\203.0.113.46\\mailing\\SAC\\IMAGES\\logoSac1.PNG";
         private const string LogoSac2 = "\\\\203.0.113.46\\mailing\\SAC\\IMAGES\\logoSac2.PNG";
         private const string LogoSac3 = "\\\\203.0.113.46\\mailing\\SAC\\IMAGES\\logoSac3.PNG";
@@ -103,12 +103,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         private void filtrarDevolucao()
         {
+            int registro = 0;
             if (txtregistro.Text != "")
             {
-                Convert.ToInt32(txtregistro.Text);
+                registro = Convert.ToInt32(txtregistro.Text);
             }
 
             grdFads.AutoGenerateColumns = false;
+            grdFads.DataSource = controleDevolucaoRepositorio.Listar(registro);
             grdFads.DataBind();
         }
 
@@ -636,13 +638,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void mailAdvisor(string fadId)
         {
-            string host = HttpContext.Current.Request.Url.Host;
+            string host = HttpContext.Current.Request.Url.Authority;
             SmtpClient smtp = new SmtpClient(SmtpHost, 25);
-            string link = string.Format("<a href='http://{1}/JallenixTeste/AppPaginas/Cadastros/esp_fadResposta.aspx?onco=44765465467872455123213445&prod=0154454dasacje0OPDS&At=Gen&fadId={0}&bcc=8141054474125&Ems=1313'>Clique aqui para ativar workflow.</a>", fadId, host);
+            string link = string.Format("<a href='http://{1}/AppPaginas/Cadastros/esp_fadResposta.aspx?onco=44765465467872455123213445&prod=0154454dasacje0OPDS&At=Gen&fadId={0}&bcc=8141054474125&Ems=1313'>Clique aqui para ativar workflow.</a>", fadId, host);
 
             try
             {
-                smtp.UseDefaultCredentials = true;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
                 smtp.EnableSsl = false;
 
@@ -705,7 +706,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             try
             {
-                smtp.UseDefaultCredentials = true;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
                 smtp.EnableSsl = false;
 
@@ -767,7 +767,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             try
             {
-                smtp.UseDefaultCredentials = true;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
                 smtp.EnableSsl = false;
 
@@ -1583,6 +1582,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void DownloadFile(object sender, EventArgs e)
         {
+            string caminho = ((LinkButton)sender).CommandArgument;
+            Response.Clear();
+            Response.ContentType = "application/octet-stream";
+            Response.AddHeader("Content-Disposition", "attachment;filename=\"" + Path.GetFileName(caminho) + "\"");
+            Response.TransmitFile(Server.MapPath(caminho));
+            Response.End();
         }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace OnConect.Dominio
 {
     public interface IUsuarioKraftRepositorio
@@ -9,5 +11,11 @@ namespace OnConect.Dominio
         UsuarioKraft Listar(string usuarioId);
 
         void RegistrarAcesso(string usuarioId);
+
+        /// <summary>Whether the login has had that password: its current one or one before.</summary>
+        bool ChecksenhaUso(string login, string senha);
+
+        /// <summary>The date the login's current password was set; null when unknown.</summary>
+        DateTime? PassData(string login);
     }
 }

@@ -16,5 +16,7 @@ namespace OnConect.Dominio
         public string unidadeNegocioDescricao { get; set; }
         /// <summary>Null until the first sign-in is recorded.</summary>
         public DateTime? usuarioUltimoAcesso { get; set; }
+        /// <summary>The role in the returns workflow as esp_fadResposta's "At" names it: "Sac", "Gen", "Proc", "Tec", "Rec", "Exp"; empty when none.</summary>
+        public string perSacTipo { get; set; }
     }
 }

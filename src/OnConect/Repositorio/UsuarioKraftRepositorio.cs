@@ -21,7 +21,8 @@ namespace OnConect.Repositorio
                 usuarioGenero = Texto(linha, "usuarioGenero"),
                 perfilAcessoNome = Texto(linha, "perfilAcessoNome"),
                 unidadeNegocioDescricao = Texto(linha, "unidadeNegocioDescricao"),
-                usuarioUltimoAcesso = Data(linha, "usuarioUltimoAcesso")
+                usuarioUltimoAcesso = Data(linha, "usuarioUltimoAcesso"),
+                perSacTipo = Texto(linha, "perSacTipo")
             };
         }
 
@@ -38,6 +39,18 @@ namespace OnConect.Repositorio
         public void RegistrarAcesso(string usuarioId)
         {
             Executar("UPDATE ksUsuario SET usuarioUltimoAcesso = @p0 WHERE usuarioId = @p1", DateTime.Now, usuarioId);
+        }
+
+        public bool ChecksenhaUso(string login, string senha)
+        {
+            return Convert.ToInt32(Consultar(@"SELECT COUNT(*) FROM (SELECT usuarioSenha FROM ksUsuario WHERE usuarioLogin = @p0
+                UNION ALL SELECT usuarioSenha FROM ksUsuarioSenhaHistorico WHERE usuarioLogin = @p0) WHERE usuarioSenha = @p1", login, senha).Rows[0][0]) > 0;
+        }
+
+        public DateTime? PassData(string login)
+        {
+            DataTable tabela = Consultar("SELECT usuarioSenhaData FROM ksUsuario WHERE usuarioLogin = @p0", login);
+            return tabela.Rows.Count == 0 ? null : Data(tabela.Rows[0], "usuarioSenhaData");
         }
     }
 }

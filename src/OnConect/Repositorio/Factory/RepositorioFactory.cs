@@ -66,6 +66,20 @@ namespace OnConect.Repositorio.Factory
 
 
         // issue 10
+        public static IControleDevolucaoRepositorio GetControleDevolucaoRepositorio()
+        {
+            return new ControleDevolucaoRepositorio();
+        }
+
+        public static IHistClienteRepositorio GetHistClienteRepositorio()
+        {
+            return new HistClienteRepositorio();
+        }
+
+        public static INaviLogRepositorio GetNaviLogRepositorio()
+        {
+            return new NaviLogRepositorio();
+        }
 
 
         // issue 11

@@ -38,6 +38,29 @@ namespace Onco.Tests
         /// </summary>
         public string Post(IDictionary<string, string> fields = null, string button = null, string target = "", string argument = "", (string id, string name, string text)? file = null)
         {
+            Dictionary<string, string> form = Form(fields, button, target, argument);
+            if (file != null)
+                return Upload(file.Value.id, file.Value.name, Encoding.UTF8.GetBytes(file.Value.text), form);
+            return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = new FormUrlEncodedContent(form) });
+        }
+
+        /// <summary>Posts the current page back as multipart/form-data with a file in the file field (ID end) given.</summary>
+        public string Upload(string fileField, string fileName, byte[] content, string button)
+        {
+            return Upload(fileField, fileName, content, Form(null, button, "", ""));
+        }
+
+        private string Upload(string fileField, string fileName, byte[] content, Dictionary<string, string> fields)
+        {
+            MultipartFormDataContent form = new MultipartFormDataContent();
+            foreach (KeyValuePair<string, string> field in fields)
+                form.Add(new StringContent(field.Value), "\"" + field.Key + "\"");
+            form.Add(new ByteArrayContent(content), "\"" + Name(fileField) + "\"", "\"" + fileName + "\"");
+            return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = form });
+        }
+
+        private Dictionary<string, string> Form(IDictionary<string, string> fields, string button, string target, string argument)
+        {
             Dictionary<string, string> form = Inputs("hidden").ToDictionary(i => i.Key, i => i.Value);
             form["__EVENTTARGET"] = target == "" ? "" : Name(target);
             form["__EVENTARGUMENT"] = argument;
@@ -45,16 +68,7 @@ namespace Onco.Tests
                 form[Name(field.Key)] = field.Value;
             if (button != null)
                 form[Name(button)] = Inputs("submit").FirstOrDefault(i => i.Key == Name(button)).Value ?? "";
-            HttpContent content = new FormUrlEncodedContent(form);
-            if (file != null)
-            {
-                MultipartFormDataContent multipart = new MultipartFormDataContent();
-                foreach (KeyValuePair<string, string> field in form)
-                    multipart.Add(new StringContent(field.Value), field.Key);
-                multipart.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(file.Value.text)), Name(file.Value.id), file.Value.name);
-                content = multipart;
-            }
-            return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = content });
+            return form;
         }
 
         /// <summary>The full name of the form field whose name ends with the given ID.</summary>

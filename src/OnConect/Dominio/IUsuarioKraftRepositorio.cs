@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace OnConect.Dominio
@@ -22,5 +23,10 @@ namespace OnConect.Dominio
         void BlockUser(string usuarioId, string motivo, int tipo);
 
         void Editar(UsuarioKraft usuarioKraft);
+        /// <summary>Whether the login has had that password: its current one or one before.</summary>
+        bool ChecksenhaUso(string login, string senha);
+
+        /// <summary>The date the login's current password was set; null when unknown.</summary>
+        DateTime? PassData(string login);
     }
 }

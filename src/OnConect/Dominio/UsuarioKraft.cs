@@ -21,5 +21,7 @@ namespace OnConect.Dominio
         public bool perWebMode { get; set; }
         public bool perXlsExport { get; set; }
         public string gerenteNome { get; set; }
+        /// <summary>The role in the returns workflow as esp_fadResposta's "At" names it: "Sac", "Gen", "Proc", "Tec", "Rec", "Exp"; empty when none.</summary>
+        public string perSacTipo { get; set; }
     }
 }

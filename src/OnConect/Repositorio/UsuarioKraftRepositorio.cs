@@ -32,7 +32,8 @@ namespace OnConect.Repositorio
                 perIpadMode = Convert.ToBoolean(linha["perIpadMode"]),
                 perWebMode = Convert.ToBoolean(linha["perWebMode"]),
                 perXlsExport = Convert.ToBoolean(linha["perXlsExport"]),
-                gerenteNome = Texto(linha, "gerenteNome")
+                gerenteNome = Texto(linha, "gerenteNome"),
+                perSacTipo = Texto(linha, "perSacTipo")
             };
         }
 
@@ -85,6 +86,18 @@ namespace OnConect.Repositorio
             Executar("UPDATE ksUsuario SET usuarioNome = @p0, usuarioLogin = @p1, usuarioEmail = @p2, usuarioAtivo = @p3, perIpadMode = @p4, perWebMode = @p5, perXlsExport = @p6 WHERE usuarioId = @p7",
                 usuarioKraft.usuarioNome, usuarioKraft.usuarioLogin, usuarioKraft.usuarioEmail, usuarioKraft.usuarioAtivo,
                 usuarioKraft.perIpadMode, usuarioKraft.perWebMode, usuarioKraft.perXlsExport, usuarioKraft.usuarioId);
+        }
+
+        public bool ChecksenhaUso(string login, string senha)
+        {
+            return Convert.ToInt32(Consultar(@"SELECT COUNT(*) FROM (SELECT usuarioSenha FROM ksUsuario WHERE usuarioLogin = @p0
+                UNION ALL SELECT usuarioSenha FROM ksUsuarioSenhaHistorico WHERE usuarioLogin = @p0) WHERE usuarioSenha = @p1", login, senha).Rows[0][0]) > 0;
+        }
+
+        public DateTime? PassData(string login)
+        {
+            DataTable tabela = Consultar("SELECT usuarioSenhaData FROM ksUsuario WHERE usuarioLogin = @p0", login);
+            return tabela.Rows.Count == 0 ? null : Data(tabela.Rows[0], "usuarioSenhaData");
         }
     }
 }

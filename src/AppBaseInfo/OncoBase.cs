@@ -60,6 +60,26 @@ namespace JALLENIX.Onco.AppBaseInfo
             base.OnLoad(e);
         }
 
+        /// <summary>
+        /// Mono renders a disabled list control with the class aspNetDisabled only; the browser gets the
+        /// disabled attribute too. Set after the view state is saved, so it lasts for this response only.
+        /// </summary>
+        protected override void OnSaveStateComplete(EventArgs e)
+        {
+            base.OnSaveStateComplete(e);
+            DesabilitaListas(this);
+        }
+
+        private static void DesabilitaListas(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is ListControl && !((ListControl)control).Enabled)
+                    ((ListControl)control).Attributes["disabled"] = "disabled";
+                DesabilitaListas(control);
+            }
+        }
+
         /// <summary>The answer to Confirm: Yes or No and the command text that Confirm was given.</summary>
         protected virtual void OnSelection(OptionBodyOnco e)
         {

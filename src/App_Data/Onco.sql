@@ -94,6 +94,43 @@ CREATE TABLE ksUFCapitalTransportadora (
 
 
 -- issue 8: tables
+-- Stock reserved for orders: one row per order and product.
+CREATE TABLE ksPedidoReserva (
+    pedidoId TEXT NOT NULL,
+    itemId TEXT NOT NULL,
+    pedidoData DATE NOT NULL,
+    estabelecimentoId TEXT NOT NULL,
+    usuarioId TEXT NOT NULL,
+    unidadeNegocioId TEXT NOT NULL,
+    quantidade NUMERIC NOT NULL,
+    PRIMARY KEY (pedidoId, itemId)
+);
+
+-- Sales accounts (teams of issuers), each in one market.
+CREATE TABLE ksContaVenda (
+    contaId TEXT PRIMARY KEY,
+    contaNome TEXT NOT NULL,
+    tipoMercado TEXT NOT NULL
+);
+
+-- An issuer's sales account and monthly target.
+CREATE TABLE ksUsuarioMeta (
+    usuarioId TEXT PRIMARY KEY,
+    contaId TEXT NOT NULL,
+    usuarioMeta NUMERIC NOT NULL DEFAULT 0
+);
+
+-- The issuers' orders: their status, value, what of it was invoiced and what came back.
+CREATE TABLE ksOperaPay (
+    pedidoId TEXT PRIMARY KEY,
+    usuarioId TEXT NOT NULL,
+    itemId TEXT NOT NULL,
+    opData DATE NOT NULL,
+    opStatus TEXT NOT NULL,
+    opValor NUMERIC NOT NULL DEFAULT 0,
+    opFaturado NUMERIC NOT NULL DEFAULT 0,
+    opDevolvido NUMERIC NOT NULL DEFAULT 0
+);
 
 
 -- issue 9: tables
@@ -122,6 +159,8 @@ INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx',
 -- issue 7: menu
 
 -- issue 8: menu
+INSERT INTO ksMenu VALUES ('3.81', '3', '~/AppPaginas/Consultas/esp_reservas_con.aspx', 'Reservas', 81);
+INSERT INTO ksMenu VALUES ('3.82', '3', '~/AppPaginas/Consultas/esp_rankme.aspx', 'Ranking e metas', 82);
 
 -- issue 9: menu
 

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace OnConect.Dominio
 {
     public interface IUsuarioKraftRepositorio
@@ -9,5 +11,11 @@ namespace OnConect.Dominio
         UsuarioKraft Listar(string usuarioId);
 
         void RegistrarAcesso(string usuarioId);
+
+        /// <summary>Every user by name, with usuarioId, usuarioNome and usuarioNomeFull only.</summary>
+        List<UsuarioKraft> Listar();
+
+        /// <summary>The market of the sales account of the user with that login; null when none.</summary>
+        string GetPerfil(string login);
     }
 }

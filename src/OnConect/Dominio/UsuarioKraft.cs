@@ -8,6 +8,8 @@ namespace OnConect.Dominio
         public string usuarioId { get; set; }
         public string usuarioLogin { get; set; }
         public string usuarioNome { get; set; }
+        /// <summary>"id - name", filled by Listar().</summary>
+        public string usuarioNomeFull { get; set; }
         public bool usuarioAtivo { get; set; }
         public string usuarioTipoId { get; set; }
         /// <summary>"M" or "F".</summary>

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using OnConect.Dominio;
 
 namespace OnConect.Repositorio
@@ -38,6 +40,18 @@ namespace OnConect.Repositorio
         public void RegistrarAcesso(string usuarioId)
         {
             Executar("UPDATE ksUsuario SET usuarioUltimoAcesso = @p0 WHERE usuarioId = @p1", DateTime.Now, usuarioId);
+        }
+
+        public List<UsuarioKraft> Listar()
+        {
+            return Consultar("SELECT usuarioId, usuarioNome, usuarioId || ' - ' || usuarioNome AS usuarioNomeFull FROM ksUsuario ORDER BY usuarioNome").Rows.Cast<DataRow>()
+                .Select(r => new UsuarioKraft { usuarioId = Texto(r, "usuarioId"), usuarioNome = Texto(r, "usuarioNome"), usuarioNomeFull = Texto(r, "usuarioNomeFull") }).ToList();
+        }
+
+        public string GetPerfil(string login)
+        {
+            DataTable tabela = Consultar("SELECT c.tipoMercado FROM ksUsuario u JOIN ksUsuarioMeta m ON m.usuarioId = u.usuarioId JOIN ksContaVenda c ON c.contaId = m.contaId WHERE u.usuarioLogin = @p0", login);
+            return tabela.Rows.Count == 0 ? null : Texto(tabela.Rows[0], "tipoMercado");
         }
     }
 }

@@ -60,6 +60,15 @@ namespace OnConect.Repositorio.Factory
 
 
         // issue 8
+        public static IPedidoReservaRepositorio GetPedidoReservaRepositorio()
+        {
+            return new PedidoReservaRepositorio();
+        }
+
+        public static IOperaPayRepositorio GetOperaPayRepositorio()
+        {
+            return new OperaPayRepositorio();
+        }
 
 
         // issue 9

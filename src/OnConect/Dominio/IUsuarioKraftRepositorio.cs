@@ -23,10 +23,17 @@ namespace OnConect.Dominio
         void BlockUser(string usuarioId, string motivo, int tipo);
 
         void Editar(UsuarioKraft usuarioKraft);
+
         /// <summary>Whether the login has had that password: its current one or one before.</summary>
         bool ChecksenhaUso(string login, string senha);
 
         /// <summary>The date the login's current password was set; null when unknown.</summary>
         DateTime? PassData(string login);
+
+        /// <summary>Every user by name, with usuarioId, usuarioNome and usuarioNomeFull only.</summary>
+        List<UsuarioKraft> Listar();
+
+        /// <summary>The market of the sales account of the user with that login; null when none.</summary>
+        string GetPerfil(string login);
     }
 }

@@ -99,5 +99,17 @@ namespace OnConect.Repositorio
             DataTable tabela = Consultar("SELECT usuarioSenhaData FROM ksUsuario WHERE usuarioLogin = @p0", login);
             return tabela.Rows.Count == 0 ? null : Data(tabela.Rows[0], "usuarioSenhaData");
         }
+
+        public List<UsuarioKraft> Listar()
+        {
+            return Consultar("SELECT usuarioId, usuarioNome, usuarioId || ' - ' || usuarioNome AS usuarioNomeFull FROM ksUsuario ORDER BY usuarioNome").Rows.Cast<DataRow>()
+                .Select(r => new UsuarioKraft { usuarioId = Texto(r, "usuarioId"), usuarioNome = Texto(r, "usuarioNome"), usuarioNomeFull = Texto(r, "usuarioNomeFull") }).ToList();
+        }
+
+        public string GetPerfil(string login)
+        {
+            DataTable tabela = Consultar("SELECT c.tipoMercado FROM ksUsuario u JOIN ksUsuarioMeta m ON m.usuarioId = u.usuarioId JOIN ksContaVenda c ON c.contaId = m.contaId WHERE u.usuarioLogin = @p0", login);
+            return tabela.Rows.Count == 0 ? null : Texto(tabela.Rows[0], "tipoMercado");
+        }
     }
 }

@@ -98,6 +98,15 @@ namespace OnConect.Repositorio.Factory
         }
 
         // issue 8
+        public static IPedidoReservaRepositorio GetPedidoReservaRepositorio()
+        {
+            return new PedidoReservaRepositorio();
+        }
+
+        public static IOperaPayRepositorio GetOperaPayRepositorio()
+        {
+            return new OperaPayRepositorio();
+        }
 
 
         // issue 9

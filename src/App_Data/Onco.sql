@@ -97,6 +97,59 @@ CREATE TABLE ksUFCapitalTransportadora (
 
 
 -- issue 9: tables
+CREATE TABLE ksClienteGrupoComercial (
+    clienteGrupoComercialId TEXT PRIMARY KEY,
+    clienteGrupoComercialNome TEXT NOT NULL
+);
+
+-- Invoice lines for the dashboards: tipo 'Fatur' (sales) or 'Devol' (returns, negative amounts);
+-- representanteId is a user of type 'REP'; curva/codCurva are the line's curve class and code.
+CREATE TABLE ksFatBi (
+    fatBiId INTEGER PRIMARY KEY AUTOINCREMENT,
+    tipo TEXT NOT NULL,
+    estabelecimentoId TEXT NOT NULL,
+    notaFiscal TEXT NOT NULL,
+    emissao DATE NOT NULL,
+    clienteCodigo TEXT NOT NULL,
+    clienteNome TEXT NOT NULL,
+    clienteGrupoComercialId TEXT NOT NULL DEFAULT '',
+    representanteId TEXT NOT NULL DEFAULT '',
+    ufId TEXT NOT NULL,
+    cidade TEXT NOT NULL DEFAULT '',
+    itemId TEXT NOT NULL,
+    fornecedorCodigo TEXT NOT NULL DEFAULT '',
+    fornecedorNome TEXT NOT NULL DEFAULT '',
+    quantidade NUMERIC NOT NULL DEFAULT 0,
+    valor NUMERIC NOT NULL DEFAULT 0,
+    curva TEXT NOT NULL DEFAULT '',
+    codCurva TEXT NOT NULL DEFAULT ''
+);
+
+-- Managers (users) and their dashboard configuration: tipo 0 regional (client groups x cities),
+-- 1 products, 2 retail outlets; gerenteExibeCurva 1 shows the curve columns.
+CREATE TABLE ksGerente (
+    gerenteId INTEGER PRIMARY KEY,
+    usuarioId TEXT NOT NULL UNIQUE,
+    gerenteTipo INTEGER NOT NULL DEFAULT 0,
+    gerenteExibeCurva INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE ksGerenteConfigProduto (
+    gerenteId INTEGER NOT NULL,
+    itemId TEXT NOT NULL
+);
+
+CREATE TABLE ksGerenteConfigGeo (
+    gerenteId INTEGER NOT NULL,
+    clienteGrupoComercialId TEXT NOT NULL,
+    ufId TEXT NOT NULL,
+    cidade TEXT NOT NULL
+);
+
+CREATE TABLE ksGerenteConfigVarejo (
+    gerenteId INTEGER NOT NULL,
+    estabelecimentoId TEXT NOT NULL
+);
 
 
 -- issue 10: tables
@@ -124,6 +177,11 @@ INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx',
 -- issue 8: menu
 
 -- issue 9: menu
+INSERT INTO ksMenu VALUES ('2.91', '2', '~/AppPaginas/Cadastros/esp_gerconf.aspx', 'Configuração de gerentes', 91);
+INSERT INTO ksMenu VALUES ('3.91', '3', '~/AppPaginas/Consultas/esp_gernfs.aspx?Dashboard=cliente', 'Notas fiscais por cliente e produto', 91);
+INSERT INTO ksMenu VALUES ('3.92', '3', '~/AppPaginas/Consultas/esp_gernfs.aspx?Dashboard=admvendas', 'Notas fiscais (adm. de vendas)', 92);
+INSERT INTO ksMenu VALUES ('3.93', '3', '~/AppPaginas/Consultas/esp_gernfs.aspx?Dashboard=estado', 'Notas fiscais por estado', 93);
+INSERT INTO ksMenu VALUES ('3.94', '3', '~/AppPaginas/Consultas/esp_gernfs.aspx?Dashboard=representante', 'Notas fiscais por representante', 94);
 
 -- issue 10: menu
 

@@ -62,7 +62,7 @@ namespace Onco.Tests
         {
             string html = new Browser(site).Get("/AppPaginas/Home/Home.aspx");
 
-            Assert.Contains("<li><a href=\"#\">Cadastros</a><ul><li><a href=\"/AppPaginas/Cadastros/OncoTeste.aspx\">Dados do usuário</a>", html);
+            Assert.Matches("<li><a href=\"#\">Cadastros</a><ul>(<li>.*?</li>)*<li><a href=\"/AppPaginas/Cadastros/OncoTeste.aspx\">Dados do usuário</a>", html);
         }
 
         [Fact]

@@ -12,6 +12,21 @@ namespace OnConect.Repositorio
             return Consultar("SELECT * FROM ksEstabelecimento ORDER BY estabelecimentoRazaoSocial").Rows.Cast<DataRow>()
                 .Select(r => new Estabelecimento { estabelecimentoId = Texto(r, "estabelecimentoId"), estabelecimentoRazaoSocial = Texto(r, "estabelecimentoRazaoSocial") }).ToList();
         }
+
+        private static List<Estabelecimento> Lista(DataTable tabela)
+        {
+            return tabela.Rows.Cast<DataRow>().Select(r => new Estabelecimento { estabelecimentoId = Texto(r, "estabelecimentoId"), estabelecimentoRazaoSocial = Texto(r, "estabelecimentoRazaoSocial") }).ToList();
+        }
+
+        public List<Estabelecimento> Listar(string texto)
+        {
+            return Lista(Consultar("SELECT * FROM ksEstabelecimento WHERE estabelecimentoRazaoSocial LIKE '%' || COALESCE(@p0, '') || '%' ORDER BY CAST(estabelecimentoId AS INTEGER)", texto));
+        }
+
+        public List<Estabelecimento> ListarSelecionados(int gerenteId)
+        {
+            return Lista(Consultar("SELECT e.* FROM ksEstabelecimento e JOIN ksGerenteConfigVarejo c ON c.estabelecimentoId = e.estabelecimentoId WHERE c.gerenteId = @p0 ORDER BY CAST(e.estabelecimentoId AS INTEGER)", gerenteId));
+        }
     }
 
     public class ProdutoRepositorio : RepositorioBase, IProdutoRepositorio
@@ -20,6 +35,26 @@ namespace OnConect.Repositorio
         {
             return Consultar("SELECT itemId, itemId || ' - ' || itemDescricao AS itemDescricaoFull FROM ksProduto ORDER BY itemDescricao").Rows.Cast<DataRow>()
                 .Select(r => new Produto { itemId = Texto(r, "itemId"), itemDescricaoFull = Texto(r, "itemDescricaoFull") }).ToList();
+        }
+
+        private static List<Produto> Lista(DataTable tabela)
+        {
+            return tabela.Rows.Cast<DataRow>().Select(r => new Produto { itemId = Texto(r, "itemId"), itemDescricaoFull = Texto(r, "itemDescricaoFull") }).ToList();
+        }
+
+        public List<Produto> Listar(string texto)
+        {
+            return Lista(Consultar("SELECT itemId, itemId || ' - ' || itemDescricao AS itemDescricaoFull FROM ksProduto WHERE itemId || ' - ' || itemDescricao LIKE '%' || COALESCE(@p0, '') || '%' ORDER BY itemDescricao", texto));
+        }
+
+        public List<Produto> ListarProdutoSelecionadoConfiguracao(int gerenteId)
+        {
+            return Lista(Consultar("SELECT p.itemId, p.itemId || ' - ' || p.itemDescricao AS itemDescricaoFull FROM ksProduto p JOIN ksGerenteConfigProduto c ON c.itemId = p.itemId WHERE c.gerenteId = @p0 ORDER BY p.itemDescricao", gerenteId));
+        }
+
+        public void IncluiProdutoConfiguracao(int gerenteId, string itemId)
+        {
+            Executar("INSERT INTO ksGerenteConfigProduto (gerenteId, itemId) VALUES (@p0, @p1)", gerenteId, itemId);
         }
     }
 
@@ -38,6 +73,11 @@ namespace OnConect.Repositorio
         public List<UF> Listar(string paisId)
         {
             return Lista(Consultar("SELECT * FROM ksUF WHERE paisId = @p0 ORDER BY estadoNome", paisId));
+        }
+
+        public List<UF> ListarSelecionados(int gerenteId)
+        {
+            return Lista(Consultar("SELECT * FROM ksUF WHERE paisId = '001' AND ufId IN (SELECT ufId FROM ksGerenteConfigGeo WHERE gerenteId = @p0) ORDER BY estadoNome", gerenteId));
         }
     }
 

@@ -63,6 +63,40 @@ namespace OnConect.Repositorio.Factory
 
 
         // issue 9
+        public static IFatBiRepositorio GetFatBiRepositorio()
+        {
+            return new FatBiRepositorio();
+        }
+
+        public static IClienteGrupoRepositorio GetClienteGrupoRepositorio()
+        {
+            return new ClienteGrupoRepositorio();
+        }
+
+        public static IRepresentanteRepositorio GetRepresentanteRepositorio()
+        {
+            return new RepresentanteRepositorio();
+        }
+
+        public static IGerenteRepositorio GetGerenteRepositorio()
+        {
+            return new GerenteRepositorio();
+        }
+
+        public static ICidadeRepositorio GetCidadeRepositorio()
+        {
+            return new CidadeRepositorio();
+        }
+
+        public static IGerenteConfigGeoRepositorio GetGerenteConfigGeoRepositorio()
+        {
+            return new GerenteConfigGeoRepositorio();
+        }
+
+        public static IGerenteConfigVarejoRepositorio GetGerenteConfigVarejoRepositorio()
+        {
+            return new GerenteConfigVarejoRepositorio();
+        }
 
 
         // issue 10

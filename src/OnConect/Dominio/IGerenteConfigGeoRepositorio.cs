@@ -1,0 +1,7 @@
+namespace OnConect.Dominio
+{
+    public interface IGerenteConfigGeoRepositorio
+    {
+        void AdicionaConfig(int gerenteId, string grupo, string uf, string cidade);
+    }
+}

@@ -1,0 +1,7 @@
+namespace OnConect.Dominio
+{
+    public interface IGerenteConfigVarejoRepositorio
+    {
+        void AddConfig(int gerenteId, string estabelecimentoId);
+    }
+}

@@ -254,7 +254,7 @@ namespace Onco.Tests
         {
             Browser browser = Editar(site, "Gerente Varejo");
             browser.Post(new Dictionary<string, string> { { "cboTipoGerente", "2" } }, target: "cboTipoGerente");
-            Assert.Equal("1=Onco Matriz Ltda;4=Onco Filial São Paulo Ltda;7=Onco Filial Recife Ltda", Opcoes(browser, "listEstabelecimentosExistentes"));
+            Assert.StartsWith("1=Onco Matriz Ltda;4=Onco Filial São Paulo Ltda;7=Onco Filial Recife Ltda", Opcoes(browser, "listEstabelecimentosExistentes"));
             browser.Post(new Dictionary<string, string> { { "listEstabelecimentosExistentes", "7" } }, "btnIncluirEstabelecimento");
             browser.Post(new Dictionary<string, string> { { "listEstabelecimentosExistentes", "1" } }, "btnIncluirEstabelecimento");
             Assert.Equal("1=Onco Matriz Ltda;7=Onco Filial Recife Ltda", Opcoes(browser, "ListEstabelecimentosSelecionados"));

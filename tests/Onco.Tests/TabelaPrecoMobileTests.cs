@@ -89,9 +89,7 @@ namespace Onco.Tests
             try
             {
                 File.WriteAllText(config, original.Replace("value=\"App_Data/TabelaPrecoMobile/\"", "value=\"\""));
-                // The site restarts on the change, which ends the session.
-                for (int i = 0; i < 60 && browser.Get(Importacao).Contains("btnUpload"); i++)
-                    Thread.Sleep(500);
+                EsperaReinicio(browser);
                 browser = Importa("precos7.csv", Cabecalho + "5;X;1;E;;;;;;;;;;1;1;1;1;1;1;1;1\n");
 
                 Assert.Equal("Caminho para arquivo não definido em Web.Config!", Mensagem(browser));
@@ -99,8 +97,22 @@ namespace Onco.Tests
             finally
             {
                 File.WriteAllText(config, original);
-                for (int i = 0; i < 60 && browser.Get(Importacao).Contains("btnUpload"); i++)
-                    Thread.Sleep(500);
+                EsperaReinicio(browser);
+            }
+        }
+
+        /// <summary>The site restarts on a Web.config change, which ends the signed-in browser's session.</summary>
+        private static void EsperaReinicio(Browser browser)
+        {
+            for (int i = 0; i < 120; i++)
+            {
+                try
+                {
+                    if (browser.Get(Importacao).Contains("btnEntrar"))
+                        return;
+                }
+                catch (AggregateException) { }
+                Thread.Sleep(500);
             }
         }
 

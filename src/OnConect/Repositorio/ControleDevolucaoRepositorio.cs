@@ -103,8 +103,7 @@ namespace OnConect.Repositorio
 
         public List<RelatorioDevolucao> ListarRelatorio(int registro, string pedido)
         {
-            // "d.fadId + 0": DataTable.Load would take a bare fadId for a key and merge the items of one return.
-            return Consultar(@"SELECT d.fadId + 0 AS fadId, d.fadDataEmiss, d.usuarioId, d.estabelecimentoId, d.nr_pedCli, d.nr_nota_fis, d.serie,
+            return Consultar(@"SELECT d.fadId, d.fadDataEmiss, d.usuarioId, d.estabelecimentoId, d.nr_pedCli, d.nr_nota_fis, d.serie,
                     COALESCE(m.motivoDevolucao, '') AS motivoDevolucao, d.fadTipoDev, i.fadCodItem, i.fadDescItem, i.fadLote,
                     i.fadQtdDevolucao, i.fadPrecoUnit, i.fadTotalDevolucao
                 FROM ksControleDevolucao d JOIN ksControleDevolucaoItem i ON i.fadId = d.fadId

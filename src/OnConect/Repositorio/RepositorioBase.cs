@@ -37,10 +37,12 @@ namespace OnConect.Repositorio
         {
             using (DbConnection conexao = Conexao())
             using (DbCommand comando = Comando(conexao, sql, valores))
-            using (DbDataReader leitor = comando.ExecuteReader())
+            using (DbDataAdapter adaptador = DbProviderFactories.GetFactory(RepositorioFactory.ProviderName).CreateDataAdapter())
             {
+                // Filled without the tables' keys, so rows of a join that repeat a key all stay.
                 DataTable tabela = new DataTable();
-                tabela.Load(leitor);
+                adaptador.SelectCommand = comando;
+                adaptador.Fill(tabela);
                 return tabela;
             }
         }

@@ -18,11 +18,11 @@ namespace JALLENIX.Onco
             Utility.WriteLog(ex);
 
             HttpCookie cookie = new HttpCookie("ErroAplicacao");
-            cookie["Data"] = HttpUtility.UrlEncode(DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
-            cookie["Classe"] = HttpUtility.UrlEncode(ex.TargetSite != null ? ex.TargetSite.DeclaringType.ToString() : string.Empty);
-            cookie["Metodo"] = HttpUtility.UrlEncode(ex.TargetSite != null ? ex.TargetSite.Name : string.Empty);
-            cookie["InnerException"] = HttpUtility.UrlEncode(ex.InnerException != null ? ex.InnerException.Message : string.Empty);
-            cookie["MensagemErro"] = HttpUtility.UrlEncode(ex.Message);
+            cookie["Data"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
+            cookie["Classe"] = ex.TargetSite != null ? ex.TargetSite.DeclaringType.ToString() : string.Empty;
+            cookie["Metodo"] = ex.TargetSite != null ? ex.TargetSite.Name : string.Empty;
+            cookie["InnerException"] = ex.InnerException != null ? ex.InnerException.Message : string.Empty;
+            cookie["MensagemErro"] = ex.Message;
             Response.Cookies.Add(cookie);
             Server.ClearError();
             Response.Redirect("~/AppPaginaErro/ErrorPage.aspx", false);

@@ -104,6 +104,7 @@ namespace Onco.Tests
             browser.Post(new Dictionary<string, string> { { "__VIEWSTATE", "quebrado" } }, "btnEntrar");
 
             Assert.Equal("/AppPaginaErro/ErrorPage.aspx", browser.Path);
+            Assert.Matches(@"Ocorrido em: \d\d/\d\d/\d{4} \d\d:\d\d:\d\d<br>", browser.Html);
             Assert.Contains("Classe: ", browser.Html);
             Assert.Contains("Erro Ocorrido: ", browser.Html);
             Assert.DoesNotContain("Ocorreu um erro inesperado.", browser.Html);

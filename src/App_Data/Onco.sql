@@ -428,6 +428,7 @@ INSERT INTO ksMenu VALUES ('3.71', '3', '~/AppPaginas/Consultas/esp_tabelaPrecoM
 INSERT INTO ksMenu VALUES ('3.72', '3', '~/AppPaginas/Consultas/esp_simuladorPrecos.aspx', 'Simulador de preços', 172);
 
 -- issue 8: menu
+INSERT INTO ksMenu VALUES ('3.80', '3', '~/AppPaginas/Consultas/esp_histcli.aspx', 'Histórico de clientes', 80);
 INSERT INTO ksMenu VALUES ('3.81', '3', '~/AppPaginas/Consultas/esp_reservas_con.aspx', 'Reservas', 81);
 INSERT INTO ksMenu VALUES ('3.82', '3', '~/AppPaginas/Consultas/esp_rankme.aspx', 'Ranking e metas', 82);
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace OnConect.Dominio
@@ -9,6 +10,14 @@ namespace OnConect.Dominio
         /// as LIKE patterns ("%" = any), and the customer's ERP id (empty = any).
         /// </summary>
         List<HistCliente> Listar(string estabelecimentoId, string pedido, string notaFiscal, string serie, string produto, string clienteErp);
+
+        /// <summary>
+        /// The invoice lines issued from inicio to final (DateTime.MinValue: no end), newest first, of the
+        /// establishment and product given (empty = any), where busca (empty = any) matches the field that
+        /// tipoBusca names: "erpId" the customer's ERP id, "cliente" part of the company name, "pedido" the
+        /// order, "nota" the invoice.
+        /// </summary>
+        List<HistCliente> Listar(DateTime inicio, DateTime final, string loja, string prod, string tipoBusca, string busca);
 
         /// <summary>The lines of one invoice, with what is left to return of each.</summary>
         List<HistCliente> SelectToDevolut(string estabelecimentoId, string pedido, string notaFiscal, string serie);

@@ -60,6 +60,18 @@ namespace OnConect.Repositorio
                 ORDER BY dataEmissao DESC, nr_nota_fis", estabelecimentoId, pedido, notaFiscal, serie, produto, clienteErp));
         }
 
+        public List<HistCliente> Listar(DateTime inicio, DateTime final, string loja, string prod, string tipoBusca, string busca)
+        {
+            return Lista(Consultar(@"SELECT * FROM ksHistCliente
+                WHERE dataEmissao >= @p0 AND (@p1 IS NULL OR dataEmissao <= @p1)
+                AND (@p2 = '' OR estabelecimentoId = @p2) AND (@p3 = '' OR itemId = @p3)
+                AND (@p5 = '' OR (@p4 = 'erpId' AND clienteErp = @p5) OR (@p4 = 'cliente' AND clienteRazao LIKE '%' || @p5 || '%')
+                    OR (@p4 = 'pedido' AND nr_pedCli = @p5) OR (@p4 = 'nota' AND nr_nota_fis = @p5))
+                ORDER BY dataEmissao DESC, nr_nota_fis, itemId, lote",
+                inicio.ToString("yyyy-MM-dd HH:mm:ss"), final == DateTime.MinValue ? null : final.ToString("yyyy-MM-dd HH:mm:ss"),
+                loja ?? "", prod ?? "", tipoBusca ?? "", busca ?? ""));
+        }
+
         public List<HistCliente> SelectToDevolut(string estabelecimentoId, string pedido, string notaFiscal, string serie)
         {
             return Lista(Consultar(@"SELECT h.*, h.quantidade - " + Devolvido + @" AS quantidadeSaldo, 0 AS quantidadeDevolucao

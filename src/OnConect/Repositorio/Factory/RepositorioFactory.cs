@@ -108,6 +108,11 @@ namespace OnConect.Repositorio.Factory
             return new OperaPayRepositorio();
         }
 
+        public static IClienteRepositorio GetClienteRepositorio()
+        {
+            return new ClienteRepositorio();
+        }
+
 
         // issue 9
         public static IFatBiRepositorio GetFatBiRepositorio()

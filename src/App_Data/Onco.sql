@@ -442,6 +442,8 @@ INSERT INTO ksMenu VALUES ('3.94', '3', '~/AppPaginas/Consultas/esp_gernfs.aspx?
 INSERT INTO ksMenu VALUES ('2.101', '2', '~/AppPaginas/Cadastros/esp_fadcontrole.aspx', 'Controle de devoluções', 101);
 
 -- issue 11: menu
+INSERT INTO ksMenu VALUES ('2.111', '2', '~/AppPaginas/Cadastros/esp_Mylestones.aspx', 'Marcos das devoluções', 111);
+INSERT INTO ksMenu VALUES ('2.112', '2', '~/AppPaginas/Cadastros/esp_modelo_2.aspx', 'Relatório de devoluções', 112);
 
 
 INSERT INTO ksPais VALUES ('001', 'Brasil');

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using OnConect.Dominio;
-using OnConect.Aplicacao;
 using OnConect.Repositorio;
 using OnConect.Repositorio.Factory;
 using System.Net.Mail;
@@ -347,7 +346,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
              directoryAbsoluto = HttpContext.Current.Request.Url.Authority;
 
 
-            SmtpClient smtpClient = new SmtpClient("10.1.0.7", 25);
+            SmtpClient smtpClient = new SmtpClient(ConfigurationManager.AppSettings["SmtpHost"], 25);
             string msgText =string.Format ("<a href='http://{1}/AppPaginas/Cadastros/esp_fadResposta.aspx?onco=44765465467872455123213445&prod=0154454dasacje0OPDS&At=Gen&fadId={0}&bcc=8141054474125&Ems=1313'>Clique aqui para ativar workflow.</a>",fadId,directoryAbsoluto);
             string feedback = "";
             string title = "";
@@ -392,7 +391,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
              
             try
             {
-                smtpClient.UseDefaultCredentials = true;
                 smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
                 smtpClient.EnableSsl = false;
 

@@ -164,6 +164,10 @@ namespace OnConect.Repositorio.Factory
 
 
         // issue 11
+        public static IRelatorioReembolsoRepositorio GetRelatorioReembolsoRepositorio()
+        {
+            return new RelatorioReembolsoRepositorio();
+        }
 
     }
 }

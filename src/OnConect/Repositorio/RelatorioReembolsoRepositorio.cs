@@ -1,0 +1,8 @@
+using OnConect.Dominio;
+
+namespace OnConect.Repositorio
+{
+    public class RelatorioReembolsoRepositorio : RepositorioBase, IRelatorioReembolsoRepositorio
+    {
+    }
+}

@@ -86,13 +86,6 @@ CREATE TABLE ksUFCapitalTransportadora (
     transportadoraIdRedespInterior TEXT NULL
 );
 
--- issue 3: tables
-
-
--- issue 4: tables
-
-
--- issue 5: tables
 -- Product departments; idDeptoPai 0 = no parent. ativoDepto holds '1' or '0'.
 CREATE TABLE ksItemDepto (
     IdDepto INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -111,8 +104,6 @@ CREATE TABLE ksItemDeptoDetail (
     PRIMARY KEY (ItemId, IdDepto)
 );
 
-
--- issue 6: tables
 -- Reimbursement rule types: 1 by client, 2 for all, 3 by doctor.
 CREATE TABLE ksReembolsoTipoRegra (
     idTipoRole INTEGER PRIMARY KEY,
@@ -147,8 +138,6 @@ CREATE TABLE ksReembolsoRegra (
     mercadoRegraID INTEGER NOT NULL
 );
 
-
--- issue 7: tables
 -- The mobile price table: one item's prices at one establishment per row, replaced by each import.
 -- ItemId is kept with five digits ("00101"), as the query page's filters compare it.
 CREATE TABLE ksTabelaPrecoMobile (
@@ -183,8 +172,6 @@ CREATE TABLE ksHistoricoTabelaPrecoMobile (
     DataHistorico DATETIME NOT NULL
 );
 
-
--- issue 8: tables
 -- Stock reserved for orders: one row per order and product.
 CREATE TABLE ksPedidoReserva (
     pedidoId TEXT NOT NULL,
@@ -223,8 +210,6 @@ CREATE TABLE ksOperaPay (
     opDevolvido NUMERIC NOT NULL DEFAULT 0
 );
 
-
--- issue 9: tables
 CREATE TABLE ksClienteGrupoComercial (
     clienteGrupoComercialId TEXT PRIMARY KEY,
     clienteGrupoComercialNome TEXT NOT NULL
@@ -279,8 +264,6 @@ CREATE TABLE ksGerenteConfigVarejo (
     estabelecimentoId TEXT NOT NULL
 );
 
-
--- issue 10: tables
 -- The role in the returns workflow (esp_fadcontrole, esp_fadResposta): Sac, Gen, Proc, Tec, Rec, Exp or empty.
 ALTER TABLE ksUsuario ADD COLUMN perSacTipo TEXT NOT NULL DEFAULT '';
 -- The date the current password was set, and the passwords each login had before.
@@ -396,56 +379,41 @@ CREATE TABLE ksControleDevolucaoAnexo (
 
 INSERT INTO ksMotivoDevolucao VALUES (1, 'Avaria no transporte'), (2, 'Produto vencido'), (3, 'Erro no pedido'), (4, 'Recusa do cliente');
 
-
--- issue 11: tables
-
-
 INSERT INTO ksMenu VALUES ('1', NULL, '~/AppPaginas/Home/Home.aspx', 'Início', 1);
 INSERT INTO ksMenu VALUES ('2', NULL, '', 'Cadastros', 2);
 INSERT INTO ksMenu VALUES ('3', NULL, '', 'Consultas', 3);
 INSERT INTO ksMenu VALUES ('2.99', '2', '~/AppPaginas/Cadastros/OncoTeste.aspx', 'Dados do usuário', 99);
 
--- menu rows by issue
--- issue 3: menu
 INSERT INTO ksMenu VALUES ('2.31', '2', '~/AppPaginas/Cadastros/esp_BlockUser.aspx', 'Bloqueio de usuários', 131);
 INSERT INTO ksMenu VALUES ('2.32', '2', '~/AppPaginas/Cadastros/esp_pefrep.aspx', 'Perfil de representantes', 132);
 
--- issue 4: menu
 INSERT INTO ksMenu VALUES ('2.41', '2', '~/AppPaginas/Cadastros/esp_ufcapital.aspx', 'Capitais por UF', 141);
 INSERT INTO ksMenu VALUES ('2.42', '2', '~/AppPaginas/Cadastros/esp_ufcapitaltransportadora.aspx', 'Transportadoras por UF', 142);
 
--- issue 5: menu
 INSERT INTO ksMenu VALUES ('2.51', '2', '~/AppPaginas/Cadastros/esp_deptos.aspx', 'Departamentos', 501);
 INSERT INTO ksMenu VALUES ('2.52', '2', '~/AppPaginas/Cadastros/esp_itensDepto.aspx', 'Itens por departamento', 502);
 
--- issue 6: menu
 INSERT INTO ksMenu VALUES ('2.61', '2', '~/AppPaginas/Cadastros/esp_reembolsoregra.aspx', 'Regras de reembolso', 161);
 INSERT INTO ksMenu VALUES ('2.62', '2', '~/AppPaginas/Cadastros/CadReembRegraMercEstabelecimento.aspx', 'Regras de mercado', 162);
 
--- issue 7: menu
 INSERT INTO ksMenu VALUES ('2.71', '2', '~/AppPaginas/Cadastros/CadTabelaPrecoImportacaoMobile.aspx', 'Importação da tabela de preços mobile', 171);
 INSERT INTO ksMenu VALUES ('3.71', '3', '~/AppPaginas/Consultas/esp_tabelaPrecoMobile.aspx', 'Tabela de preços mobile', 171);
 INSERT INTO ksMenu VALUES ('3.72', '3', '~/AppPaginas/Consultas/esp_simuladorPrecos.aspx', 'Simulador de preços', 172);
 
--- issue 8: menu
 INSERT INTO ksMenu VALUES ('3.80', '3', '~/AppPaginas/Consultas/esp_histcli.aspx', 'Histórico de clientes', 80);
 INSERT INTO ksMenu VALUES ('3.81', '3', '~/AppPaginas/Consultas/esp_reservas_con.aspx', 'Reservas', 81);
 INSERT INTO ksMenu VALUES ('3.82', '3', '~/AppPaginas/Consultas/esp_rankme.aspx', 'Ranking e metas', 82);
 
--- issue 9: menu
 INSERT INTO ksMenu VALUES ('2.91', '2', '~/AppPaginas/Cadastros/esp_gerconf.aspx', 'Configuração de gerentes', 91);
 INSERT INTO ksMenu VALUES ('3.91', '3', '~/AppPaginas/Consultas/esp_gernfs.aspx?Dashboard=cliente', 'Notas fiscais por cliente e produto', 91);
 INSERT INTO ksMenu VALUES ('3.92', '3', '~/AppPaginas/Consultas/esp_gernfs.aspx?Dashboard=admvendas', 'Notas fiscais (adm. de vendas)', 92);
 INSERT INTO ksMenu VALUES ('3.93', '3', '~/AppPaginas/Consultas/esp_gernfs.aspx?Dashboard=estado', 'Notas fiscais por estado', 93);
 INSERT INTO ksMenu VALUES ('3.94', '3', '~/AppPaginas/Consultas/esp_gernfs.aspx?Dashboard=representante', 'Notas fiscais por representante', 94);
 
--- issue 10: menu
 INSERT INTO ksMenu VALUES ('2.101', '2', '~/AppPaginas/Cadastros/esp_fadcontrole.aspx', 'Controle de devoluções', 101);
 
--- issue 11: menu
 INSERT INTO ksMenu VALUES ('2.111', '2', '~/AppPaginas/Cadastros/esp_Mylestones.aspx', 'Marcos das devoluções', 111);
 INSERT INTO ksMenu VALUES ('2.112', '2', '~/AppPaginas/Cadastros/esp_modelo_2.aspx', 'Relatório de devoluções', 112);
-
 
 INSERT INTO ksPais VALUES ('001', 'Brasil');
 INSERT INTO ksUF (ufId, paisId, estadoNome) VALUES

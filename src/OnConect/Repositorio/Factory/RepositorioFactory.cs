@@ -44,10 +44,6 @@ namespace OnConect.Repositorio.Factory
             return new UFCapitalTransportadoraRepositorio();
         }
 
-        // issue 3
-
-
-        // issue 4
         public static IUfCapitalRepositorio GetUfCapitalRepositorio()
         {
             return new UfCapitalRepositorio();
@@ -63,7 +59,6 @@ namespace OnConect.Repositorio.Factory
             return new TransportadoraRepositorio();
         }
 
-        // issue 5
         public static IItemDeptoRepositorio GetItemDeptoRepositorio()
         {
             return new ItemDeptoRepositorio();
@@ -74,7 +69,6 @@ namespace OnConect.Repositorio.Factory
             return new ItemDeptoDetailRepositorio();
         }
 
-        // issue 6
         public static IReembolsoRegraRepositorio GetReembolsoRegraRepositorio()
         {
             return new ReembolsoRegraRepositorio();
@@ -85,8 +79,6 @@ namespace OnConect.Repositorio.Factory
             return new ReembolsoRegraMercadoRepositorio();
         }
 
-
-        // issue 7
         public static ITabelaPrecoMobileRepositorio GetTabelaPrecoMobileRepositorio()
         {
             return new TabelaPrecoMobileRepositorio();
@@ -97,7 +89,6 @@ namespace OnConect.Repositorio.Factory
             return new HistoricoTabelaPrecoMobileRepositorico();
         }
 
-        // issue 8
         public static IPedidoReservaRepositorio GetPedidoReservaRepositorio()
         {
             return new PedidoReservaRepositorio();
@@ -113,8 +104,6 @@ namespace OnConect.Repositorio.Factory
             return new ClienteRepositorio();
         }
 
-
-        // issue 9
         public static IFatBiRepositorio GetFatBiRepositorio()
         {
             return new FatBiRepositorio();
@@ -150,8 +139,6 @@ namespace OnConect.Repositorio.Factory
             return new GerenteConfigVarejoRepositorio();
         }
 
-
-        // issue 10
         public static IControleDevolucaoRepositorio GetControleDevolucaoRepositorio()
         {
             return new ControleDevolucaoRepositorio();
@@ -167,12 +154,9 @@ namespace OnConect.Repositorio.Factory
             return new NaviLogRepositorio();
         }
 
-
-        // issue 11
         public static IRelatorioReembolsoRepositorio GetRelatorioReembolsoRepositorio()
         {
             return new RelatorioReembolsoRepositorio();
         }
-
     }
 }

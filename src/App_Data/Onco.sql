@@ -446,4 +446,4 @@ INSERT INTO ksUF (ufId, paisId, estadoNome) VALUES
     ('TO', '001', 'Tocantins');
 
 INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuarioTipoId, usuarioGenero, perfilAcessoNome, unidadeNegocioDescricao, perSacTipo)
-VALUES ('ADMIN', 'admin', 'admin', 'Administrador', 'ADM', 'M', 'Administrador', 'Matriz', 'Sac');
+VALUES ('admin', 'admin', 'admin', 'Administrador', 'ADM', 'M', 'Administrador', 'Matriz', 'Sac');

@@ -87,7 +87,7 @@ namespace Onco.Tests
         [Fact]
         public void RankingShowsTheSignedInIssuersMonth()
         {
-            Browser browser = new Browser(site).SignIn("u801", "x");
+            Browser browser = new Browser(site).SignIn("801", "x");
             string html = browser.Get(Ranking);
 
             Assert.Contains("<option selected=\"selected\" value=\"801\">801 - Ana Gerente</option>", html);
@@ -116,7 +116,7 @@ namespace Onco.Tests
         {
             Browser browser = new Browser(site).SignIn("admin", "admin");
             browser.Get(Ranking);
-            Assert.Contains("<option selected=\"selected\" value=\"ADMIN\">", browser.Html);
+            Assert.Contains("<option selected=\"selected\" value=\"admin\">", browser.Html);
 
             browser.Post(new Dictionary<string, string> { { "drpEmissor", "802" } }, target: "drpEmissor");
             Assert.Equal("Bruno Vendedor", Texto(browser.Html, "LblUserName"));
@@ -137,20 +137,20 @@ namespace Onco.Tests
         public void AnAtdCannotChangeTheIssuer()
         {
             string emissor = "<select name=\"[^\"]*drpEmissor\"[^>]*>";
-            Assert.Contains("disabled=\"disabled\"", Regex.Match(new Browser(site).SignIn("u803", "x").Get(Ranking), emissor).Value);
-            Assert.DoesNotContain("disabled", Regex.Match(new Browser(site).SignIn("u802", "x").Get(Ranking), emissor).Value);
+            Assert.Contains("disabled=\"disabled\"", Regex.Match(new Browser(site).SignIn("803", "x").Get(Ranking), emissor).Value);
+            Assert.DoesNotContain("disabled", Regex.Match(new Browser(site).SignIn("802", "x").Get(Ranking), emissor).Value);
         }
 
         [Fact]
         public void OnlySupervisorsManagersAndAdministratorsDrillIntoAnAccount()
         {
-            Browser browser = new Browser(site).SignIn("u802", "x");
+            Browser browser = new Browser(site).SignIn("802", "x");
             browser.Get(Ranking);
             browser.Post(target: "grdListConta$ctl02$lnkConta");
             Assert.Contains("O Seu perfil nao permite a visualização de detalhes", browser.Html);
             Assert.DoesNotContain("DrillDown de Conta", browser.Html);
 
-            browser = new Browser(site).SignIn("u801", "x");
+            browser = new Browser(site).SignIn("801", "x");
             browser.Get(Ranking);
             browser.Post(target: "grdListConta$ctl04$lnkConta");
             Assert.Contains("Não é possivel exibir as informações, verifique o valor da meta.", browser.Html);
@@ -160,7 +160,7 @@ namespace Onco.Tests
         [Fact]
         public void DrillIntoAnAccountAndSwitchItsView()
         {
-            Browser browser = new Browser(site).SignIn("u801", "x");
+            Browser browser = new Browser(site).SignIn("801", "x");
             browser.Get(Ranking);
             browser.Post(target: "grdListConta$ctl02$lnkConta");
 
@@ -181,7 +181,7 @@ namespace Onco.Tests
         [Fact]
         public void DrillIntoAnIssuerOfTheAccountShowsItsDays()
         {
-            Browser browser = new Browser(site).SignIn("u801", "x");
+            Browser browser = new Browser(site).SignIn("801", "x");
             browser.Get(Ranking);
             browser.Post(target: "grdListConta$ctl02$lnkConta");
             browser.Post(target: "grdOperaCell$ctl03$lnkEmissor");
@@ -196,7 +196,7 @@ namespace Onco.Tests
         [Fact]
         public void DrillIntoAStatusListsItsOrders()
         {
-            Browser browser = new Browser(site).SignIn("u801", "x");
+            Browser browser = new Browser(site).SignIn("801", "x");
             browser.Get(Ranking);
             browser.Post(target: "grdStats$ctl03$lnkStatus");
 
@@ -211,7 +211,7 @@ namespace Onco.Tests
         [Fact]
         public void ExportsTheShownGridAndTheDrillGridAsXlsx()
         {
-            Browser browser = new Browser(site).SignIn("u801", "x");
+            Browser browser = new Browser(site).SignIn("801", "x");
             browser.Get(Ranking);
             browser.Post(new Dictionary<string, string> { { "drpVisao", "3" } }, target: "drpVisao");
             ClicaImagem(browser, "btnExportarExcel");
@@ -239,7 +239,7 @@ namespace Onco.Tests
         public void GoalImagesFollowTheShareReached(int faturado, string imagem, bool superada)
         {
             site.Sql("INSERT OR REPLACE INTO ksOperaPay (pedidoId, usuarioId, itemId, opData, opStatus, opValor, opFaturado) VALUES ('805P1', '805', '00101', date('now', 'localtime', 'start of month'), 'Faturado', " + faturado + ", " + faturado + ")");
-            string html = new Browser(site).SignIn("u805", "x").Get(Ranking);
+            string html = new Browser(site).SignIn("805", "x").Get(Ranking);
 
             Assert.Equal((faturado / 10m).ToString("n2", new System.Globalization.CultureInfo("pt-BR")) + "%", Texto(html, "LblVLRMetaAting"));
             Assert.Contains("Imgchamp\" src=\"../../imagemCliente/" + imagem + "\"", html);

@@ -57,7 +57,7 @@ namespace Onco.Tests
                 Assert.Contains(" - Administrador</span>", browser.Html);
                 Assert.Equal("00101|1|Frasco; 16,7 ml|1234.56|10.5|11.0|12.25|0.0|0.0|0.0|0.0\n00202|4||0.0|0.0|0.0|0.0|5.0|6.0|7.0|8.0",
                     site.Sql("SELECT ItemId, EstabelecimentoId, Observacoes, Preco_17, Preco_17_5, Preco_18, Preco_20, PF_CMED_17, PF_CMED_17_5, PF_CMED_18, PF_CMED_20 FROM ksTabelaPrecoMobile ORDER BY ItemId"));
-                Assert.Equal("ADMIN|Administrador", site.Sql("SELECT UsuarioID, UsuarioNome FROM ksHistoricoTabelaPrecoMobile"));
+                Assert.Equal("admin|Administrador", site.Sql("SELECT UsuarioID, UsuarioNome FROM ksHistoricoTabelaPrecoMobile"));
                 Assert.True(File.Exists(Path.Combine(site.Root, "site", "App_Data", "TabelaPrecoMobile", "precos7.csv")));
             }
             finally

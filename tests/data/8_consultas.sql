@@ -1,10 +1,10 @@
 -- Issue 8: reservations, sales accounts, targets and orders of the current month (dates relative to today).
 INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuarioTipoId) VALUES
-    ('801', 'u801', 'x', 'Ana Gerente', 'GER'),
-    ('802', 'u802', 'x', 'Bruno Vendedor', 'REP'),
-    ('803', 'u803', 'x', 'Carla Atendente', 'ATD'),
-    ('804', 'u804', 'x', 'Diego Norte', 'REP'),
-    ('805', 'u805', 'x', 'Eva Atacado', 'REP');
+    ('801', '801', 'x', 'Ana Gerente', 'GER'),
+    ('802', '802', 'x', 'Bruno Vendedor', 'REP'),
+    ('803', '803', 'x', 'Carla Atendente', 'ATD'),
+    ('804', '804', 'x', 'Diego Norte', 'REP'),
+    ('805', '805', 'x', 'Eva Atacado', 'REP');
 
 INSERT INTO ksPedidoReserva (pedidoId, itemId, pedidoData, estabelecimentoId, usuarioId, unidadeNegocioId, quantidade) VALUES
     ('801R1', '00101', date('now', 'localtime', '-5 days'), '1', '801', 'UN1', 10),

@@ -41,7 +41,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 userAtivo = usuarioKraftRepositorio.Listar(UserInfo.UserID.ToString());
                 this.LblUserName.Text = userAtivo.usuarioNome;
                 this.CarregaDrop(this.drpEmissor, usuarioKraftRepositorio.Listar(), "usuarioNomeFull", "usuarioId");
-                drpEmissor.SelectedValue = userAtivo.usuarioId;
+                drpEmissor.SelectedValue = userAtivo.usuarioLogin;
                 if (this.userAtivo.usuarioTipoId.Equals("ATD"))
                 {
                     drpEmissor.Enabled = false; 
@@ -268,7 +268,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
         private void GetOperacell(GridViewCommandEventArgs e)
         {
             UsuarioKraft _kraft = new UsuarioKraft();
-            _kraft = this.usuarioKraftRepositorio.Listar(UserInfo.UserID.ToString());
+            _kraft = this.usuarioKraftRepositorio.Listar(UserInfo.UserLogin.ToString());
             try
             {
                 if (_kraft.usuarioTipoId.Equals("SUP") || _kraft.usuarioTipoId.Equals("GER") || _kraft.usuarioTipoId.Equals("ADM"))

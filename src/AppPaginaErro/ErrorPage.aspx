@@ -2,6 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server">
+    <meta charset="utf-8" />
     <title></title>
     <link href="~/Estilos/Onco.css" rel="stylesheet" type="text/css" />
 </head>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using OnConect.Dominio;
 
@@ -11,10 +12,15 @@ namespace OnConect.Repositorio
         public string GetTransportadoraUfCapitalInterior(string estabelecimentoId, string ufId, string cidade)
         {
             DataTable tabela = Consultar(
-                "SELECT CASE WHEN upper(c.ufCapital) = upper(@p2) THEN t.transportadoraIdCapital ELSE t.transportadoraIdInterior END AS transportadoraId " +
+                "SELECT c.ufCapital, t.transportadoraIdCapital, t.transportadoraIdInterior " +
                 "FROM ksUFCapitalTransportadora t LEFT JOIN ksUFCapital c ON c.idUfCapital = t.IdUfCapital " +
-                "WHERE t.estabelecimentoId = @p0 AND t.ufId = @p1", estabelecimentoId, ufId, cidade);
-            return tabela.Rows.Count == 0 ? null : Texto(tabela.Rows[0], "transportadoraId");
+                "WHERE t.estabelecimentoId = @p0 AND t.ufId = @p1", estabelecimentoId, ufId);
+            if (tabela.Rows.Count == 0)
+                return null;
+            // City names compare ignoring case and accents: "SAO PAULO" is the capital "São Paulo".
+            bool capital = CultureInfo.InvariantCulture.CompareInfo.Compare(Texto(tabela.Rows[0], "ufCapital") ?? string.Empty, cidade,
+                CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace) == 0;
+            return Texto(tabela.Rows[0], capital ? "transportadoraIdCapital" : "transportadoraIdInterior");
         }
 
         private static List<UFCapitalTransportadora> Lista(DataTable tabela)

@@ -33,11 +33,6 @@ namespace Onco.Tests
             browser.Post(new Dictionary<string, string> { { "txtObsGen", justificativa }, { "txtUsuAut", login }, { "txtSenhaAut", senha } }, botao);
         }
 
-        private static void Clicar(Browser browser, string id)
-        {
-            browser.Post(new Dictionary<string, string> { { browser.Name(id) + ".x", "1" }, { browser.Name(id) + ".y", "1" } });
-        }
-
         [Fact]
         public void RightApproverApprovesFromTheMailLinkAndTheStepFollowAndFeedbackMailAreRecorded()
         {
@@ -107,12 +102,12 @@ namespace Onco.Tests
             Assert.Contains("<th scope=\"col\">fadId</th><th scope=\"col\">usuarioId</th>", browser.Html);
             Assert.Contains("<td>1102</td><td>U10SAC</td><td>7</td><td>110002</td>", browser.Html);
 
-            Clicar(browser, "imbFiltros");
+            browser.ClickImage("imbFiltros");
             Assert.DoesNotContain("btnAddNew", browser.Html);
-            Clicar(browser, "imbFiltros");
+            browser.ClickImage("imbFiltros");
             browser.Post(button: "btnAddNew");
             Assert.Contains("txtFollowSub", browser.Html);
-            Clicar(browser, "ImageButton1");
+            browser.ClickImage("ImageButton1");
             Assert.DoesNotContain("txtFollowSub", browser.Html);
         }
 

@@ -44,6 +44,12 @@ namespace Onco.Tests
             return Send(new HttpRequestMessage(HttpMethod.Post, Response.RequestMessage.RequestUri) { Content = new FormUrlEncodedContent(form) });
         }
 
+        /// <summary>Posts the current page back with a click on the image button (ID end) given.</summary>
+        public string ClickImage(string id)
+        {
+            return Post(new Dictionary<string, string> { { Name(id) + ".x", "1" }, { Name(id) + ".y", "1" } });
+        }
+
         /// <summary>Posts the current page back as multipart/form-data with a file in the file field (ID end) given.</summary>
         public string Upload(string fileField, string fileName, byte[] content, string button)
         {

@@ -40,11 +40,6 @@ namespace Onco.Tests
                 return string.Join("|", Regex.Matches(reader.ReadToEnd(), "<x:t[^>]*>([^<]*)</x:t>").Cast<Match>().Select(m => m.Groups[1].Value));
         }
 
-        private static void ClicaImagem(Browser browser, string id)
-        {
-            browser.Post(new Dictionary<string, string> { { browser.Name(id) + ".x", "1" }, { browser.Name(id) + ".y", "1" } });
-        }
-
         [Fact]
         public void ReservasListsTheLastMonthPagesAndFilters()
         {
@@ -174,7 +169,7 @@ namespace Onco.Tests
             Assert.Contains("calendary.jpg", browser.Html);
             Assert.DoesNotContain("<td>Bruno Vendedor</td>", browser.Html);
 
-            ClicaImagem(browser, "ImageButton1");
+            browser.ClickImage("ImageButton1");
             Assert.DoesNotContain("DrillDown de Conta", browser.Html);
         }
 
@@ -214,18 +209,18 @@ namespace Onco.Tests
             Browser browser = new Browser(site).SignIn("801", "x");
             browser.Get(Ranking);
             browser.Post(new Dictionary<string, string> { { "drpVisao", "3" } }, target: "drpVisao");
-            ClicaImagem(browser, "btnExportarExcel");
+            browser.ClickImage("btnExportarExcel");
             Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", browser.Response.Content.Headers.ContentType.MediaType);
             Assert.Equal("Excel.xlsx", browser.Response.Content.Headers.ContentDisposition.FileName);
             Assert.StartsWith("Produto|Descrição|Faturado|Devolvido|Líquido|00101|PACLITAXEL 100MG|700,00|", Planilha(browser));
 
             browser.Get(Ranking);
-            ClicaImagem(browser, "btnExportarExcel");
+            browser.ClickImage("btnExportarExcel");
             Assert.StartsWith("Conta|Nome|Faturado líquido|Meta|% da meta|Detalhar|801A|Conta Sul|1400|1500|93,33|", Planilha(browser));
 
             browser.Get(Ranking);
             browser.Post(target: "grdListConta$ctl02$lnkConta");
-            ClicaImagem(browser, "btnExportarExcelViscell");
+            browser.ClickImage("btnExportarExcelViscell");
             Assert.Equal("Excel.xlsx", browser.Response.Content.Headers.ContentDisposition.FileName);
             Assert.StartsWith("Emissor|Nome|Faturado líquido|Meta|% da meta|Ver emissor|801|Ana Gerente|1.100,00|1.000,00|110,00|", Planilha(browser));
             Assert.Contains("|Bruno Vendedor|", Planilha(browser));

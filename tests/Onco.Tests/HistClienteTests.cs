@@ -140,8 +140,7 @@ namespace Onco.Tests
 
             browser.Post(button: "btncli");
             Assert.Contains("_pnlGrid\"", browser.Html);
-            string close = browser.Name("imbGridClose");
-            browser.Post(new Dictionary<string, string> { { close + ".x", "1" }, { close + ".y", "1" } });
+            browser.ClickImage("imbGridClose");
             Assert.DoesNotContain("_pnlGrid\"", browser.Html);
         }
 

@@ -153,8 +153,7 @@ namespace Onco.Tests
             Assert.Equal("block", Popup(html));
             Assert.Equal(new[] { "413", "412" }, Options(html, "ddlCidade"));
 
-            string fechar = browser.Name("imgFechaPanel");
-            html = browser.Post(new Dictionary<string, string> { { fechar + ".x", "5" }, { fechar + ".y", "5" } });
+            html = browser.ClickImage("imgFechaPanel");
             Assert.Equal("none", Popup(html));
         }
 

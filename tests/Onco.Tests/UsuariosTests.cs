@@ -162,5 +162,18 @@ namespace Onco.Tests
             Assert.DoesNotContain("txtUsuario", browser.Html);
             Assert.Equal("Representante Editado|novo@onco.com|1|1|0|1", site.Sql("SELECT usuarioNome, usuarioEmail, usuarioAtivo, perIpadMode, perWebMode, perXlsExport FROM ksUsuario WHERE usuarioId = 'u314'"));
         }
+
+        [Fact]
+        public void PefrepSavesANewLoginOnTheOpenedRepresentative()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
+            browser.Get(Pefrep);
+            browser.Post(new Dictionary<string, string> { { "txtlocalizar", "u315" } }, "btnPesquisar");
+            browser.Post(target: "lnkVisualizar");
+            browser.Post(new Dictionary<string, string> { { "txtlogin", "u315novo" }, { "txtUsuario", "Representante Renomeado" }, { "txtEmail", "login@onco.com" } }, "btnSalvar");
+
+            Assert.Contains("Alteração efetuada com sucesso", browser.Html);
+            Assert.Equal("u315novo|Representante Renomeado", site.Sql("SELECT usuarioLogin, usuarioNome FROM ksUsuario WHERE usuarioId = 'u315'"));
+        }
     }
 }

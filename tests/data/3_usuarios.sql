@@ -9,7 +9,8 @@ INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuar
     ('u311', 'u311', 'x3', 'Representante Norte', 'REP', 'norte@onco.com', 'Gerente Norte', 1),
     ('u312', 'u312', 'x3', 'Representante Sul', 'REP', 'sul@onco.com', 'Gerente Sul', 1),
     ('u313', 'u313', 'x3', 'Representante Oeste', 'REP', 'oeste@onco.com', 'Gerente Sul', 0),
-    ('u314', 'u314', 'x3', 'Representante Edição', 'REP', 'EDICAO@Onco.com', 'Gerente Leste', 0);
+    ('u314', 'u314', 'x3', 'Representante Edição', 'REP', 'EDICAO@Onco.com', 'Gerente Leste', 0),
+    ('u315', 'u315', 'x3', 'Representante Login', 'REP', 'login@onco.com', 'Gerente Leste', 0);
 INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuarioTipoId) VALUES
     ('u321', 'u321', 'x3', 'Paginado 21', 'REP'), ('u322', 'u322', 'x3', 'Paginado 22', 'REP'), ('u323', 'u323', 'x3', 'Paginado 23', 'REP'),
     ('u324', 'u324', 'x3', 'Paginado 24', 'REP'), ('u325', 'u325', 'x3', 'Paginado 25', 'REP'), ('u326', 'u326', 'x3', 'Paginado 26', 'REP'),

@@ -80,7 +80,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             if (e.CommandName.Equals("Visualizar"))
             {
                 // CommandArgument holds the login, which is the key used to reload the user both
-                // here and on save.
+                // here and on save; it is kept in ViewState because the login box may be edited.
+                ViewState["usuarioLogin"] = e.CommandArgument.ToString();
                 usuarioKraft = usuarioKraftRepositorio.Listar(e.CommandArgument.ToString());
                 txtUsuario.Text = usuarioKraft.usuarioNome.ToString();
                 txtlogin.Text = usuarioKraft.usuarioLogin.ToString();
@@ -110,13 +111,11 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
             // seleciona o registro do usúario clicado para edição
             UsuarioKraft usuarioKraft = new UsuarioKraft();
-            // Reloads the stored record by login before copying the fields onto it, so properties
-            // not shown on the form keep their stored values.
-            usuarioKraft = usuarioKraftRepositorio.Listar(txtlogin.Text);
+            // Reloads the stored record by the login "Visualizar" opened before copying the fields
+            // onto it, so properties not shown on the form keep their stored values.
+            usuarioKraft = usuarioKraftRepositorio.Listar(ViewState["usuarioLogin"].ToString());
             //atribui os valores dos campos para o registro original
             usuarioKraft.usuarioNome = txtUsuario.Text;
-            // The login box is both the lookup key and a saved field, so editing it loads a
-            // different record, or whatever Listar returns for an unknown login.
             usuarioKraft.usuarioLogin = txtlogin.Text;
             usuarioKraft.usuarioEmail = txtEmail.Text;
             usuarioKraft.usuarioAtivo = ckAtivo.Checked;

@@ -57,6 +57,37 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void PagingKeepsTheSearchAndTheProductFilter()
+        {
+            Browser browser = Abrir(Deptos);
+            browser.Post(Campos("txtlocalizar", "ia"), "btnPesquisar");
+            browser.Post(Campos("txtlocalizar", "ia"), target: "grdDeptos", argument: "Page$2");
+            Assert.Contains("<td>Zeladoria</td>", browser.Html);
+            Assert.DoesNotContain("<td>Suprimentos</td>", browser.Html);
+
+            browser = Abrir(ItensDepto);
+            browser.Post(Campos("drpProdutos", "00505"), "btnPesquisar");
+            browser.Post(Campos("drpProdutos", "00505"), target: "grdItensDeptos", argument: "Page$2");
+            Assert.Contains("<td>00505</td><td>ZOLEDRONICO 4MG</td><td>Urologia</td>", browser.Html);
+            Assert.DoesNotContain("<td>Suporte</td>", browser.Html);
+        }
+
+        [Fact]
+        public void NewAfterAViewedDepartmentStartsAnEmptyOne()
+        {
+            Browser browser = Abrir(Deptos);
+            browser.Post(target: Row(browser, "Mastologia"));
+            browser.ClickImage("imbGridClose");
+            browser.Post(button: "btnNovo");
+            Assert.DoesNotContain("value=\"Mastologia\"", browser.Html);
+
+            browser.Post(Campos("txtNomeDepto", "Oftalmologia", "chkAtivo", "on", "txtOrdemDepto", "30"), "btnSave");
+            Assert.Contains("Cadastro efetuada com sucesso", browser.Html);
+            Assert.Equal("Mastologia", site.Sql("SELECT nomeDepto FROM ksItemDepto WHERE IdDepto = 507"));
+            Assert.Equal("|1|30|0", site.Sql("SELECT descricaoDepto, ativoDepto, ordemDepto, idDeptoPai FROM ksItemDepto WHERE nomeDepto = 'Oftalmologia'"));
+        }
+
+        [Fact]
         public void NewDepartmentIsSavedUnderItsParentAndADuplicateNameIsRefused()
         {
             Browser browser = Abrir(Deptos);

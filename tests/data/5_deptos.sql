@@ -11,6 +11,10 @@ INSERT INTO ksItemDepto (IdDepto, nomeDepto, descricaoDepto, ativoDepto, ordemDe
     (509, 'Neurologia', '', '1', 9, 0),
     (510, 'Pediatria', '', '1', 10, 0),
     (511, 'Cirurgia', 'Centro cirúrgico', '1', 3, 501),
-    (512, 'Zeladoria', '', '1', 999, 0);
+    (512, 'Zeladoria', '', '1', 999, 0),
+    (513, 'Suprimentos', '', '1', 500, 0);
 INSERT INTO ksItemDeptoDetail (ItemId, IdDepto, ItemTipoSaida) VALUES
     ('00101', 501, 1), ('00101', 503, 1), ('00202', 502, 2);
+-- A product in eleven departments, enough for a second page of its links.
+INSERT INTO ksProduto VALUES ('00505', 'ZOLEDRONICO 4MG');
+INSERT INTO ksItemDeptoDetail (ItemId, IdDepto, ItemTipoSaida) SELECT '00505', IdDepto, 1 FROM ksItemDepto WHERE IdDepto BETWEEN 501 AND 511;

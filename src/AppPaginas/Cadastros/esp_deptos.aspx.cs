@@ -60,18 +60,18 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         }
 
         /// <summary>
-        /// Paging rebinds the full list from Listar(), not the result of a search.
+        /// Paging rebinds the result of the search in the text box; an empty box lists them all.
         /// </summary>
         protected void grdDeptos_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             grdDeptos.PageIndex = e.NewPageIndex;
-            grdDeptos.DataSource = this.itemDeptoRepositorio.Listar();
-            grdDeptos.DataBind();
+            this.FiltrarDepartamento();
             grdDeptos.PageIndex = e.NewPageIndex;
         }
 
         protected void btnNovo_Click(object sender, EventArgs e)
         {
+            this.LimpaCampos();
             this.CarregarComboBoxDeptoPai();
             this.ShowHidePanel(true);
         }

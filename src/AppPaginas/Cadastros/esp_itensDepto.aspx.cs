@@ -156,8 +156,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected void grdItensDeptos_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             grdItensDeptos.PageIndex = e.NewPageIndex;
-            grdItensDeptos.DataSource = itemDeptoDetailRepositorio.Listar();
-            grdItensDeptos.DataBind();
+            FiltrarDepartamento();
             // PageIndex is set again after DataBind so the grid keeps the requested page after its
             // data source is replaced.
             grdItensDeptos.PageIndex = e.NewPageIndex;

@@ -194,5 +194,19 @@ namespace Onco.Tests
             Assert.Equal("1\n7", site.Sql("SELECT estabelecimentoId FROM ksReembolsoRegraMercadoEstabelecimento WHERE mercadoRegraId = 690 ORDER BY 1"));
             Assert.Contains("<option value=\"690\">Mercado Sul Novo</option>", browser.Html);
         }
+
+        [Fact]
+        public void EditAfterANewRuleWasClosedSavesOntoTheShownRule()
+        {
+            Browser browser = Abrir(Mercados);
+            browser.Post(Campos("drpMercadoRegraFiltro", "692"), target: "drpMercadoRegraFiltro");
+            browser.Post(Campos("drpMercadoRegraFiltro", "692"), "btnAddNew");
+            browser.ClickImage("ImageButton1");
+            browser.Post(Campos("drpMercadoRegraFiltro", "692"), "btnEdit");
+            Assert.Equal("Mercado Norte", Valor(browser, "txtRegraMercado"));
+            browser.Post(Campos("txtRegraMercado", "Mercado Norte Novo"), "btnAssociar");
+
+            Assert.Equal("692", site.Sql("SELECT group_concat(id) FROM ksReembolsoRegraMercado WHERE nomeMercado = 'Mercado Norte Novo'"));
+        }
     }
 }

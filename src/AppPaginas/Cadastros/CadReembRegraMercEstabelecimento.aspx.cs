@@ -76,6 +76,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             if (drpMercadoRegraFiltro.SelectedValue != "")
             {
                 marcado = Convert.ToInt32(drpMercadoRegraFiltro.SelectedValue);
+                hfRegraMercado.Value = drpMercadoRegraFiltro.SelectedValue;
                 produto = reembolsoRegraMercado.Listar(marcado);
                 txtRegraMercado.Text = produto.nomeMercado;
 
@@ -94,8 +95,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             // meaning of those ids to the repository.
             BindLadoDireito(0);
             BindLadoEsquerdo(-1);
-            // An empty hidden field marks the save as an insert; ddlMercadoFiltro_Changed fills it
-            // with the chosen rule id for updates.
+            // An empty hidden field marks the save as an insert; ddlMercadoFiltro_Changed and
+            // btnEdit_Click fill it with the chosen rule id for updates.
             hfRegraMercado.Value = "";
 
         }

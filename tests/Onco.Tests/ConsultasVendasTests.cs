@@ -129,6 +129,19 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void ChangingTheIssuerShowsThePanelOfTheViewItSelects()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
+            browser.Get(Ranking);
+            browser.Post(new Dictionary<string, string> { { "drpVisao", "3" } }, target: "drpVisao");
+            browser.Post(new Dictionary<string, string> { { "drpEmissor", "802" }, { "drpVisao", "3" } }, target: "drpEmissor");
+
+            Assert.Contains("<option selected=\"selected\" value=\"1\">Contas de vendas</option>", browser.Html);
+            Assert.Contains("<td>801A</td><td>Conta Sul</td>", browser.Html);
+            Assert.DoesNotContain("<td>00303</td><td>DOCETAXEL 80MG</td>", browser.Html);
+        }
+
+        [Fact]
         public void AnAtdCannotChangeTheIssuer()
         {
             string emissor = "<select name=\"[^\"]*drpEmissor\"[^>]*>";

@@ -157,8 +157,8 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
         protected void drpEmissor_SelectedIndexChanged(object sender, EventArgs e)
         {
-            RefereshVision();
             this.GetTotal();
+            RefereshVision();
             this.GetTotalDia();
 
         }

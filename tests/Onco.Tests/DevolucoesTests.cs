@@ -157,6 +157,20 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void SacJumpToProcessAndFinishCloseTheirStages()
+        {
+            const string etapas = "SELECT fadAut_Gen, fadAut_Proc, fadAut_Tecno, fadAut_Rec, fadAut_Exp FROM ksControleDevolucao WHERE fadId = 1004";
+            Browser browser = Abrir("u10sac");
+            Visualizar(browser, 1004);
+            browser.Post(new Dictionary<string, string> { { "drpStage", "2" }, { "drpTipoDev", "P" }, { "drpMotDevo", "2" } }, "btnSalvarAlter");
+            Assert.Equal("1|1|0|0|0", site.Sql(etapas));
+
+            Visualizar(browser, 1004);
+            browser.Post(new Dictionary<string, string> { { "drpStage", "6" }, { "drpTipoDev", "P" }, { "drpMotDevo", "2" } }, "btnSalvarAlter");
+            Assert.Equal("1|1|1|1|1", site.Sql(etapas));
+        }
+
+        [Fact]
         public void ItsRoleFinishesAStageOnce()
         {
             Browser browser = Abrir("u10tec");

@@ -18,15 +18,18 @@ WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 12)
 INSERT INTO ksHistCliente (estabelecimentoId, nr_pedCli, nr_nota_fis, serie, dataEmissao, clienteErp, clienteRazao, valorTotalNf, itemId, itemDescricao, quantidade, precoUnitario, valorTotalItem)
 SELECT '1', 'P12' || printf('%02d', i), '1200' || printf('%02d', i), '3', '2025-01-' || printf('%02d', i) || ' 00:00:00', 'C1099', 'Farmácia Série', 10, '00303', 'DOCETAXEL 80MG', 1, 10, 10 FROM n;
 
--- Returns waiting for the manager: 1001 on invoice 100001, 1003 on 100004; 1002 on 100003, approved by the manager and the process.
+-- Returns waiting for the manager: 1001 on invoice 100001, 1003 on 100004; 1002 on 100003, approved by the manager and the process;
+-- 1004 on 100004, approved by the manager.
 INSERT INTO ksControleDevolucao (fadId, usuarioId, estabelecimentoId, nr_nota_fis, serie, nr_pedCli, fadDataEmiss, fadTotalDev, fadCodMot, fadObservacao,
     fadDest, fadTipoDev, fadAut_Gen, fadAut_GenResp, fadAut_Proc, fadAut_ProcResp, fadMail) VALUES
     (1001, 'U10SAC', '4', '100001', '1', 'P1001', '2026-11-10 09:00:00', 25.00, 1, 'CAIXA AMASSADA', 'gerente@onco.example', 'P', 0, '', 0, '', 1),
     (1002, 'U10SAC', '1', '100003', '1', 'P1003', '2026-11-11 09:00:00', 125.00, 2, 'VENCIDO', 'gerente@onco.example', 'P', 1, 'U10SAC', 1, 'U10SAC', 0),
-    (1003, 'U10SAC', '1', '100004', '1', 'P1004', '2026-11-12 09:00:00', 20.00, 2, '', 'gerente@onco.example', 'P', 0, '', 0, '', 1);
+    (1003, 'U10SAC', '1', '100004', '1', 'P1004', '2026-11-12 09:00:00', 20.00, 2, '', 'gerente@onco.example', 'P', 0, '', 0, '', 1),
+    (1004, 'U10SAC', '1', '100004', '1', 'P1004', '2026-11-13 09:00:00', 20.00, 2, '', 'gerente@onco.example', 'P', 1, 'U10GER', 0, '', 1);
 INSERT INTO ksControleDevolucaoItem (fadId, fadCodItem, fadDescItem, fadLote, fadDtValidLote, fadNatOp, fadQtdOrig, fadQtdDevolucao, fadPrecoUnit, fadTotalDevolucao) VALUES
     (1001, '00101', 'PACLITAXEL 100MG', 'L101', '2027-12-31 00:00:00', '5.102 Venda', 10, 2, 12.50, 25.00),
     (1002, '00101', 'PACLITAXEL 100MG', 'L103', '2027-01-31 00:00:00', '5.102 Venda', 40, 10, 12.50, 125.00),
-    (1003, '00303', 'DOCETAXEL 80MG', 'L104', '2027-03-31 00:00:00', '5.102 Venda', 5, 1, 20.00, 20.00);
+    (1003, '00303', 'DOCETAXEL 80MG', 'L104', '2027-03-31 00:00:00', '5.102 Venda', 5, 1, 20.00, 20.00),
+    (1004, '00303', 'DOCETAXEL 80MG', 'L104', '2027-03-31 00:00:00', '5.102 Venda', 5, 1, 20.00, 20.00);
 INSERT INTO ksControleDevolucaoFollow (fadId, dataFollow, usuarioId, assuntoFollow, textoFollow) VALUES
     (1001, '2026-11-10 10:00:00', 'U10SAC', 'COLETA AGENDADA', 'TRANSPORTADORA RETIRA NA SEXTA');

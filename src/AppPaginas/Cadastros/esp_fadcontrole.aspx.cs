@@ -1101,7 +1101,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                         grdFads.DataSource = controleDevolucaoRepositorio.Listar();
                         grdFads.DataBind();
                         StepJumper(fadId, devolucao);
-                        if (userAtivo.perSacTipo.Equals("SAC") && drpStage.SelectedValue.Equals("2"))
+                        if (userAtivo.perSacTipo.ToUpper().Equals("SAC") && drpStage.SelectedValue.Equals("2"))
                         {
                             controleDevolucaoRepositorio.aprovStep("PROC", userAtivo.usuarioId.ToUpper(), true, Convert.ToInt32(fadId));
                         }
@@ -1252,6 +1252,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                             controleDevolucaoRepositorio.aprovStep("TEC", usuario, true, follow.fadId);
                         if (lblRecTxt.Text == string.Empty)
                             controleDevolucaoRepositorio.aprovStep("REC", usuario, true, follow.fadId);
+                        controleDevolucaoRepositorio.aprovStep("EXP", usuario, true, follow.fadId);
                     }
                     else
                     {

@@ -24,7 +24,7 @@
     </asp:UpdatePanel>
     <asp:UpdatePanel ID="uppGrid" runat="server">
         <ContentTemplate>
-            <asp:Panel ID="pnlGrid" runat="server" Visible="false">
+            <asp:Panel ID="pnlGrid" runat="server" Visible="false" CssClass="popup">
                 <div class="popupHeader">
                     <asp:Label ID="lblGridHeader" runat="server" Text="Configuração do gerente" />
                     <asp:ImageButton ID="imbGridClose" runat="server" ImageUrl="~/Imagens/close.png" AlternateText="Fechar" OnClick="imbGridClose_Click" />

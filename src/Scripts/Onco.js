@@ -4,8 +4,9 @@ function CurrencyMask(box, e) { var k = e.which || e.keyCode; return k < 32 || (
 function DateMask(box, e) {
     var k = e.which || e.keyCode;
     if (k < 32) return true;
-    if (k < 48 || k > 57 || box.value.length >= 10) return false;
-    if (box.value.length == 2 || box.value.length == 5) box.value += '/';
+    // A selection is typed over, so its characters don't count.
+    if (k < 48 || k > 57 || box.value.length - (box.selectionEnd - box.selectionStart) >= 10) return false;
+    if (box.selectionStart == box.selectionEnd && (box.value.length == 2 || box.value.length == 5)) box.value += '/';
     return true;
 }
 function fnValidaData(box, e) {

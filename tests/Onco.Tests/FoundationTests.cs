@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Onco.Tests
@@ -111,6 +114,28 @@ namespace Onco.Tests
 
             browser.Get("/AppPaginaErro/ErrorPage.aspx");
             Assert.Contains("Ocorreu um erro inesperado.", browser.Html);
+        }
+
+        [Fact]
+        public void EveryImageTheCodeNamesAnswersWithAnImageUnderBothSpellingsOfItsFolder()
+        {
+            // The header's logo under ImagemCliente/novo/ is used only when its file is there, so the pattern leaves it out.
+            string[] urls = Directory.GetFiles(Path.Combine(site.Root, "site"), "*", SearchOption.AllDirectories)
+                .Where(f => new[] { ".aspx", ".ascx", ".Master", ".cs", ".resx" }.Contains(Path.GetExtension(f)))
+                .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"~/(Imagens|[Ii]magemCliente)/([\w-]+\.(png|jpg|gif))").Cast<Match>())
+                .SelectMany(m => m.Groups[1].Value == "Imagens" ? new[] { "/Imagens/" + m.Groups[2].Value }
+                    : new[] { "/ImagemCliente/" + m.Groups[2].Value, "/imagemCliente/" + m.Groups[2].Value })
+                .Distinct().ToArray();
+            Assert.Contains("/Imagens/usuarioMulher.png", urls);
+            Assert.Contains("/imagemCliente/calendary.jpg", urls);
+
+            Browser browser = new Browser(site);
+            foreach (string url in urls)
+            {
+                browser.Get(url);
+                Assert.True(browser.Path == url && browser.Response.StatusCode == HttpStatusCode.OK
+                    && browser.Response.Content.Headers.ContentType.MediaType.StartsWith("image/"), url);
+            }
         }
 
         [Fact]

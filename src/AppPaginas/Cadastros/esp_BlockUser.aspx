@@ -25,7 +25,7 @@
             <asp:Panel ID="pnlPopModelo" runat="server" Visible="false" CssClass="popup">
                 <div class="popupHeader">
                     <asp:Label ID="Label5" runat="server" Text="Bloquear / desbloquear usuário" />
-                    <asp:ImageButton ID="ImageButton1" runat="server" AlternateText="Fechar" OnClick="imbGridCloseFollow_Click" />
+                    <asp:ImageButton ID="ImageButton1" runat="server" ImageUrl="~/Imagens/close.png" AlternateText="Fechar" OnClick="imbGridCloseFollow_Click" />
                 </div>
                 <div class="popupBody">
                     <p><asp:Label ID="Label4" runat="server" Text="Informe o motivo e escolha a ação." /></p>

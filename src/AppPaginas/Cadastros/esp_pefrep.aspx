@@ -42,7 +42,7 @@
             <asp:Panel ID="pnlGrid" runat="server" Visible="false" CssClass="popup">
                 <div class="popupHeader">
                     <asp:Label ID="lblGridHeader" runat="server" Text="Representante" />
-                    <asp:ImageButton ID="imbGridClose" runat="server" AlternateText="Fechar" OnClick="imbGridClose_Click" />
+                    <asp:ImageButton ID="imbGridClose" runat="server" ImageUrl="~/Imagens/close.png" AlternateText="Fechar" OnClick="imbGridClose_Click" />
                 </div>
                 <div class="popupBody">
                     <p><asp:Label ID="lblbusca" runat="server" AssociatedControlID="txtlogin" Text="Login:" />

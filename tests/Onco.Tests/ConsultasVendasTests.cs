@@ -226,6 +226,25 @@ namespace Onco.Tests
             Assert.Contains("|Bruno Vendedor|", Planilha(browser));
         }
 
+        [Fact]
+        public void AmountsWithCentsAfterAWholeFirstRowKeepTheirCents()
+        {
+            Browser browser = new Browser(site).SignIn("806", "x");
+            string html = browser.Get(Ranking);
+            Assert.Contains("<td>Pendente</td><td>2</td><td>350,24</td>", html);
+            Assert.Contains("<td>806B</td><td>Conta Centavos</td><td>1350,24</td><td>1000</td><td>135,02</td>", html);
+            Assert.Equal("3.350,24", Texto(html, "lblVLRtotalFat"));
+
+            browser.Post(new Dictionary<string, string> { { "drpVisao", "2" } }, target: "drpVisao");
+            Assert.Contains("<td>350,24</td><td>0,00</td><td>350,24</td>", browser.Html);
+            browser.Post(new Dictionary<string, string> { { "drpVisao", "3" } }, target: "drpVisao");
+            Assert.Contains("<td>00202</td><td>CISPLATINA 50MG</td><td>350,24</td>", browser.Html);
+
+            browser.Get(Ranking);
+            browser.Post(target: "grdListConta$ctl03$lnkConta");
+            Assert.Contains("Valor Faturado : R$ 1.350,24", Texto(browser.Html, "lblvalor"));
+        }
+
         [Theory]
         [InlineData(300, "sad.gif", false)]
         [InlineData(310, "worry.gif", false)]

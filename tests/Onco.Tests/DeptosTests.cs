@@ -76,6 +76,16 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void ANameDifferingOnlyInTheCaseOfItsAccentedLettersIsADuplicate()
+        {
+            Browser browser = Abrir(Deptos);
+            browser.Post(button: "btnNovo");
+            browser.Post(Campos("txtNomeDepto", "Onco Pediátrica", "txtOrdemDepto", "12"), "btnSave");
+            Assert.Contains("Departamento com o mesmo nome já cadastrado.", browser.Html);
+            Assert.Equal("513", site.Sql("SELECT group_concat(IdDepto) FROM ksItemDepto WHERE nomeDepto LIKE 'onco p%'"));
+        }
+
+        [Fact]
         public void OpenedDepartmentIsEditedAndMayChangeCaseButNotTakeAnotherName()
         {
             Browser browser = Abrir(Deptos);

@@ -99,6 +99,20 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void GroupedAmountsWithCentsAfterAWholeFirstRowKeepTheirCents()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
+            Filtrar(browser, "estado", new Dictionary<string, string> { { "txtFornecedor", "Alfa" } });
+            Assert.Contains("<td>TO</td><td>Tocantins</td><td>2,00</td><td>999,99</td>", browser.Html);
+            Filtrar(browser, "cliente", new Dictionary<string, string> { { "txtFornecedor", "Alfa" } });
+            Assert.Contains("<td>00303</td><td>DOCETAXEL 80MG</td><td>2,00</td><td>999,99</td>", browser.Html);
+            // The lines of January 2020 have no representative and whole amounts: theirs is the first row.
+            Filtrar(browser, "representante", new Dictionary<string, string> { { "txtDataInicio", "01/01/2020" } });
+            Assert.Contains("<td>9R2</td><td>Ana Prado</td><td>5,00</td><td>250,50</td>", browser.Html);
+            Assert.Contains("<td>9R1</td><td>Carlos Lima</td><td>16,00</td><td>3.199,99</td>", browser.Html);
+        }
+
+        [Fact]
         public void DatesBoundThePeriodAndAnInvalidOneAlerts()
         {
             Browser browser = new Browser(site).SignIn("admin", "admin");

@@ -11,6 +11,7 @@ INSERT INTO ksItemDepto (IdDepto, nomeDepto, descricaoDepto, ativoDepto, ordemDe
     (509, 'Neurologia', '', '1', 9, 0),
     (510, 'Pediatria', '', '1', 10, 0),
     (511, 'Cirurgia', 'Centro cirúrgico', '1', 3, 501),
-    (512, 'Zeladoria', '', '1', 999, 0);
+    (512, 'Zeladoria', '', '1', 999, 0),
+    (513, 'ONCO PEDIÁTRICA', '', '1', 11, 0);
 INSERT INTO ksItemDeptoDetail (ItemId, IdDepto, ItemTipoSaida) VALUES
     ('00101', 501, 1), ('00101', 503, 1), ('00202', 502, 2);

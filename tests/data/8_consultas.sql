@@ -26,3 +26,14 @@ INSERT INTO ksOperaPay (pedidoId, usuarioId, itemId, opData, opStatus, opValor, 
     ('801P9', '801', '00101', date('now', 'localtime', 'start of month', '-1 day'), 'Faturado', 999, 999, 0),
     ('802P1', '802', '00303', date('now', 'localtime', 'start of month'), 'Faturado', 300, 300, 0),
     ('804P1', '804', '00101', date('now', 'localtime', 'start of month', '+2 days'), 'Faturado', 100, 100, 0);
+
+-- Issue 16: market Hospitalar, whose first rows hold whole amounts and later ones cents.
+INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuarioTipoId) VALUES
+    ('806', '806', 'x', 'Fábio Centavos', 'GER'), ('807', '807', 'x', 'Gil Inteiro', 'REP');
+INSERT INTO ksContaVenda VALUES ('806A', 'Conta Inteira', 'Hospitalar'), ('806B', 'Conta Centavos', 'Hospitalar');
+INSERT INTO ksUsuarioMeta VALUES ('806', '806B', 1000), ('807', '806A', 2000);
+INSERT INTO ksOperaPay (pedidoId, usuarioId, itemId, opData, opStatus, opValor, opFaturado, opDevolvido) VALUES
+    ('806P1', '806', '00101', date('now', 'localtime', 'start of month'), 'Faturado', 1000, 1000, 0),
+    ('806P2', '806', '00202', date('now', 'localtime', 'start of month', '+1 day'), 'Pendente', 250.25, 250.25, 0),
+    ('806P3', '806', '00202', date('now', 'localtime', 'start of month', '+1 day'), 'Pendente', 99.99, 99.99, 0),
+    ('807P1', '807', '00303', date('now', 'localtime', 'start of month'), 'Faturado', 2000, 2000, 0);

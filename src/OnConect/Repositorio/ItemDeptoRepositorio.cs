@@ -43,7 +43,8 @@ namespace OnConect.Repositorio
 
         public bool VerificarDuplicidade(ItemDepto itemDepto)
         {
-            return Consultar("SELECT 1 FROM ksItemDepto WHERE upper(trim(nomeDepto)) = upper(trim(@p0))", itemDepto.nomeDepto).Rows.Count > 0;
+            // Compared as the page does (Trim().ToUpper()): SQLite's upper() folds only ASCII letters.
+            return Listar().Any(d => d.nomeDepto.Trim().ToUpper() == itemDepto.nomeDepto.Trim().ToUpper());
         }
 
         public bool Adicionar(ItemDepto itemDepto)

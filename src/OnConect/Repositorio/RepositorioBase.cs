@@ -41,6 +41,9 @@ namespace OnConect.Repositorio
             {
                 // Filled without the tables' keys, so rows of a join that repeat a key all stay.
                 DataTable tabela = new DataTable();
+                // Columns hold each row's own value: SQLite types a computed column (SUM, arithmetic, a
+                // sub-select) from its first row, so a whole first amount would round the later ones.
+                tabela.Columns.CollectionChanged += (s, e) => ((DataColumn)e.Element).DataType = typeof(object);
                 adaptador.SelectCommand = comando;
                 adaptador.Fill(tabela);
                 return tabela;

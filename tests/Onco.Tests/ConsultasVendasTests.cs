@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -37,7 +38,7 @@ namespace Onco.Tests
         {
             using (ZipArchive zip = new ZipArchive(new MemoryStream(browser.Response.Content.ReadAsByteArrayAsync().Result)))
             using (StreamReader reader = new StreamReader(zip.GetEntry("xl/sharedStrings.xml").Open()))
-                return string.Join("|", Regex.Matches(reader.ReadToEnd(), "<x:t[^>]*>([^<]*)</x:t>").Cast<Match>().Select(m => m.Groups[1].Value));
+                return string.Join("|", Regex.Matches(reader.ReadToEnd(), "<x:t[^>]*>([^<]*)</x:t>").Cast<Match>().Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)));
         }
 
         [Fact]
@@ -243,6 +244,26 @@ namespace Onco.Tests
             browser.Get(Ranking);
             browser.Post(target: "grdListConta$ctl03$lnkConta");
             Assert.Contains("Valor Faturado : R$ 1.350,24", Texto(browser.Html, "lblvalor"));
+        }
+
+        [Fact]
+        public void ExportsHoldTheTextTheGridShows()
+        {
+            Browser browser = new Browser(site).SignIn("808", "x");
+            browser.Get(Ranking);
+            browser.ClickImage("btnExportarExcel");
+            Assert.Contains("|808A|Conta São Paulo & Cia|", Planilha(browser));
+
+            browser.Get(Ranking);
+            browser.Post(new Dictionary<string, string> { { "drpVisao", "3" } }, target: "drpVisao");
+            browser.ClickImage("btnExportarExcel");
+            // The product that the register lacks shows no description, and its cell holds no text.
+            Assert.EndsWith("|09999|100,00", Planilha(browser));
+
+            browser.Get(Ranking);
+            browser.Post(target: "grdListConta$ctl02$lnkConta");
+            browser.ClickImage("btnExportarExcelViscell");
+            Assert.Contains("|808|João Atacadista|", Planilha(browser));
         }
 
         [Theory]

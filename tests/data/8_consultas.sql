@@ -37,3 +37,11 @@ INSERT INTO ksOperaPay (pedidoId, usuarioId, itemId, opData, opStatus, opValor, 
     ('806P2', '806', '00202', date('now', 'localtime', 'start of month', '+1 day'), 'Pendente', 250.25, 250.25, 0),
     ('806P3', '806', '00202', date('now', 'localtime', 'start of month', '+1 day'), 'Pendente', 99.99, 99.99, 0),
     ('807P1', '807', '00303', date('now', 'localtime', 'start of month'), 'Faturado', 2000, 2000, 0);
+
+-- Issue 18: names that HTML would encode, and an order of a product the register lacks (no description).
+INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuarioTipoId) VALUES ('808', '808', 'x', 'João Atacadista', 'GER');
+INSERT INTO ksContaVenda VALUES ('808A', 'Conta São Paulo & Cia', 'Distribuidor');
+INSERT INTO ksUsuarioMeta VALUES ('808', '808A', 1000);
+INSERT INTO ksOperaPay (pedidoId, usuarioId, itemId, opData, opStatus, opValor, opFaturado, opDevolvido) VALUES
+    ('808P1', '808', '00101', date('now', 'localtime', 'start of month'), 'Faturado', 500, 500, 0),
+    ('808P2', '808', '09999', date('now', 'localtime', 'start of month'), 'Faturado', 100, 100, 0);

@@ -31,8 +31,8 @@
                     </p>
                     <asp:GridView ID="grdOperaCell" runat="server" AutoGenerateColumns="false" OnRowCommand="grdOperaCell_RowCommand" EmptyDataText="Nenhum emissor nesta conta.">
                         <Columns>
-                            <asp:BoundField DataField="codigo" HeaderText="Emissor" />
-                            <asp:BoundField DataField="nome" HeaderText="Nome" />
+                            <asp:BoundField DataField="codigo" HeaderText="Emissor" HtmlEncode="false" ConvertEmptyStringToNull="false" />
+                            <asp:BoundField DataField="nome" HeaderText="Nome" HtmlEncode="false" ConvertEmptyStringToNull="false" />
                             <asp:BoundField DataField="faturado" HeaderText="Faturado líquido" DataFormatString="{0:n2}" />
                             <asp:BoundField DataField="meta" HeaderText="Meta" DataFormatString="{0:n2}" />
                             <asp:BoundField DataField="percentual" HeaderText="% da meta" DataFormatString="{0:n2}" />
@@ -159,8 +159,8 @@
             <asp:Panel ID="pnlListConta" runat="server">
                 <asp:GridView ID="grdListConta" runat="server" AutoGenerateColumns="false" OnRowCommand="grdListConta_RowCommand" EmptyDataText="Nenhuma conta de vendas neste mercado.">
                     <Columns>
-                        <asp:BoundField DataField="codigo" HeaderText="Conta" />
-                        <asp:BoundField DataField="nome" HeaderText="Nome" />
+                        <asp:BoundField DataField="codigo" HeaderText="Conta" HtmlEncode="false" ConvertEmptyStringToNull="false" />
+                        <asp:BoundField DataField="nome" HeaderText="Nome" HtmlEncode="false" ConvertEmptyStringToNull="false" />
                         <asp:BoundField DataField="faturado" HeaderText="Faturado líquido" />
                         <asp:BoundField DataField="meta" HeaderText="Meta" />
                         <asp:BoundField DataField="percentual" HeaderText="% da meta" DataFormatString="{0:n2}" />
@@ -191,8 +191,8 @@
             <asp:Panel ID="pnlOperaProd" runat="server" Visible="false">
                 <asp:GridView ID="grdOperaProd" runat="server" AutoGenerateColumns="false" EmptyDataText="Nenhum movimento no mês.">
                     <Columns>
-                        <asp:BoundField DataField="itemId" HeaderText="Produto" />
-                        <asp:BoundField DataField="itemDescricao" HeaderText="Descrição" />
+                        <asp:BoundField DataField="itemId" HeaderText="Produto" HtmlEncode="false" ConvertEmptyStringToNull="false" />
+                        <asp:BoundField DataField="itemDescricao" HeaderText="Descrição" HtmlEncode="false" ConvertEmptyStringToNull="false" />
                         <asp:BoundField DataField="faturado" HeaderText="Faturado" DataFormatString="{0:n2}" />
                         <asp:BoundField DataField="devolvido" HeaderText="Devolvido" DataFormatString="{0:n2}" />
                         <asp:BoundField DataField="liquido" HeaderText="Líquido" DataFormatString="{0:n2}" />

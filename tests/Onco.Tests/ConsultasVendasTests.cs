@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -37,7 +38,7 @@ namespace Onco.Tests
         {
             using (ZipArchive zip = new ZipArchive(new MemoryStream(browser.Response.Content.ReadAsByteArrayAsync().Result)))
             using (StreamReader reader = new StreamReader(zip.GetEntry("xl/sharedStrings.xml").Open()))
-                return string.Join("|", Regex.Matches(reader.ReadToEnd(), "<x:t[^>]*>([^<]*)</x:t>").Cast<Match>().Select(m => m.Groups[1].Value));
+                return string.Join("|", Regex.Matches(reader.ReadToEnd(), "<x:t[^>]*>([^<]*)</x:t>").Cast<Match>().Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)));
         }
 
         [Fact]
@@ -237,6 +238,45 @@ namespace Onco.Tests
             Assert.Equal("Excel.xlsx", browser.Response.Content.Headers.ContentDisposition.FileName);
             Assert.StartsWith("Emissor|Nome|Faturado líquido|Meta|% da meta|Ver emissor|801|Ana Gerente|1.100,00|1.000,00|110,00|", Planilha(browser));
             Assert.Contains("|Bruno Vendedor|", Planilha(browser));
+        }
+
+        [Fact]
+        public void AmountsWithCentsAfterAWholeFirstRowKeepTheirCents()
+        {
+            Browser browser = new Browser(site).SignIn("806", "x");
+            string html = browser.Get(Ranking);
+            Assert.Contains("<td>Pendente</td><td>2</td><td>350,24</td>", html);
+            Assert.Contains("<td>806B</td><td>Conta Centavos</td><td>1350,24</td><td>1000</td><td>135,02</td>", html);
+            Assert.Equal("3.350,24", Texto(html, "lblVLRtotalFat"));
+
+            browser.Post(new Dictionary<string, string> { { "drpVisao", "2" } }, target: "drpVisao");
+            Assert.Contains("<td>350,24</td><td>0,00</td><td>350,24</td>", browser.Html);
+            browser.Post(new Dictionary<string, string> { { "drpVisao", "3" } }, target: "drpVisao");
+            Assert.Contains("<td>00202</td><td>CISPLATINA 50MG</td><td>350,24</td>", browser.Html);
+
+            browser.Get(Ranking);
+            browser.Post(target: "grdListConta$ctl03$lnkConta");
+            Assert.Contains("Valor Faturado : R$ 1.350,24", Texto(browser.Html, "lblvalor"));
+        }
+
+        [Fact]
+        public void ExportsHoldTheTextTheGridShows()
+        {
+            Browser browser = new Browser(site).SignIn("808", "x");
+            browser.Get(Ranking);
+            browser.ClickImage("btnExportarExcel");
+            Assert.Contains("|808A|Conta São Paulo & Cia|", Planilha(browser));
+
+            browser.Get(Ranking);
+            browser.Post(new Dictionary<string, string> { { "drpVisao", "3" } }, target: "drpVisao");
+            browser.ClickImage("btnExportarExcel");
+            // The product that the register lacks shows no description, and its cell holds no text.
+            Assert.EndsWith("|09999|100,00", Planilha(browser));
+
+            browser.Get(Ranking);
+            browser.Post(target: "grdListConta$ctl02$lnkConta");
+            browser.ClickImage("btnExportarExcelViscell");
+            Assert.Contains("|808|João Atacadista|", Planilha(browser));
         }
 
         [Theory]

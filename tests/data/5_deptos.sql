@@ -12,7 +12,8 @@ INSERT INTO ksItemDepto (IdDepto, nomeDepto, descricaoDepto, ativoDepto, ordemDe
     (510, 'Pediatria', '', '1', 10, 0),
     (511, 'Cirurgia', 'Centro cirúrgico', '1', 3, 501),
     (512, 'Zeladoria', '', '1', 999, 0),
-    (513, 'Suprimentos', '', '1', 500, 0);
+    (513, 'Suprimentos', '', '1', 500, 0),
+    (514, 'ONCO PEDIÁTRICA', '', '1', 11, 0);
 INSERT INTO ksItemDeptoDetail (ItemId, IdDepto, ItemTipoSaida) VALUES
     ('00101', 501, 1), ('00101', 503, 1), ('00202', 502, 2);
 -- A product in eleven departments, enough for a second page of its links.

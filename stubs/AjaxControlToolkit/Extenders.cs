@@ -33,22 +33,28 @@ namespace AjaxControlToolkit
         }
     }
 
-    /// <summary>Shows its popup panel on the page that Show() returns, and hides it after Hide() or by default.</summary>
+    /// <summary>
+    /// Shows its popup panel on the page that Show() returns, and hides it after Hide() or by default. Show and
+    /// Hide hold for the response of their own postback only; on a partial postback a startup script shows or
+    /// hides the panel, which lies outside the refreshed panels, and without either call it stays as the user left it.
+    /// </summary>
     public class ModalPopupExtender : ExtenderStandIn
     {
         public string PopupControlID { get; set; }
         public string BackgroundCssClass { get; set; }
         public string CancelControlID { get; set; }
 
-        public void Show() { ViewState["Shown"] = true; }
-        public void Hide() { ViewState["Shown"] = false; }
+        private bool? showRequested;
+
+        public void Show() { showRequested = true; }
+        public void Hide() { showRequested = false; }
 
         protected override void OnPreRender(System.EventArgs e)
         {
             base.OnPreRender(e);
             WebControl popup = Find(PopupControlID) as WebControl;
             if (popup == null) return;
-            bool shown = (bool?)ViewState["Shown"] ?? false;
+            bool shown = showRequested ?? false;
             popup.Style["display"] = shown ? "block" : "none";
             popup.Style["position"] = "fixed";
             popup.Style["top"] = "10%";
@@ -60,6 +66,8 @@ namespace AjaxControlToolkit
             WebControl cancel = Find(CancelControlID) as WebControl;
             if (cancel != null)
                 cancel.Attributes["onclick"] = "document.getElementById('" + popup.ClientID + "').style.display='none';return false;";
+            if (showRequested != null)
+                ScriptManager.RegisterStartupScript(Page, GetType(), ClientID, "document.getElementById('" + popup.ClientID + "').style.display='" + (shown ? "block" : "none") + "';", true);
         }
     }
 

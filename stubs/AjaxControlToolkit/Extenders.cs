@@ -17,19 +17,32 @@ namespace AjaxControlToolkit
         }
     }
 
-    /// <summary>A date picker: the popup button opens the browser's own date input, which writes dd/MM/yyyy into the target box.</summary>
+    /// <summary>
+    /// A date picker: the popup button opens the browser's own date input, which writes dd/MM/yyyy into the target box.
+    /// The button opens it through its own onclick attribute, which a partial postback renders again with the button.
+    /// </summary>
     public class CalendarExtender : ExtenderStandIn
     {
         public string PopupButtonID { get; set; }
         public string Format { get; set; }
 
+        protected override void OnPreRender(System.EventArgs e)
+        {
+            base.OnPreRender(e);
+            WebControl button = (Find(PopupButtonID) ?? Find(TargetControlID)) as WebControl;
+            if (button == null) return;
+            if (Enabled && Find(TargetControlID) != null)
+                button.Attributes["onclick"] = "document.getElementById('" + ClientID + "').style.display='inline';";
+            else
+                button.Attributes.Remove("onclick");
+        }
+
         protected override void Render(HtmlTextWriter writer)
         {
-            Control target = Find(TargetControlID), button = Find(PopupButtonID) ?? target;
-            if (!Enabled || target == null || button == null) return;
-            writer.Write("<input type=\"date\" id=\"{0}\" style=\"display:none\" onchange=\"var p=this.value.split('-');document.getElementById('{1}').value=p[2]+'/'+p[1]+'/'+p[0];this.style.display='none';\" />"
-                + "<script>document.getElementById('{2}').addEventListener('click',function(){{document.getElementById('{0}').style.display='inline';}});</script>",
-                ClientID, target.ClientID, button.ClientID);
+            Control target = Find(TargetControlID);
+            if (!Enabled || target == null) return;
+            writer.Write("<input type=\"date\" id=\"{0}\" style=\"display:none\" onchange=\"var p=this.value.split('-');document.getElementById('{1}').value=p[2]+'/'+p[1]+'/'+p[0];this.style.display='none';\" />",
+                ClientID, target.ClientID);
         }
     }
 

@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Web;
 using System.Web.UI;
+using System.Web.UI.Adapters;
 using System.Web.UI.WebControls;
 using JALLENIX.Onco.AppControles;
 
@@ -44,6 +46,16 @@ namespace JALLENIX.Onco.AppBaseInfo
 
         /// <summary>Pages that someone who has not signed in may open say false.</summary>
         protected virtual bool RequerUsuario { get { return true; } }
+
+        /// <summary>
+        /// Every text box renders through TextBoxAdapter. Mono gives each request capabilities of its own, whose
+        /// adapters it keys by control type (those of App_Browsers files don't reach them).
+        /// </summary>
+        protected override void OnPreInit(EventArgs e)
+        {
+            Request.Browser.Adapters[typeof(TextBox)] = typeof(TextBoxAdapter);
+            base.OnPreInit(e);
+        }
 
         protected override void OnInitComplete(EventArgs e)
         {
@@ -229,5 +241,20 @@ namespace JALLENIX.Onco.AppBaseInfo
             item.Attributes["onclick"] = "javascript:if(!this.checked)document.getElementById('" + all.ClientID + "').checked=false;";
         }
         #endregion
+    }
+
+    /// <summary>
+    /// Renders the text boxes of the site's pages (OncoBase names it). Mono writes a multi-line box's
+    /// text after a line break and the indentation tabs of the writer, which the browser keeps in the box and
+    /// posts back; written by a writer of its own, the box has no indentation.
+    /// </summary>
+    public class TextBoxAdapter : ControlAdapter
+    {
+        protected override void Render(HtmlTextWriter writer)
+        {
+            StringWriter html = new StringWriter();
+            base.Render(new HtmlTextWriter(html));
+            writer.Write(html.ToString());
+        }
     }
 }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Onco.Tests
@@ -80,6 +82,26 @@ namespace Onco.Tests
             browser.Post(new Dictionary<string, string> { { "txtusuCancel", "" }, { "txtMotBlok", "Motivo" } }, "btnUnblock");
             Assert.Contains("O preenchimento dos campos são obrigatórios.", browser.Html);
             Assert.Equal("1|", site.Sql("SELECT usuarioAtivo, blockMotivo FROM ksUsuario WHERE usuarioId = 'u303'"));
+        }
+
+        /// <summary>What a browser posts from a multi-line box: the text served in it, less the line break after the tag.</summary>
+        private static string Caixa(string html, string id)
+        {
+            string texto = Regex.Match(html, "<textarea[^>]*name=\"[^\"]*\\$" + id + "\"[^>]*>\r?\n?(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value;
+            return WebUtility.HtmlDecode(texto);
+        }
+
+        [Fact]
+        public void ReasonBoxIsServedWithItsTextAloneSoItComesBackAsTyped()
+        {
+            Browser browser = Buscar("u325");
+            browser.Post(target: "lnkSelecionar");
+            browser.Post(new Dictionary<string, string> { { "txtMotBlok", Caixa(browser.Html, "txtMotBlok") } }, "btnBlock");
+            Assert.Contains("O preenchimento dos campos são obrigatórios.", browser.Html);
+
+            browser.Post(new Dictionary<string, string> { { "txtMotBlok", "Volta" } }, "btnPesquisar");
+            browser.Post(new Dictionary<string, string> { { "txtMotBlok", Caixa(browser.Html, "txtMotBlok") } }, "btnBlock");
+            Assert.Equal("0|Volta", site.Sql("SELECT usuarioAtivo, blockMotivo FROM ksUsuario WHERE usuarioId = 'u325'"));
         }
 
         [Fact]

@@ -84,6 +84,20 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void PopupOpensForItsOwnPostbackOnlyAndAPartialOneShowsItByScript()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
+            browser.Get(Capitais);
+            Assert.Equal("block", Popup(browser.Post(button: "btnNovo")));
+            // Closed by "Fechar" on the client, the popup isn't opened again by the next search.
+            Assert.Equal("none", Popup(browser.Post(button: "btnPesquisar")));
+
+            // A partial postback (the ScriptManager's field names the panel and the button) doesn't render the popup.
+            string resposta = browser.Post(new Dictionary<string, string> { { "ctl00$smMaster", "ctl00$ContentPlaceHolder1$body|" + browser.Name("btnNovo") } }, "btnNovo");
+            Assert.Contains("|scriptStartupBlock|ScriptContentNoTags|document.getElementById('ctl00_ContentPlaceHolder1_panelInsert').style.display='block';|", resposta);
+        }
+
+        [Fact]
         public void CapitalSavedNewOrEditedIsListed()
         {
             Browser browser = new Browser(site).SignIn("admin", "admin");

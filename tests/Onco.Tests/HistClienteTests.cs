@@ -92,6 +92,15 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void CalendarButtonOpensTheDateInputByItsOwnAttributeAfterAPartialPostback()
+        {
+            Browser browser = Abre();
+            string resposta = browser.Post(new Dictionary<string, string> { { "ctl00$smMaster", "ctl00$ContentPlaceHolder1$uppFiltros|" + browser.Name("btnfiltrar") } }, "btnfiltrar");
+            Assert.Contains("<img id=\"ctl00_ContentPlaceHolder1_dtAt_imgInicio\" onclick=\"document.getElementById(&#39;ctl00_ContentPlaceHolder1_dtAt_cldInicio&#39;).style.display=&#39;inline&#39;;\"", resposta);
+            Assert.DoesNotContain("<script", resposta);
+        }
+
+        [Fact]
         public void HistoryPages()
         {
             Browser browser = Abre();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.Adapters;
@@ -246,15 +247,34 @@ namespace JALLENIX.Onco.AppBaseInfo
     /// <summary>
     /// Renders the text boxes of the site's pages (OncoBase names it). Mono writes a multi-line box's
     /// text after a line break and the indentation tabs of the writer, which the browser keeps in the box and
-    /// posts back; written by a writer of its own, the box has no indentation.
+    /// posts back; written by a writer of its own, the box has no indentation. On a box that posts back Mono
+    /// writes its own onkeypress (WebForm_TextBoxKeyHandler) before the one the page adds (a key mask), and
+    /// the browser keeps only the first: the two become one, Mono's first. Mono registers that handler's
+    /// script through ClientScript when the box pre-renders, which a partial postback doesn't send, so a box
+    /// that a partial postback shows had none; the ScriptManager sends it, under Mono's key.
     /// </summary>
     public class TextBoxAdapter : ControlAdapter
     {
+        /// <summary>
+        /// Enter leaves the box instead of submitting the form, and the browser raises the box's change event, so
+        /// its postback runs once. Mono's handler calls onchange itself, and the browser raises change again when
+        /// the partial postback replaces the box still in focus: a second postback, an error while the first
+        /// one's scripts load.
+        /// </summary>
+        private const string KeyHandler = "function WebForm_TextBoxKeyHandler(event) { if (event.keyCode != 13) return true; (event.target || event.srcElement).blur(); return false; }";
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            if (((TextBox)Control).AutoPostBack)
+                ScriptManager.RegisterClientScriptBlock(Page, typeof(TextBox), "KeyHandler", KeyHandler, true);
+            base.OnPreRender(e);
+        }
+
         protected override void Render(HtmlTextWriter writer)
         {
             StringWriter html = new StringWriter();
             base.Render(new HtmlTextWriter(html));
-            writer.Write(html.ToString());
+            writer.Write(Regex.Replace(html.ToString(), "onkeypress=\"([^\"]*)\"([^>]*) onkeypress=\"([^\"]*)\"", "onkeypress=\"$1$3\"$2"));
         }
     }
 }

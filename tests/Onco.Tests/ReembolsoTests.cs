@@ -145,6 +145,17 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void ValueBoxRunsItsPostbackKeyAndTheCurrencyMaskAfterAPartialPostback()
+        {
+            Browser browser = Abrir(Regras);
+            string resposta = browser.Post(Campos("ctl00$smMaster", "ctl00$ContentPlaceHolder1$body|" + browser.Name("btnNovo")), "btnNovo");
+            string caixa = Regex.Match(resposta, "<input[^>]*\\$txtVlProdVend\"[^>]*>").Value;
+            Assert.Single(Regex.Matches(caixa, "onkeypress="));
+            Assert.Contains("onkeypress=\"if (WebForm_TextBoxKeyHandler(event) == false) return false;javascript:return CurrencyMask(this, event);\"", caixa);
+            Assert.Contains("|scriptBlock|ScriptContentNoTags|function WebForm_TextBoxKeyHandler(event)", resposta);
+        }
+
+        [Fact]
         public void PickingAMarketRuleShowsItsEstablishmentsPaged()
         {
             Browser browser = Abrir(Mercados);

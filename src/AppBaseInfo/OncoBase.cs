@@ -1,6 +1,9 @@
 using System;
+using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
+using System.Web.UI.Adapters;
 using System.Web.UI.WebControls;
 using JALLENIX.Onco.AppControles;
 
@@ -44,6 +47,16 @@ namespace JALLENIX.Onco.AppBaseInfo
 
         /// <summary>Pages that someone who has not signed in may open say false.</summary>
         protected virtual bool RequerUsuario { get { return true; } }
+
+        /// <summary>
+        /// Every text box renders through TextBoxAdapter. Mono gives each request capabilities of its own, whose
+        /// adapters it keys by control type (those of App_Browsers files don't reach them).
+        /// </summary>
+        protected override void OnPreInit(EventArgs e)
+        {
+            Request.Browser.Adapters[typeof(TextBox)] = typeof(TextBoxAdapter);
+            base.OnPreInit(e);
+        }
 
         protected override void OnInitComplete(EventArgs e)
         {
@@ -229,5 +242,39 @@ namespace JALLENIX.Onco.AppBaseInfo
             item.Attributes["onclick"] = "javascript:if(!this.checked)document.getElementById('" + all.ClientID + "').checked=false;";
         }
         #endregion
+    }
+
+    /// <summary>
+    /// Renders the text boxes of the site's pages (OncoBase names it). Mono writes a multi-line box's
+    /// text after a line break and the indentation tabs of the writer, which the browser keeps in the box and
+    /// posts back; written by a writer of its own, the box has no indentation. On a box that posts back Mono
+    /// writes its own onkeypress (WebForm_TextBoxKeyHandler) before the one the page adds (a key mask), and
+    /// the browser keeps only the first: the two become one, Mono's first. Mono registers that handler's
+    /// script through ClientScript when the box pre-renders, which a partial postback doesn't send, so a box
+    /// that a partial postback shows had none; the ScriptManager sends it, under Mono's key.
+    /// </summary>
+    public class TextBoxAdapter : ControlAdapter
+    {
+        /// <summary>
+        /// Enter leaves the box instead of submitting the form, and the browser raises the box's change event, so
+        /// its postback runs once. Mono's handler calls onchange itself, and the browser raises change again when
+        /// the partial postback replaces the box still in focus: a second postback, an error while the first
+        /// one's scripts load.
+        /// </summary>
+        private const string KeyHandler = "function WebForm_TextBoxKeyHandler(event) { if (event.keyCode != 13) return true; (event.target || event.srcElement).blur(); return false; }";
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            if (((TextBox)Control).AutoPostBack)
+                ScriptManager.RegisterClientScriptBlock(Page, typeof(TextBox), "KeyHandler", KeyHandler, true);
+            base.OnPreRender(e);
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            StringWriter html = new StringWriter();
+            base.Render(new HtmlTextWriter(html));
+            writer.Write(Regex.Replace(html.ToString(), "onkeypress=\"([^\"]*)\"([^>]*) onkeypress=\"([^\"]*)\"", "onkeypress=\"$1$3\"$2"));
+        }
     }
 }

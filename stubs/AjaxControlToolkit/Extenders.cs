@@ -17,38 +17,57 @@ namespace AjaxControlToolkit
         }
     }
 
-    /// <summary>A date picker: the popup button opens the browser's own date input, which writes dd/MM/yyyy into the target box.</summary>
+    /// <summary>
+    /// A date picker: the popup button opens the browser's own date input, which writes dd/MM/yyyy into the target box.
+    /// The button opens it through its own onclick attribute, which a partial postback renders again with the button.
+    /// </summary>
     public class CalendarExtender : ExtenderStandIn
     {
         public string PopupButtonID { get; set; }
         public string Format { get; set; }
 
+        protected override void OnPreRender(System.EventArgs e)
+        {
+            base.OnPreRender(e);
+            WebControl button = (Find(PopupButtonID) ?? Find(TargetControlID)) as WebControl;
+            if (button == null) return;
+            if (Enabled && Find(TargetControlID) != null)
+                button.Attributes["onclick"] = "document.getElementById('" + ClientID + "').style.display='inline';";
+            else
+                button.Attributes.Remove("onclick");
+        }
+
         protected override void Render(HtmlTextWriter writer)
         {
-            Control target = Find(TargetControlID), button = Find(PopupButtonID) ?? target;
-            if (!Enabled || target == null || button == null) return;
-            writer.Write("<input type=\"date\" id=\"{0}\" style=\"display:none\" onchange=\"var p=this.value.split('-');document.getElementById('{1}').value=p[2]+'/'+p[1]+'/'+p[0];this.style.display='none';\" />"
-                + "<script>document.getElementById('{2}').addEventListener('click',function(){{document.getElementById('{0}').style.display='inline';}});</script>",
-                ClientID, target.ClientID, button.ClientID);
+            Control target = Find(TargetControlID);
+            if (!Enabled || target == null) return;
+            writer.Write("<input type=\"date\" id=\"{0}\" style=\"display:none\" onchange=\"var p=this.value.split('-');document.getElementById('{1}').value=p[2]+'/'+p[1]+'/'+p[0];this.style.display='none';\" />",
+                ClientID, target.ClientID);
         }
     }
 
-    /// <summary>Shows its popup panel on the page that Show() returns, and hides it after Hide() or by default.</summary>
+    /// <summary>
+    /// Shows its popup panel on the page that Show() returns, and hides it after Hide() or by default. Show and
+    /// Hide hold for the response of their own postback only; on a partial postback a startup script shows or
+    /// hides the panel, which lies outside the refreshed panels, and without either call it stays as the user left it.
+    /// </summary>
     public class ModalPopupExtender : ExtenderStandIn
     {
         public string PopupControlID { get; set; }
         public string BackgroundCssClass { get; set; }
         public string CancelControlID { get; set; }
 
-        public void Show() { ViewState["Shown"] = true; }
-        public void Hide() { ViewState["Shown"] = false; }
+        private bool? showRequested;
+
+        public void Show() { showRequested = true; }
+        public void Hide() { showRequested = false; }
 
         protected override void OnPreRender(System.EventArgs e)
         {
             base.OnPreRender(e);
             WebControl popup = Find(PopupControlID) as WebControl;
             if (popup == null) return;
-            bool shown = (bool?)ViewState["Shown"] ?? false;
+            bool shown = showRequested ?? false;
             popup.Style["display"] = shown ? "block" : "none";
             popup.Style["position"] = "fixed";
             popup.Style["top"] = "10%";
@@ -60,6 +79,8 @@ namespace AjaxControlToolkit
             WebControl cancel = Find(CancelControlID) as WebControl;
             if (cancel != null)
                 cancel.Attributes["onclick"] = "document.getElementById('" + popup.ClientID + "').style.display='none';return false;";
+            if (showRequested != null)
+                ScriptManager.RegisterStartupScript(Page, GetType(), ClientID, "document.getElementById('" + popup.ClientID + "').style.display='" + (shown ? "block" : "none") + "';", true);
         }
     }
 

@@ -12,7 +12,8 @@ namespace Onco.Tests
     /// <summary>
     /// Serves a copy of the built site from a temporary folder, with a fresh database made from
     /// src/App_Data/Onco.sql and tests/data/*.sql, through fastcgi-mono-server4 and nginx on free
-    /// loopback ports, and the SMTP stand-in on a loopback address of its own.
+    /// loopback ports (nginx as one process, so that stopping it leaves no workers behind), and the SMTP stand-in on a
+    /// loopback address of its own.
     /// </summary>
     public class Site : IDisposable
     {
@@ -48,7 +49,7 @@ namespace Onco.Tests
             string nginx = Path.Combine(Root, "nginx");
             Directory.CreateDirectory(nginx);
             File.WriteAllText(Path.Combine(nginx, "nginx.conf"),
-                "daemon off; pid " + nginx + "/nginx.pid; error_log " + nginx + "/error.log; events {}\n" +
+                "daemon off; master_process off; pid " + nginx + "/nginx.pid; error_log " + nginx + "/error.log; events {}\n" +
                 "http { access_log off; client_body_temp_path " + nginx + "/body; fastcgi_temp_path " + nginx + "/fcgi;\n" +
                 "proxy_temp_path " + nginx + "/proxy; uwsgi_temp_path " + nginx + "/uwsgi; scgi_temp_path " + nginx + "/scgi;\n" +
                 "server { listen 127.0.0.1:" + port + "; root " + web + "; location / { fastcgi_pass 127.0.0.1:" + fcgi + ";\n" +

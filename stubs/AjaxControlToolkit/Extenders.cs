@@ -29,9 +29,10 @@ namespace AjaxControlToolkit
         protected override void OnPreRender(System.EventArgs e)
         {
             base.OnPreRender(e);
-            WebControl button = (Find(PopupButtonID) ?? Find(TargetControlID)) as WebControl;
+            Control target = Find(TargetControlID);
+            WebControl button = (Find(PopupButtonID) ?? target) as WebControl;
             if (button == null) return;
-            if (Enabled && Find(TargetControlID) != null)
+            if (Enabled && target != null)
                 button.Attributes["onclick"] = "document.getElementById('" + ClientID + "').style.display='inline';";
             else
                 button.Attributes.Remove("onclick");
@@ -68,6 +69,7 @@ namespace AjaxControlToolkit
             WebControl popup = Find(PopupControlID) as WebControl;
             if (popup == null) return;
             bool shown = showRequested ?? false;
+            string display = "document.getElementById('" + popup.ClientID + "').style.display=";
             popup.Style["display"] = shown ? "block" : "none";
             popup.Style["position"] = "fixed";
             popup.Style["top"] = "10%";
@@ -75,12 +77,12 @@ namespace AjaxControlToolkit
             popup.Style["z-index"] = "1000";
             WebControl target = Find(TargetControlID) as WebControl;
             if (target != null)
-                target.Attributes["onclick"] = "document.getElementById('" + popup.ClientID + "').style.display='block';return false;";
+                target.Attributes["onclick"] = display + "'block';return false;";
             WebControl cancel = Find(CancelControlID) as WebControl;
             if (cancel != null)
-                cancel.Attributes["onclick"] = "document.getElementById('" + popup.ClientID + "').style.display='none';return false;";
+                cancel.Attributes["onclick"] = display + "'none';return false;";
             if (showRequested != null)
-                ScriptManager.RegisterStartupScript(Page, GetType(), ClientID, "document.getElementById('" + popup.ClientID + "').style.display='" + (shown ? "block" : "none") + "';", true);
+                ScriptManager.RegisterStartupScript(Page, GetType(), ClientID, display + "'" + (shown ? "block" : "none") + "';", true);
         }
     }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
@@ -14,7 +15,8 @@ namespace JALLENIX.Onco.AppBaseInfo
     {        
         /// <summary>
         /// Columns come from the runtime type of the first item, so every item must have the same
-        /// property layout. A null or empty list returns null, and callers must handle that.
+        /// property layout. A null or empty list returns null, which ExportDataSetToExcel writes
+        /// as an empty sheet.
         /// </summary>
         public static DataSet CreateDataSet<T>(List<T> list)
         { 
@@ -36,7 +38,8 @@ namespace JALLENIX.Onco.AppBaseInfo
 
             for (int i = 0; i < properties.Length; i++) 
             { 
-                columns[i] = new DataColumn(properties[i].Name, properties[i].PropertyType); 
+                // A nullable property becomes a column of its underlying type, which DataSet supports.
+                columns[i] = new DataColumn(properties[i].Name, Nullable.GetUnderlyingType(properties[i].PropertyType) ?? properties[i].PropertyType); 
             } 
             dt.Columns.AddRange(columns); 
 
@@ -49,8 +52,8 @@ namespace JALLENIX.Onco.AppBaseInfo
                 PropertyInfo[] values = item.GetType().GetProperties(); 
                 for (int i = 0; i < values.Length; i++) 
                 { 
-                    // A null property value cannot go into a DataRow directly and may throw here.
-                    row[i] = values[i].GetValue(item, null); 
+                    // A null property value goes into the DataRow as DBNull.
+                    row[i] = values[i].GetValue(item, null) ?? DBNull.Value; 
                 } 
 
                 dt.Rows.Add(row); 
@@ -82,7 +85,7 @@ namespace JALLENIX.Onco.AppBaseInfo
                 { 
                     DataGrid dg = new DataGrid 
                     { 
-                        DataSource = ds.Tables[0] 
+                        DataSource = (ds == null) ? null : ds.Tables[0] 
                     }; 
                     dg.DataBind();
                     dg.RenderControl(htw); 
@@ -116,7 +119,9 @@ namespace JALLENIX.Onco.AppBaseInfo
                 {
                     foreach (PropertyDescriptor prop in props)
                     {
-                        tw.Write(prop.Converter.ConvertToString(prop.GetValue(item)));
+                        // A value holding a tab, a line break or a quote is quoted, so it stays one cell.
+                        string valor = prop.Converter.ConvertToString(prop.GetValue(item));
+                        tw.Write(valor != null && valor.IndexOfAny(new[] { '\t', '\r', '\n', '"' }) >= 0 ? "\"" + valor.Replace("\"", "\"\"") + "\"" : valor);
                         tw.Write("\t");
                     }
                     tw.WriteLine();

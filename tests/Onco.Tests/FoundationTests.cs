@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using JALLENIX.Onco.AppBaseInfo;
 using Xunit;
 
 namespace Onco.Tests
@@ -152,5 +155,14 @@ namespace Onco.Tests
             Assert.Contains("UN: Oncologia", html);
             Assert.Contains("txtData", html);
         }
+
+        [Fact]
+        public void ExportDataSetTakesANullableColumn()
+        {
+            DataSet ds = ExportExcel.CreateDataSet(new[] { new { Data = (DateTime?)new DateTime(2026, 3, 5) }, new { Data = (DateTime?)null } }.ToList());
+            Assert.Equal(new DateTime(2026, 3, 5), ds.Tables[0].Rows[0]["Data"]);
+            Assert.Equal(DBNull.Value, ds.Tables[0].Rows[1]["Data"]);
+        }
+
     }
 }

@@ -163,5 +163,15 @@ namespace Onco.Tests
             Assert.Equal("Historico.xls", browser.Response.Content.Headers.ContentDisposition.FileName.Trim('"'));
             Assert.Equal(new[] { "8H20", "8H21" }, Pedidos(browser.Html));
         }
+
+        [Fact]
+        public void ExportsAnEmptySheetWhenNothingMatches()
+        {
+            Browser browser = Abre();
+            Busca(browser, "cliente", "ninguém", "btxls");
+
+            Assert.Equal("Historico.xls", browser.Response.Content.Headers.ContentDisposition.FileName.Trim('"'));
+            Assert.Empty(Pedidos(browser.Html));
+        }
     }
 }

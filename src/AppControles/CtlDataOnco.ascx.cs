@@ -26,11 +26,10 @@ namespace JALLENIX.Onco.AppControles
 
         #region " Propriedades "
         /// <summary>
-        /// This is static, so it is shared by every instance and request in the application. Once
-        /// it is set by an onkeypress or onblur call, later controls skip the default date script
-        /// until a call with another key clears it.
+        /// Set by an onkeypress or onblur call, so this control skips the default date script; a
+        /// call with another key clears it.
         /// </summary>
-        internal static bool HasScript;
+        internal bool HasScript;
 
         public DateTime? Data
         {
@@ -245,21 +244,21 @@ namespace JALLENIX.Onco.AppControles
             switch (key.ToLower())
             {
                 case "onkeypress":
-                    CtlDataOnco.HasScript = true;
+                    this.HasScript = true;
                     this.txtData.Attributes.Remove("onkeypress");
                     this.txtData.Attributes.Remove("onblur");
                     this.txtData.Attributes.Add("onkeypress", "javascript:return DateMask(this, event);" + function);
                     this.txtData.Attributes.Add("onblur", "javascript:fnValidaData(this, event);");
                     break;
                 case "onblur":
-                    CtlDataOnco.HasScript = true;
+                    this.HasScript = true;
                     this.txtData.Attributes.Remove("onkeypress");
                     this.txtData.Attributes.Remove("onblur");
                     this.txtData.Attributes.Add("onkeypress", "javascript:return DateMask(this, event);");
                     this.txtData.Attributes.Add("onblur", "javascript:fnValidaData(this, event);" + function);
                     break;
                 default:
-                    CtlDataOnco.HasScript = false;
+                    this.HasScript = false;
                     this.txtData.Attributes.Add(key, function);
                     break;
             }

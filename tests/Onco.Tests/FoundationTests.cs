@@ -5,7 +5,10 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Reflection;
+using System.Web.UI.WebControls;
 using JALLENIX.Onco.AppBaseInfo;
+using JALLENIX.Onco.AppControles;
 using Xunit;
 
 namespace Onco.Tests
@@ -164,5 +167,21 @@ namespace Onco.Tests
             Assert.Equal(DBNull.Value, ds.Tables[0].Rows[1]["Data"]);
         }
 
+        private static CtlDataOnco ControleDeData()
+        {
+            CtlDataOnco controle = new CtlDataOnco();
+            typeof(CtlDataOnco).GetField("txtData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controle, new TextBox());
+            return controle;
+        }
+
+        [Fact]
+        public void AnotherDateControlKeepsItsMaskAfterOneTakesAKeypressScript()
+        {
+            ControleDeData().AddScripts("onkeypress", "Conta();");
+            CtlDataOnco outro = ControleDeData();
+            typeof(CtlDataOnco).GetMethod("AddScripts", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(outro, null);
+
+            Assert.Equal("javascript:return DateMask(this, event);", outro.TextBoxData.Attributes["onkeypress"]);
+        }
     }
 }

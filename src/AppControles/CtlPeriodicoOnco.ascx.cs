@@ -413,13 +413,14 @@ namespace JALLENIX.Onco.AppControles
         /// </summary>
         public bool ValidaPeriodoInformado(string sNomePerido)
         {
+            DateTime dataInicio, dataFim;
             // Start alone: the end box is filled with today, so the range runs up to the present
             // and the check below then tests against today.
             if (!string.IsNullOrEmpty(txtInicio.Text)
                 && string.IsNullOrEmpty(txtFim.Text))
             {
                 txtFim.Text = String.Format(OncoBase.GetResourceValueFromOutSide("frmData"), DateTime.Now);
-                if (DateTime.Parse(txtInicio.Text) > DateTime.Parse(txtFim.Text))
+                if (DateTime.TryParse(txtInicio.Text, out dataInicio) && dataInicio > DateTime.Parse(txtFim.Text))
                 {
                 }               
                 
@@ -436,9 +437,15 @@ namespace JALLENIX.Onco.AppControles
             if (!string.IsNullOrEmpty(txtInicio.Text)
                 && !string.IsNullOrEmpty(txtFim.Text))
             {
+                // Text that is not a date is refused with an alert.
+                if (!DateTime.TryParse(txtInicio.Text, out dataInicio) || !DateTime.TryParse(txtFim.Text, out dataFim))
+                {
+                    OncoBase.AlertFromOutSide(String.Format("As datas do período {0} devem ser válidas.", sNomePerido));
+                    return false;
+                }
                 // Both are parsed with the time kept, so a start later than the end on the same
                 // day also fails.
-                if (DateTime.Parse(txtInicio.Text) > DateTime.Parse(txtFim.Text))
+                if (dataInicio > dataFim)
                 {
                     OncoBase.AlertFromOutSide(OncoBase.GetResourceValueFromOutSide("msgPeriodoDataIncioInferiorFinal", true,new string[] { sNomePerido }));
                     return false;

@@ -142,10 +142,10 @@ namespace JALLENIX.Onco.AppMaster
                     if (dr["menuIdPai"].ToString() == MenuIdPai.ToString())
                     {
                         Item novoItem = new Item();
-                        // A NULL or non-string column throws here. The catch then ends that level
-                        // silently, and items already added stay.
-                        novoItem.Url = (string)dr["menuURL"];
-                        novoItem.InnerHtml = (string)dr["menuDescricao"];
+                        // A NULL URL or description gives an empty text. A NULL id throws here and
+                        // the catch ends that level, since as a parent it would match the top level again.
+                        novoItem.Url = dr["menuURL"].ToString();
+                        novoItem.InnerHtml = dr["menuDescricao"].ToString();
                         novoItem.ID = (string)dr["menuId"];
                         novoItem.ParentID = (MenuIdPai == DBNull.Value) ? null : MenuIdPai.ToString();
                         TextMenu1.Items.Add(novoItem);

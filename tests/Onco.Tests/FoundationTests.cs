@@ -1,8 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Reflection;
+using System.Web.UI.WebControls;
+using JALLENIX.Onco.AppBaseInfo;
+using JALLENIX.Onco.AppControles;
 using Xunit;
 
 namespace Onco.Tests
@@ -151,6 +157,31 @@ namespace Onco.Tests
             Assert.Contains("Perfil Nome: Representante", html);
             Assert.Contains("UN: Oncologia", html);
             Assert.Contains("txtData", html);
+        }
+
+        [Fact]
+        public void ExportDataSetTakesANullableColumn()
+        {
+            DataSet ds = ExportExcel.CreateDataSet(new[] { new { Data = (DateTime?)new DateTime(2026, 3, 5) }, new { Data = (DateTime?)null } }.ToList());
+            Assert.Equal(new DateTime(2026, 3, 5), ds.Tables[0].Rows[0]["Data"]);
+            Assert.Equal(DBNull.Value, ds.Tables[0].Rows[1]["Data"]);
+        }
+
+        private static CtlDataOnco ControleDeData()
+        {
+            CtlDataOnco controle = new CtlDataOnco();
+            typeof(CtlDataOnco).GetField("txtData", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controle, new TextBox());
+            return controle;
+        }
+
+        [Fact]
+        public void AnotherDateControlKeepsItsMaskAfterOneTakesAKeypressScript()
+        {
+            ControleDeData().AddScripts("onkeypress", "Conta();");
+            CtlDataOnco outro = ControleDeData();
+            typeof(CtlDataOnco).GetMethod("AddScripts", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(outro, null);
+
+            Assert.Equal("javascript:return DateMask(this, event);", outro.TextBoxData.Attributes["onkeypress"]);
         }
     }
 }

@@ -88,6 +88,17 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void ASubDepartmentSavedWithoutItsParentIsRefused()
+        {
+            Browser browser = Abrir(Deptos);
+            browser.Post(button: "btnNovo");
+            browser.Post(Campos("chkSubDepto", "on"), target: "chkSubDepto");
+            browser.Post(Campos("txtNomeDepto", "Otorrino", "txtOrdemDepto", "31", "chkSubDepto", "on"), "btnSave");
+            Assert.Contains("Selecione o departamento pai.", browser.Html);
+            Assert.Equal("0", site.Sql("SELECT COUNT(*) FROM ksItemDepto WHERE nomeDepto = 'Otorrino'"));
+        }
+
+        [Fact]
         public void NewDepartmentIsSavedUnderItsParentAndADuplicateNameIsRefused()
         {
             Browser browser = Abrir(Deptos);
@@ -181,5 +192,6 @@ namespace Onco.Tests
             Assert.Contains("Alteração efetuada com sucesso", browser.Html);
             Assert.Equal("501|2", site.Sql("SELECT IdDepto, ItemTipoSaida FROM ksItemDeptoDetail WHERE ItemId = '00101'"));
         }
+
     }
 }

@@ -192,6 +192,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             objItemDepto.ordemDepto = this.txtOrdemDepto.Text;
             objItemDepto.descricaoDepto = string.IsNullOrEmpty(this.txtDescricaoDepto.Text) ? string.Empty : this.txtDescricaoDepto.Text;
             objItemDepto.ativoDepto = this.chkAtivo.Checked ? "1" : "0";
+            if (this.chkSubDepto.Checked && this.drpDepartamentoPai.SelectedIndex == 0)
+            {
+                Alert("Selecione o departamento pai.", CtlAlertOnco.Mark.ExclamationMark);
+                ShowHidePanel(true);
+                return;
+            }
             // 0 marks a department with no parent, the same convention that SelecionaDeptoPai
             // reads.
             objItemDepto.idDeptoPai = this.chkSubDepto.Checked ? Convert.ToInt32(this.drpDepartamentoPai.SelectedValue) : 0;

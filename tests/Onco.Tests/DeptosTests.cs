@@ -193,5 +193,23 @@ namespace Onco.Tests
             Assert.Equal("501|2", site.Sql("SELECT IdDepto, ItemTipoSaida FROM ksItemDeptoDetail WHERE ItemId = '00101'"));
         }
 
+        [Fact]
+        public void AnItemDepartmentWhoseRemovalFailsIsReportedAsAnError()
+        {
+            Browser browser = Abrir(ItensDepto);
+            browser.Post(target: Row(browser, "00202"));
+            browser.Post(Campos("LstBoxAtualDepart", "502"), "btnRemove");
+            site.Sql("CREATE TRIGGER falha BEFORE DELETE ON ksItemDeptoDetail BEGIN SELECT RAISE(ABORT, 'falha'); END;");
+            try
+            {
+                browser.Post(button: "btnSave");
+            }
+            finally
+            {
+                site.Sql("DROP TRIGGER falha;");
+            }
+            Assert.Contains("Erro ao realizar o Cadastro.", browser.Html);
+            Assert.DoesNotContain("sucesso", browser.Html);
+        }
     }
 }

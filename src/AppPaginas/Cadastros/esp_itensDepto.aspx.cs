@@ -342,7 +342,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         /// <summary>
         /// Returns true only when at least one removal was queued and every Excluir call completed;
-        /// any exception makes it return false, so the failure is not reported to the caller.
+        /// an exception is thrown on to SalvarItemDepto, which reports the failure.
         /// </summary>
         private bool ExcluirItemDepart()
         {
@@ -362,7 +362,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             }
             catch
             {
-                return false;
+                throw;
             }
         }
 

@@ -193,5 +193,14 @@ namespace Onco.Tests
             Assert.Equal("7|MG|409|T2|T3|T2|T2", site.Sql("SELECT estabelecimentoId, ufId, IdUfCapital, transportadoraIdCapital, transportadoraIdInterior, " +
                 "transportadoraIdRedespCapital, transportadoraIdRedespInterior FROM ksUFCapitalTransportadora WHERE transportadoraIdInterior = 'T3'"));
         }
+
+        [Fact]
+        public void CarrierSavedWithoutRedispatchCarriersStoresNone()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
+            browser.Post(target: Visualizar(browser.Get(Transportadoras), "<td>1</td><td>AC</td>"));
+            browser.Post(button: "btnSave");
+            Assert.Equal("|", site.Sql("SELECT COALESCE(transportadoraIdRedespCapital, ''), COALESCE(transportadoraIdRedespInterior, '') FROM ksUFCapitalTransportadora WHERE idUfCapitalTransportadora = 401"));
+        }
     }
 }

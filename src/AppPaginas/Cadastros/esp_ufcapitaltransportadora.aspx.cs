@@ -49,11 +49,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 // first load it uses whichever state the data binding leaves selected.
                 fillCombo(ddlCidade, ufCapitalRepositorio.Listar(ddlUF.SelectedValue), "ufCapital", "idUfCapital");
                 // The same carrier list is bound four times: capital, capital redispatch, interior
-                // and interior redispatch. Each combo gets its own copy, one query each.
+                // and interior redispatch. Each combo gets its own copy, one query each; the
+                // optional redispatch combos start with an empty item for "none".
                 fillCombo(ddlCapital, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
-                fillCombo(ddlRedespachoCapital, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
+                CarregaDrop(ddlRedespachoCapital, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
                 fillCombo(ddlInterior, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
-                fillCombo(ddlRedespachoInterior, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
+                CarregaDrop(ddlRedespachoInterior, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
                 txtID.Text = string.Empty;
             }
         }
@@ -95,9 +96,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 ddlEstab.SelectedValue = c.estabelecimentoId;
                 ddlCapital.SelectedValue = c.transportadoraIdCapital;
                 ddlInterior.SelectedValue = c.transportadoraIdInterior;
-                // The redispatch carriers are optional. An empty value clears the selection rather
-                // than assigning "", which SelectedValue would reject unless an item with that
-                // value exists.
+                // The redispatch carriers are optional. An empty value clears the selection, which
+                // leaves the combo on its empty first item.
                 if (!string.IsNullOrEmpty(c.transportadoraIdRedespCapital))
                 {
                     ddlRedespachoCapital.SelectedValue = c.transportadoraIdRedespCapital;
@@ -142,8 +142,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             fillCombo(ddlCidade, ufCapitalRepositorio.Listar(ddlUF.SelectedValue), "ufCapital", "idUfCapital");
             fillCombo(ddlCapital, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
             fillCombo(ddlInterior, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
-            fillCombo(ddlRedespachoCapital, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
-            fillCombo(ddlRedespachoInterior, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
+            CarregaDrop(ddlRedespachoCapital, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
+            CarregaDrop(ddlRedespachoInterior, transpRepositorio.Listar(), "transportadoraNome", "transportadoraId");
             ddlEstab.SelectedIndex = 0;
             ddlUF.SelectedIndex = 0;
             ddlCidade.SelectedIndex = 0;
@@ -169,8 +169,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             c.transportadoraIdInterior = ddlInterior.SelectedValue;
             // Only the city id is stored. The state is implied by the city, so ddlUF is not saved.
             c.IdUfCapital = ddlCidade.SelectedValue;
-            // The redispatch values come from SelectedValue. When nothing is selected this gives
-            // the first item's value or "", depending on the list.
+            // The redispatch values come from SelectedValue. Their combos' empty first item gives
+            // "" when no redispatch carrier is chosen.
             c.transportadoraIdRedespInterior = ddlRedespachoInterior.SelectedValue;
             c.transportadoraIdRedespCapital = ddlRedespachoCapital.SelectedValue;
 

@@ -88,6 +88,17 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void ASubDepartmentSavedWithoutItsParentIsRefused()
+        {
+            Browser browser = Abrir(Deptos);
+            browser.Post(button: "btnNovo");
+            browser.Post(Campos("chkSubDepto", "on"), target: "chkSubDepto");
+            browser.Post(Campos("txtNomeDepto", "Otorrino", "txtOrdemDepto", "31", "chkSubDepto", "on"), "btnSave");
+            Assert.Contains("Selecione o departamento pai.", browser.Html);
+            Assert.Equal("0", site.Sql("SELECT COUNT(*) FROM ksItemDepto WHERE nomeDepto = 'Otorrino'"));
+        }
+
+        [Fact]
         public void NewDepartmentIsSavedUnderItsParentAndADuplicateNameIsRefused()
         {
             Browser browser = Abrir(Deptos);
@@ -180,6 +191,25 @@ namespace Onco.Tests
 
             Assert.Contains("Alteração efetuada com sucesso", browser.Html);
             Assert.Equal("501|2", site.Sql("SELECT IdDepto, ItemTipoSaida FROM ksItemDeptoDetail WHERE ItemId = '00101'"));
+        }
+
+        [Fact]
+        public void AnItemDepartmentWhoseRemovalFailsIsReportedAsAnError()
+        {
+            Browser browser = Abrir(ItensDepto);
+            browser.Post(target: Row(browser, "00202"));
+            browser.Post(Campos("LstBoxAtualDepart", "502"), "btnRemove");
+            site.Sql("CREATE TRIGGER falha BEFORE DELETE ON ksItemDeptoDetail BEGIN SELECT RAISE(ABORT, 'falha'); END;");
+            try
+            {
+                browser.Post(button: "btnSave");
+            }
+            finally
+            {
+                site.Sql("DROP TRIGGER falha;");
+            }
+            Assert.Contains("Erro ao realizar o Cadastro.", browser.Html);
+            Assert.DoesNotContain("sucesso", browser.Html);
         }
     }
 }

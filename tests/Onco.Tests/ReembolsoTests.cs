@@ -155,6 +155,44 @@ namespace Onco.Tests
             Assert.Contains("|scriptBlock|ScriptContentNoTags|function WebForm_TextBoxKeyHandler(event)", resposta);
         }
 
+        private static Dictionary<string, string> NovaRegra(string tipo, string descricao, string valor)
+        {
+            return Campos("drpEstabSecreto", "4", "drpTipoSecreto", tipo, "drpMercRegraSecreto", "690", "drpProdSecreto", "00303", "txtCliMedDesc", descricao,
+                "txtVlProdVend", valor, "txtVlReemb", "0,00", "txtPercReemb", "1,00", "txtDataVigIniRole", "01/01/2026", "txtDataVigFimRole", "31/12/2026");
+        }
+
+        private static void Visualizar(Browser browser, string idRole)
+        {
+            browser.Post(target: Regex.Match(browser.Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Visualizar</a>\\s*</td><td>" + idRole + "</td>").Groups[1].Value);
+        }
+
+        /// <summary>Saves with a trigger making the database refuse the statement given (INSERT or UPDATE).</summary>
+        private void SalvarRecusado(Browser browser, string comando, Dictionary<string, string> campos)
+        {
+            site.Sql("CREATE TRIGGER recusa BEFORE " + comando + " ON ksReembolsoRegra BEGIN SELECT RAISE(ABORT, 'regra recusada'); END;");
+            try { browser.Post(campos, "btnSave"); }
+            finally { site.Sql("DROP TRIGGER recusa;"); }
+        }
+
+        [Fact]
+        public void NewRuleTheDatabaseRefusesIsReported()
+        {
+            Browser browser = Abrir(Regras);
+            browser.Post(button: "btnNovo");
+            SalvarRecusado(browser, "INSERT", NovaRegra("2", "", "0,00"));
+            Assert.Contains("Erro ao incluir a regra", browser.Html);
+        }
+
+        [Fact]
+        public void ChangeToAViewedRuleTheDatabaseRefusesIsReported()
+        {
+            Browser browser = Abrir(Regras);
+            Visualizar(browser, "602");
+            SalvarRecusado(browser, "UPDATE", Campos("txtCliMedDesc", "Bruno Alves", "txtVlProdVend", "R$ 0,00", "txtVlReemb", "R$ 20,00",
+                "txtPercReemb", "0,00", "txtDataVigIniRole", "01/01/2026", "txtDataVigFimRole", "30/06/2026"));
+            Assert.Contains("Erro ao alterar a regra", browser.Html);
+        }
+
         [Fact]
         public void PickingAMarketRuleShowsItsEstablishmentsPaged()
         {

@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
     using OnConect.Dominio;
 using OnConect.Repositorio.Factory;
+using JALLENIX.Onco.AppControles;
 
 namespace JALLENIX.Onco.AppPaginas.Cadastros
 {
@@ -266,15 +267,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             if (hfReembolsoRegraID.Value == "")
             {
 
-                // Exceptions from Incluir and Modificar are swallowed. The grid reloads whether or
-                // not the save happened.
+                // A failed Incluir or Modificar is reported in the alert; the grid reloads either way.
                 try
                 {                   
                     reembolsoRegraRepositorio.Incluir(c);
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    Alert("Erro ao incluir a regra: " + ex.Message, CtlAlertOnco.Mark.ErrorMark);
                 }
             }
             else
@@ -285,8 +285,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 {
                     reembolsoRegraRepositorio.Modificar(c);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Alert("Erro ao alterar a regra: " + ex.Message, CtlAlertOnco.Mark.ErrorMark);
                 }
 
             }

@@ -175,6 +175,22 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void NewRuleOfAClientShowsTheDescriptionAndViewAfterNewShowsItToo()
+        {
+            Browser browser = Abrir(Regras);
+            browser.Post(button: "btnNovo");
+            browser.Post(Campos("drpTipoSecreto", "1"), target: "drpTipoSecreto");
+            browser.Post(NovaRegra("1", "Hospital Sol", "0,00"), "btnSave");
+            Assert.Equal("4|1|00303", site.Sql("SELECT cod_estabel, idTipoRole, itemId FROM ksReembolsoRegra WHERE cliMedDesc = 'Hospital Sol'"));
+
+            browser.ClickImage("imgFechaPanel");
+            browser.Post(button: "btnNovo");
+            browser.ClickImage("imgFechaPanel");
+            Visualizar(browser, "601");
+            Assert.Equal("Ana Lima", Valor(browser, "txtCliMedDesc"));
+        }
+
+        [Fact]
         public void NewRuleTheDatabaseRefusesIsReported()
         {
             Browser browser = Abrir(Regras);

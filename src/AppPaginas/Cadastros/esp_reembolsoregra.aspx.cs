@@ -199,6 +199,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 txtDataVigIniRole.Text = c.dataVigIniRole.ToString("dd/MM/yyyy");
                 txtDataVigFimRole.Text = c.dataVigFimRole.ToString("dd/MM/yyyy");
                 drpMercRegraSecreto.SelectedValue = Convert.ToString(c.mercadoRegraID);
+                txtCliMedDesc.Visible = true;
                 // On view, the rule's identifying combos are locked. Only values, percentage,
                 // dates and description stay editable.
                 trataHabilitaCampo(false);
@@ -298,10 +299,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         /// <summary>
         /// The same visibility rules as the filter type combo, but with no filtering, so changing
-        /// type in the edit panel only toggles the filter fields.
+        /// type in the edit panel toggles the filter fields; a client or doctor type also shows the
+        /// description box.
         /// </summary>
         protected void drpTipoSecreto_SelectedIndexChanged(object sender, EventArgs e)
         {
+            txtCliMedDesc.Visible = drpTipoSecreto.SelectedValue == "1" || drpTipoSecreto.SelectedValue == "3";
             switch (drpTipoSecreto.SelectedValue)
             {
                 case ("1"):

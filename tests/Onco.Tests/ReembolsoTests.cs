@@ -210,6 +210,18 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void AnEmptiedValueBoxIsReportedInsteadOfEndingOnTheErrorPage()
+        {
+            Browser browser = Abrir(Regras);
+            browser.Post(button: "btnNovo");
+            browser.Post(Campos("txtVlProdVend", "", "txtPercReemb", "5,00"), target: "txtVlProdVend");
+            Assert.Equal("5,00", Valor(browser, "txtPercReemb"));
+
+            browser.Post(NovaRegra("2", "", ""), "btnSave");
+            Assert.Contains("Informe valores e datas válidos.", browser.Html);
+        }
+
+        [Fact]
         public void PickingAMarketRuleShowsItsEstablishmentsPaged()
         {
             Browser browser = Abrir(Mercados);

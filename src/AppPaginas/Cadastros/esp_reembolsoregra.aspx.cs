@@ -245,23 +245,31 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
             ReembolsoRegra c = new ReembolsoRegra();
 
-            // All conversions run before the try blocks. A bad number or date throws here, and no
-            // save is attempted.
-            c.cod_estabel = drpEstabSecreto.SelectedValue;
-            c.idTipoRole = Convert.ToInt32(drpTipoSecreto.SelectedValue);
-            c.cliMedDesc = txtCliMedDesc.Text;
-            c.itemId = drpProdSecreto.SelectedValue;
+            // All conversions run before the save. A bad number or date is reported in the alert,
+            // and no save is attempted.
+            try
+            {
+                c.cod_estabel = drpEstabSecreto.SelectedValue;
+                c.idTipoRole = Convert.ToInt32(drpTipoSecreto.SelectedValue);
+                c.cliMedDesc = txtCliMedDesc.Text;
+                c.itemId = drpProdSecreto.SelectedValue;
 
-            txtVlProdVend.Text = txtVlProdVend.Text.Replace("R$", "");
-            c.vlProdVend = Convert.ToDecimal(txtVlProdVend.Text);
-            txtVlReemb.Text = txtVlReemb.Text.Replace("R$", "");
-            c.vlReemb = Convert.ToDecimal(txtVlReemb.Text);
-            c.percReemb = Convert.ToDecimal(txtPercReemb.Text);
-            // Dates are parsed with the server culture. They are written back as dd/MM/yyyy, so a
-            // culture with another day/month order would swap them.
-            c.dataVigIniRole = Convert.ToDateTime(txtDataVigIniRole.Text);
-            c.dataVigFimRole = Convert.ToDateTime(txtDataVigFimRole.Text);
-            c.mercadoRegraID = Convert.ToInt32(drpMercRegraSecreto.SelectedValue);
+                txtVlProdVend.Text = txtVlProdVend.Text.Replace("R$", "");
+                c.vlProdVend = Convert.ToDecimal(txtVlProdVend.Text);
+                txtVlReemb.Text = txtVlReemb.Text.Replace("R$", "");
+                c.vlReemb = Convert.ToDecimal(txtVlReemb.Text);
+                c.percReemb = Convert.ToDecimal(txtPercReemb.Text);
+                // Dates are parsed with the server culture. They are written back as dd/MM/yyyy, so a
+                // culture with another day/month order would swap them.
+                c.dataVigIniRole = Convert.ToDateTime(txtDataVigIniRole.Text);
+                c.dataVigFimRole = Convert.ToDateTime(txtDataVigFimRole.Text);
+                c.mercadoRegraID = Convert.ToInt32(drpMercRegraSecreto.SelectedValue);
+            }
+            catch (FormatException)
+            {
+                Alert("Informe valores e datas válidos.", CtlAlertOnco.Mark.ErrorMark);
+                return;
+            }
 
             // An empty hidden field means insert. Viewing a row fills it with idRole, which turns
             // the save into a modify.
@@ -370,11 +378,11 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         /// <summary>
         /// A positive sold-product value zeroes the percentage, so only one of the two is kept. An
-        /// empty or non-numeric box makes Convert.ToDecimal throw.
+        /// empty or non-numeric box zeroes nothing.
         /// </summary>
         protected void txtVlProdVend_TextChanged(object sender, EventArgs e)
         {
-            if(Convert.ToDecimal(txtVlProdVend.Text.Replace("R$", "")) > 0)
+            if(decimal.TryParse(txtVlProdVend.Text.Replace("R$", ""), out decimal valor) && valor > 0)
             {
                 txtPercReemb.Text = "0,00";
             }
@@ -386,7 +394,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         /// </summary>
         protected void txtVlReemb_TextChanged(object sender, EventArgs e)
         {
-            if(Convert.ToDecimal(txtVlReemb.Text.Replace("R$", "")) > 0)
+            if(decimal.TryParse(txtVlReemb.Text.Replace("R$", ""), out decimal valor) && valor > 0)
             {
                 txtVlProdVend.Text = "0,00";
             }

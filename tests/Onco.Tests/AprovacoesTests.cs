@@ -140,5 +140,23 @@ namespace Onco.Tests
             browser.Post(new Dictionary<string, string> { { "txtFiltrosFornecedorDe", "F1" } }, "btnfiltrar");
             Assert.Equal("/AppPaginaErro/ErrorPage.aspx", browser.Path);
         }
+
+        /// <summary>Filters esp_modelo_2 and returns the numbers of the returns listed, in order.</summary>
+        private static string Modelo2Filtrar(Browser browser, string inicio, string fim, string estabelecimentoDe, string itemAte, string fornecedorDe = "")
+        {
+            browser.Post(new Dictionary<string, string> { { "txtInicio", inicio }, { "txtFim", fim }, { "txtFiltrosEstabelecimentoIdDe", estabelecimentoDe },
+                { "txtFiltrosItemIdAte", itemAte }, { "txtFiltrosFornecedorDe", fornecedorDe } }, "btnfiltrar");
+            return string.Join(" ", Regex.Matches(browser.Html, "<tr>\\s*<td>(\\d+)</td>").Cast<Match>().Select(m => m.Groups[1].Value).OrderBy(id => id));
+        }
+
+        [Fact]
+        public void Modelo2FilterKeepsTheReturnsInTheEstablishmentItemAndDateRanges()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
+            browser.Get("/AppPaginas/Cadastros/esp_modelo_2.aspx");
+            Assert.Equal("1102 1103", Modelo2Filtrar(browser, "01/11/2026", "30/11/2026", "5", ""));
+            Assert.Equal("1001 1002 1101", Modelo2Filtrar(browser, "01/11/2026", "30/11/2026", "", "202"));
+            Assert.Equal("1102", Modelo2Filtrar(browser, "21/11/2026", "21/11/2026", "", ""));
+        }
     }
 }

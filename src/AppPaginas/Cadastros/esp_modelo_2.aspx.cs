@@ -67,8 +67,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 		}
 
         /// <summary>
-        /// Always returns an empty list; the range values are parsed but never passed to a query,
-        /// and the repeater is bound to the return-control records.
+        /// Binds the returns within the period and the establishment and item ranges to the
+        /// repeater (the returns carry no supplier, so the supplier range is parsed only). Returns an
+        /// empty list.
         /// </summary>
         public List<RelatorioReembolso> filtrar()
         {
@@ -82,13 +83,13 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             DtInicio = Convert.ToDateTime(dtAt.DataInicio);
             DtTermino = Convert.ToDateTime(dtAt.DataTermino);
 
-            int estaIdDe;
+            int? estaIdDe = null;
 
-            int estaIdAte;
+            int? estaIdAte = null;
             int estaForneDe;
             int estaForneAte;
-            int estaItemDe;
-            int estaItemAte;
+            int? estaItemDe = null;
+            int? estaItemAte = null;
 					
             // Each range box is parsed only when filled; text that is not a whole number makes
             // Convert.ToInt32 throw.
@@ -123,7 +124,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             }
 
 
-            cdcatalog.DataSource =  controleDevolucaoRepositorio.Listar();
+            cdcatalog.DataSource =  controleDevolucaoRepositorio.Listar(estaIdDe, estaIdAte, estaItemDe, estaItemAte, DtInicio, DtTermino);
 			cdcatalog.DataBind();
 			
             return lstRepFil;

@@ -10,6 +10,12 @@ namespace OnConect.Dominio
         /// <summary>The return with that number, or all of them when fadId is 0.</summary>
         List<ControleDevolucao> Listar(int fadId);
 
+        /// <summary>
+        /// The returns emitted from inicio to termino whose establishment, and one of whose items, lie
+        /// in the number ranges given (a null bound leaves its side open).
+        /// </summary>
+        List<ControleDevolucao> Listar(int? estabelecimentoDe, int? estabelecimentoAte, int? itemDe, int? itemAte, DateTime inicio, DateTime termino);
+
         /// <summary>The return with that number; an empty ControleDevolucao (estabelecimentoId null) when none.</summary>
         ControleDevolucao Listar(string fadId);
 

@@ -58,6 +58,17 @@ namespace OnConect.Repositorio
             return Devolucoes(Consultar("SELECT * FROM ksControleDevolucao WHERE @p0 = 0 OR fadId = @p0 ORDER BY fadId DESC", fadId));
         }
 
+        public List<ControleDevolucao> Listar(int? estabelecimentoDe, int? estabelecimentoAte, int? itemDe, int? itemAte, DateTime inicio, DateTime termino)
+        {
+            return Devolucoes(Consultar(@"SELECT * FROM ksControleDevolucao d
+                WHERE (@p0 IS NULL OR CAST(d.estabelecimentoId AS INTEGER) >= @p0) AND (@p1 IS NULL OR CAST(d.estabelecimentoId AS INTEGER) <= @p1)
+                AND (@p2 IS NULL AND @p3 IS NULL OR EXISTS (SELECT 1 FROM ksControleDevolucaoItem i WHERE i.fadId = d.fadId
+                    AND (@p2 IS NULL OR CAST(i.fadCodItem AS INTEGER) >= @p2) AND (@p3 IS NULL OR CAST(i.fadCodItem AS INTEGER) <= @p3)))
+                AND d.fadDataEmiss >= @p4 AND d.fadDataEmiss <= @p5
+                ORDER BY d.fadId DESC", estabelecimentoDe, estabelecimentoAte, itemDe, itemAte,
+                inicio.ToString("yyyy-MM-dd HH:mm:ss"), termino.ToString("yyyy-MM-dd HH:mm:ss")));
+        }
+
         public ControleDevolucao Listar(string fadId)
         {
             DataTable tabela = Consultar("SELECT * FROM ksControleDevolucao WHERE fadId = @p0", fadId);

@@ -129,15 +129,11 @@ namespace Onco.Tests
         }
 
         [Fact]
-        public void Modelo2DateOrRangeThatDoesNotParseEndsOnTheErrorPage()
+        public void Modelo2DateThatDoesNotParseEndsOnTheErrorPage()
         {
             Browser browser = new Browser(site).SignIn("admin", "admin");
             browser.Get("/AppPaginas/Cadastros/esp_modelo_2.aspx");
             browser.Post(new Dictionary<string, string> { { "txtInicio", "31/02/2026" } }, "btnfiltrar");
-            Assert.Equal("/AppPaginaErro/ErrorPage.aspx", browser.Path);
-
-            browser.Get("/AppPaginas/Cadastros/esp_modelo_2.aspx");
-            browser.Post(new Dictionary<string, string> { { "txtFiltrosFornecedorDe", "F1" } }, "btnfiltrar");
             Assert.Equal("/AppPaginaErro/ErrorPage.aspx", browser.Path);
         }
 
@@ -157,6 +153,16 @@ namespace Onco.Tests
             Assert.Equal("1102 1103", Modelo2Filtrar(browser, "01/11/2026", "30/11/2026", "5", ""));
             Assert.Equal("1001 1002 1101", Modelo2Filtrar(browser, "01/11/2026", "30/11/2026", "", "202"));
             Assert.Equal("1102", Modelo2Filtrar(browser, "21/11/2026", "21/11/2026", "", ""));
+        }
+
+        [Fact]
+        public void Modelo2RangeThatIsNotANumberIsReportedInTheAlert()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
+            browser.Get("/AppPaginas/Cadastros/esp_modelo_2.aspx");
+            Modelo2Filtrar(browser, "01/11/2026", "30/11/2026", "", "", "F1");
+            Assert.Equal("/AppPaginas/Cadastros/esp_modelo_2.aspx", browser.Path);
+            Assert.Contains("Informe números inteiros nas faixas de / até.", browser.Html);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         /// <summary>
         /// Binds the returns within the period and the establishment and item ranges to the
         /// repeater (the returns carry no supplier, so the supplier range is parsed only). Returns an
-        /// empty list.
+        /// empty list, or null when a range box does not hold a whole number.
         /// </summary>
         public List<RelatorioReembolso> filtrar()
         {
@@ -91,20 +91,28 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             int? estaItemDe = null;
             int? estaItemAte = null;
 					
-            // Each range box is parsed only when filled; text that is not a whole number makes
-            // Convert.ToInt32 throw.
-            if (txtFiltrosEstabelecimentoIdDe.Text != "" )
-                estaIdDe = Convert.ToInt32(txtFiltrosEstabelecimentoIdDe.Text); ;
-            if (txtFiltrosEstabelecimentoIdAte.Text != "")
-              estaIdAte = Convert.ToInt32(txtFiltrosEstabelecimentoIdAte.Text);
-            if (txtFiltrosFornecedorDe.Text != "")
-              estaForneDe = Convert.ToInt32(txtFiltrosFornecedorDe.Text);
-            if (txtFiltrosFornecedorAte.Text != "")
-              estaForneAte = Convert.ToInt32(txtFiltrosFornecedorAte.Text);			
-            if (txtFiltrosItemIdDe.Text != "")
-               estaItemDe = Convert.ToInt32(txtFiltrosItemIdDe.Text);
-            if (txtFiltrosItemIdAte.Text != "")
-              estaItemAte = Convert.ToInt32(txtFiltrosItemIdAte.Text);
+            // Each range box is parsed only when filled; text that is not a whole number is
+            // reported in the alert.
+            try
+            {
+                if (txtFiltrosEstabelecimentoIdDe.Text != "" )
+                    estaIdDe = Convert.ToInt32(txtFiltrosEstabelecimentoIdDe.Text); ;
+                if (txtFiltrosEstabelecimentoIdAte.Text != "")
+                  estaIdAte = Convert.ToInt32(txtFiltrosEstabelecimentoIdAte.Text);
+                if (txtFiltrosFornecedorDe.Text != "")
+                  estaForneDe = Convert.ToInt32(txtFiltrosFornecedorDe.Text);
+                if (txtFiltrosFornecedorAte.Text != "")
+                  estaForneAte = Convert.ToInt32(txtFiltrosFornecedorAte.Text);			
+                if (txtFiltrosItemIdDe.Text != "")
+                   estaItemDe = Convert.ToInt32(txtFiltrosItemIdDe.Text);
+                if (txtFiltrosItemIdAte.Text != "")
+                  estaItemAte = Convert.ToInt32(txtFiltrosItemIdAte.Text);
+            }
+            catch (FormatException)
+            {
+                Alert("Informe números inteiros nas faixas de / até.", CtlAlertOnco.Mark.ErrorMark);
+                return null;
+            }
 			
 		
 
@@ -137,7 +145,10 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             // The file is written under a fixed name, so concurrent exports share the same
             // Relatorio.xls on disk.
-            ExportExcel.WriteTsv(filtrar(), "Relatorio");
+            List<RelatorioReembolso> lista = filtrar();
+            if (lista == null)
+                return;
+            ExportExcel.WriteTsv(lista, "Relatorio");
 
             Response.Clear();
             Response.ContentType = "application/vnd.ms-excel";

@@ -39,7 +39,10 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void grdReemb_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            filtrar();
+            GridView grid = (GridView)sender;
+            grid.PageIndex = e.NewPageIndex;
+            grid.DataSource = filtrar();
+            grid.DataBind();
         }
 
         protected void imbFiltros_Click(object sender, ImageClickEventArgs e)

@@ -120,7 +120,8 @@ namespace Onco.Tests
             browser.Post(new Dictionary<string, string> { { "txtInicio", "01/11/2026" }, { "txtFim", "30/11/2026" }, { "txtFiltrosItemIdDe", "1" }, { "txtFiltrosEstabelecimentoIdAte", "9" } }, "btnfiltrar");
             Assert.Matches("<td>1101</td>\\s*<td>20/11/2026</td>\\s*<td>U10SAC</td>\\s*<td>4</td>\\s*<td>P1101</td>", browser.Html);
 
-            string arquivo = Path.Combine(site.Root, "site", "Arquivos_Reserva", "Relatorio.xls");
+            string sessao = browser.Cookies.GetCookies(new Uri(site.Url))["ASP.NET_SessionId"].Value;
+            string arquivo = Path.Combine(site.Root, "site", "Arquivos_Reserva", "Relatorio" + sessao + ".xls");
             File.Delete(arquivo);
             browser.Post(button: "btxls");
             Assert.Equal("application/vnd.ms-excel", browser.Response.Content.Headers.ContentType.MediaType);

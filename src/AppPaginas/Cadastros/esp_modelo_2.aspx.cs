@@ -146,17 +146,17 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected void btxls_Click(object sender, EventArgs e)
         {
 
-            // The file is written under a fixed name, so concurrent exports share the same
-            // Relatorio.xls on disk.
+            // Each session writes a file of its own, so concurrent exports don't share one.
+            string arquivo = "Relatorio" + Session.SessionID;
             List<RelatorioReembolso> lista = filtrar();
             if (lista == null)
                 return;
-            ExportExcel.WriteTsv(lista, "Relatorio");
+            ExportExcel.WriteTsv(lista, arquivo);
 
             Response.Clear();
             Response.ContentType = "application/vnd.ms-excel";
             Response.AddHeader("content-disposition", "attachment; " + "filename=Relatorio.xls");
-            Response.TransmitFile(Server.MapPath("~/Arquivos_Reserva/Relatorio.xls"));
+            Response.TransmitFile(Server.MapPath("~/Arquivos_Reserva/" + arquivo + ".xls"));
             // Response.End stops the request so no page markup is appended after the file; it does
             // so by throwing ThreadAbortException.
             Response.End();

@@ -120,7 +120,8 @@ namespace Onco.Tests
             browser.Post(new Dictionary<string, string> { { "txtInicio", "01/11/2026" }, { "txtFim", "30/11/2026" }, { "txtFiltrosItemIdDe", "1" }, { "txtFiltrosEstabelecimentoIdAte", "9" } }, "btnfiltrar");
             Assert.Matches("<td>1101</td>\\s*<td>20/11/2026</td>\\s*<td>U10SAC</td>\\s*<td>4</td>\\s*<td>P1101</td>", browser.Html);
 
-            string arquivo = Path.Combine(site.Root, "site", "Arquivos_Reserva", "Relatorio.xls");
+            string sessao = browser.Cookies.GetCookies(new Uri(site.Url))["ASP.NET_SessionId"].Value;
+            string arquivo = Path.Combine(site.Root, "site", "Arquivos_Reserva", "Relatorio" + sessao + ".xls");
             File.Delete(arquivo);
             browser.Post(button: "btxls");
             Assert.Equal("application/vnd.ms-excel", browser.Response.Content.Headers.ContentType.MediaType);
@@ -129,16 +130,40 @@ namespace Onco.Tests
         }
 
         [Fact]
-        public void Modelo2DateOrRangeThatDoesNotParseEndsOnTheErrorPage()
+        public void Modelo2DateThatDoesNotParseEndsOnTheErrorPage()
         {
             Browser browser = new Browser(site).SignIn("admin", "admin");
             browser.Get("/AppPaginas/Cadastros/esp_modelo_2.aspx");
             browser.Post(new Dictionary<string, string> { { "txtInicio", "31/02/2026" } }, "btnfiltrar");
             Assert.Equal("/AppPaginaErro/ErrorPage.aspx", browser.Path);
+        }
 
+        /// <summary>Filters esp_modelo_2 and returns the numbers of the returns listed, in order.</summary>
+        private static string Modelo2Filtrar(Browser browser, string inicio, string fim, string estabelecimentoDe, string itemAte, string fornecedorDe = "")
+        {
+            browser.Post(new Dictionary<string, string> { { "txtInicio", inicio }, { "txtFim", fim }, { "txtFiltrosEstabelecimentoIdDe", estabelecimentoDe },
+                { "txtFiltrosItemIdAte", itemAte }, { "txtFiltrosFornecedorDe", fornecedorDe } }, "btnfiltrar");
+            return string.Join(" ", Regex.Matches(browser.Html, "<tr>\\s*<td>(\\d+)</td>").Cast<Match>().Select(m => m.Groups[1].Value).OrderBy(id => id));
+        }
+
+        [Fact]
+        public void Modelo2FilterKeepsTheReturnsInTheEstablishmentItemAndDateRanges()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
             browser.Get("/AppPaginas/Cadastros/esp_modelo_2.aspx");
-            browser.Post(new Dictionary<string, string> { { "txtFiltrosFornecedorDe", "F1" } }, "btnfiltrar");
-            Assert.Equal("/AppPaginaErro/ErrorPage.aspx", browser.Path);
+            Assert.Equal("1102 1103", Modelo2Filtrar(browser, "01/11/2026", "30/11/2026", "5", ""));
+            Assert.Equal("1001 1002 1101", Modelo2Filtrar(browser, "01/11/2026", "30/11/2026", "", "202"));
+            Assert.Equal("1102", Modelo2Filtrar(browser, "21/11/2026", "21/11/2026", "", ""));
+        }
+
+        [Fact]
+        public void Modelo2RangeThatIsNotANumberIsReportedInTheAlert()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
+            browser.Get("/AppPaginas/Cadastros/esp_modelo_2.aspx");
+            Modelo2Filtrar(browser, "01/11/2026", "30/11/2026", "", "", "F1");
+            Assert.Equal("/AppPaginas/Cadastros/esp_modelo_2.aspx", browser.Path);
+            Assert.Contains("Informe números inteiros nas faixas de / até.", browser.Html);
         }
     }
 }

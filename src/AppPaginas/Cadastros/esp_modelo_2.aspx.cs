@@ -39,7 +39,10 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void grdReemb_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            filtrar();
+            GridView grid = (GridView)sender;
+            grid.PageIndex = e.NewPageIndex;
+            grid.DataSource = filtrar();
+            grid.DataBind();
         }
 
         protected void imbFiltros_Click(object sender, ImageClickEventArgs e)
@@ -67,8 +70,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 		}
 
         /// <summary>
-        /// Always returns an empty list; the range values are parsed but never passed to a query,
-        /// and the repeater is bound to the return-control records.
+        /// Binds the returns within the period and the establishment and item ranges to the
+        /// repeater (the returns carry no supplier, so the supplier range is parsed only). Returns an
+        /// empty list, or null when a range box does not hold a whole number.
         /// </summary>
         public List<RelatorioReembolso> filtrar()
         {
@@ -82,28 +86,36 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             DtInicio = Convert.ToDateTime(dtAt.DataInicio);
             DtTermino = Convert.ToDateTime(dtAt.DataTermino);
 
-            int estaIdDe;
+            int? estaIdDe = null;
 
-            int estaIdAte;
+            int? estaIdAte = null;
             int estaForneDe;
             int estaForneAte;
-            int estaItemDe;
-            int estaItemAte;
+            int? estaItemDe = null;
+            int? estaItemAte = null;
 					
-            // Each range box is parsed only when filled; text that is not a whole number makes
-            // Convert.ToInt32 throw.
-            if (txtFiltrosEstabelecimentoIdDe.Text != "" )
-                estaIdDe = Convert.ToInt32(txtFiltrosEstabelecimentoIdDe.Text); ;
-            if (txtFiltrosEstabelecimentoIdAte.Text != "")
-              estaIdAte = Convert.ToInt32(txtFiltrosEstabelecimentoIdAte.Text);
-            if (txtFiltrosFornecedorDe.Text != "")
-              estaForneDe = Convert.ToInt32(txtFiltrosFornecedorDe.Text);
-            if (txtFiltrosFornecedorAte.Text != "")
-              estaForneAte = Convert.ToInt32(txtFiltrosFornecedorAte.Text);			
-            if (txtFiltrosItemIdDe.Text != "")
-               estaItemDe = Convert.ToInt32(txtFiltrosItemIdDe.Text);
-            if (txtFiltrosItemIdAte.Text != "")
-              estaItemAte = Convert.ToInt32(txtFiltrosItemIdAte.Text);
+            // Each range box is parsed only when filled; text that is not a whole number is
+            // reported in the alert.
+            try
+            {
+                if (txtFiltrosEstabelecimentoIdDe.Text != "" )
+                    estaIdDe = Convert.ToInt32(txtFiltrosEstabelecimentoIdDe.Text); ;
+                if (txtFiltrosEstabelecimentoIdAte.Text != "")
+                  estaIdAte = Convert.ToInt32(txtFiltrosEstabelecimentoIdAte.Text);
+                if (txtFiltrosFornecedorDe.Text != "")
+                  estaForneDe = Convert.ToInt32(txtFiltrosFornecedorDe.Text);
+                if (txtFiltrosFornecedorAte.Text != "")
+                  estaForneAte = Convert.ToInt32(txtFiltrosFornecedorAte.Text);			
+                if (txtFiltrosItemIdDe.Text != "")
+                   estaItemDe = Convert.ToInt32(txtFiltrosItemIdDe.Text);
+                if (txtFiltrosItemIdAte.Text != "")
+                  estaItemAte = Convert.ToInt32(txtFiltrosItemIdAte.Text);
+            }
+            catch (FormatException)
+            {
+                Alert("Informe números inteiros nas faixas de / até.", CtlAlertOnco.Mark.ErrorMark);
+                return null;
+            }
 			
 		
 
@@ -123,7 +135,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             }
 
 
-            cdcatalog.DataSource =  controleDevolucaoRepositorio.Listar();
+            cdcatalog.DataSource =  controleDevolucaoRepositorio.Listar(estaIdDe, estaIdAte, estaItemDe, estaItemAte, DtInicio, DtTermino);
 			cdcatalog.DataBind();
 			
             return lstRepFil;
@@ -134,14 +146,17 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected void btxls_Click(object sender, EventArgs e)
         {
 
-            // The file is written under a fixed name, so concurrent exports share the same
-            // Relatorio.xls on disk.
-            ExportExcel.WriteTsv(filtrar(), "Relatorio");
+            // Each session writes a file of its own, so concurrent exports don't share one.
+            string arquivo = "Relatorio" + Session.SessionID;
+            List<RelatorioReembolso> lista = filtrar();
+            if (lista == null)
+                return;
+            ExportExcel.WriteTsv(lista, arquivo);
 
             Response.Clear();
             Response.ContentType = "application/vnd.ms-excel";
             Response.AddHeader("content-disposition", "attachment; " + "filename=Relatorio.xls");
-            Response.TransmitFile(Server.MapPath("~/Arquivos_Reserva/Relatorio.xls"));
+            Response.TransmitFile(Server.MapPath("~/Arquivos_Reserva/" + arquivo + ".xls"));
             // Response.End stops the request so no page markup is appended after the file; it does
             // so by throwing ThreadAbortException.
             Response.End();

@@ -143,6 +143,14 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void RankingOfAMarketWhoseGoalsAreZeroShowsItsAccounts()
+        {
+            string html = new Browser(site).SignIn("809", "x").Get(Ranking);
+            Assert.Contains("<td>809A</td><td>Conta Meta Zero</td><td>200</td><td>0</td>", html);
+            Assert.Equal("200,00", Texto(html, "lblVLRtotalFat"));
+        }
+
+        [Fact]
         public void AnAtdCannotChangeTheIssuer()
         {
             string emissor = "<select name=\"[^\"]*drpEmissor\"[^>]*>";

@@ -45,3 +45,10 @@ INSERT INTO ksUsuarioMeta VALUES ('808', '808A', 1000);
 INSERT INTO ksOperaPay (pedidoId, usuarioId, itemId, opData, opStatus, opValor, opFaturado, opDevolvido) VALUES
     ('808P1', '808', '00101', date('now', 'localtime', 'start of month'), 'Faturado', 500, 500, 0),
     ('808P2', '808', '09999', date('now', 'localtime', 'start of month'), 'Faturado', 100, 100, 0);
+
+-- Issue 25: a market whose only account has invoiced orders and a goal of zero.
+INSERT INTO ksUsuario (usuarioId, usuarioLogin, usuarioSenha, usuarioNome, usuarioTipoId) VALUES ('809', '809', 'x', 'Hugo Meta Zero', 'GER');
+INSERT INTO ksContaVenda VALUES ('809A', 'Conta Meta Zero', 'Institucional');
+INSERT INTO ksUsuarioMeta VALUES ('809', '809A', 0);
+INSERT INTO ksOperaPay (pedidoId, usuarioId, itemId, opData, opStatus, opValor, opFaturado, opDevolvido) VALUES
+    ('809P1', '809', '00101', date('now', 'localtime', 'start of month'), 'Faturado', 200, 200, 0);

@@ -100,7 +100,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             this.lblVLRtotalFat.Text = this.TotalCelula();
             this.lblVLRtotalMeta.Text = this.TotalMeta();
             this.LblVLRMetaAting.Text = "0.00";
-            if (Convert.ToDecimal(this.lblVLRtotalFat.Text) > 0)
+            if (Convert.ToDecimal(this.lblVLRtotalFat.Text) > 0 && Convert.ToDecimal(this.lblVLRtotalMeta.Text) != 0)
             {
                 this.LblVLRMetaAting.Text = (Convert.ToDecimal(this.lblVLRtotalFat.Text) / Convert.ToDecimal(this.lblVLRtotalMeta.Text) * 100).ToString("n2");
             }

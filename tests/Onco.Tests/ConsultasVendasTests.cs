@@ -249,6 +249,19 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void ExportOfAnEmptyDrillDayViewKeepsThePage()
+        {
+            Browser browser = new Browser(site).SignIn("801", "x");
+            browser.Get(Ranking);
+            browser.Post(target: "grdListConta$ctl02$lnkConta");
+            browser.Post(new Dictionary<string, string> { { "drpTipoVisCell", "1" }, { "drpAno", "2020" } }, target: "drpTipoVisCell");
+            browser.ClickImage("btnExportarExcelViscell");
+
+            Assert.Null(browser.Response.Content.Headers.ContentDisposition);
+            Assert.Contains("Nenhum movimento no mês.", browser.Html);
+        }
+
+        [Fact]
         public void AmountsWithCentsAfterAWholeFirstRowKeepTheirCents()
         {
             Browser browser = new Browser(site).SignIn("806", "x");

@@ -487,56 +487,65 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             switch (this.drpTipoVisCell.SelectedIndex)
             {
                 case 0:
-                    foreach (TableCell cell in this.grdOperaCell.HeaderRow.Cells)
+                    if (this.grdOperaCell.Rows.Count != 0)
                     {
-
-                        dt.Columns.Add(cell.Text);
-                    }
-
-                    foreach (GridViewRow row in this.grdOperaCell.Rows)
-                    {
-                        dt.Rows.Add();
-                        for (int i = 0; i < row.Cells.Count; i++)
+                        foreach (TableCell cell in this.grdOperaCell.HeaderRow.Cells)
                         {
 
-                            dt.Rows[dt.Rows.Count - 1][i] = row.Cells[i].Text;
+                            dt.Columns.Add(cell.Text);
+                        }
+
+                        foreach (GridViewRow row in this.grdOperaCell.Rows)
+                        {
+                            dt.Rows.Add();
+                            for (int i = 0; i < row.Cells.Count; i++)
+                            {
+
+                                dt.Rows[dt.Rows.Count - 1][i] = row.Cells[i].Text;
+                            }
                         }
                     }
                     break;
                 case 1:
-                    foreach (TableCell cell in this.grdCelulaDay.HeaderRow.Cells)
+                    if (this.grdCelulaDay.Rows.Count != 0)
                     {
-
-                        dt.Columns.Add(cell.Text);
-                    }
-
-                    foreach (GridViewRow row in this.grdCelulaDay.Rows)
-                    {
-                        dt.Rows.Add();
-                        for (int i = 0; i < row.Cells.Count; i++)
+                        foreach (TableCell cell in this.grdCelulaDay.HeaderRow.Cells)
                         {
 
-                            dt.Rows[dt.Rows.Count - 1][i] = row.Cells[i].Text;
+                            dt.Columns.Add(cell.Text);
+                        }
+
+                        foreach (GridViewRow row in this.grdCelulaDay.Rows)
+                        {
+                            dt.Rows.Add();
+                            for (int i = 0; i < row.Cells.Count; i++)
+                            {
+
+                                dt.Rows[dt.Rows.Count - 1][i] = row.Cells[i].Text;
+                            }
                         }
                     }
                     break;
                 default:
                     break;
             }
-            using (ClosedXML.Excel.XLWorkbook wb = new ClosedXML.Excel.XLWorkbook())
+            if (dt.Rows.Count != 0)
             {
-                wb.Worksheets.Add(dt);
-                Response.Clear();
-                Response.Buffer = true;
-                Response.Charset = "";
-                Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
-                Response.AddHeader("content-disposition", "attachment;filename=Excel.xlsx");
-                using (MemoryStream MyMemoryStream = new MemoryStream())
+                using (ClosedXML.Excel.XLWorkbook wb = new ClosedXML.Excel.XLWorkbook())
                 {
-                    wb.SaveAs(MyMemoryStream);
-                    MyMemoryStream.WriteTo(Response.OutputStream);
-                    Response.Flush();
-                    Response.End();
+                    wb.Worksheets.Add(dt);
+                    Response.Clear();
+                    Response.Buffer = true;
+                    Response.Charset = "";
+                    Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
+                    Response.AddHeader("content-disposition", "attachment;filename=Excel.xlsx");
+                    using (MemoryStream MyMemoryStream = new MemoryStream())
+                    {
+                        wb.SaveAs(MyMemoryStream);
+                        MyMemoryStream.WriteTo(Response.OutputStream);
+                        Response.Flush();
+                        Response.End();
+                    }
                 }
             }
         }

@@ -262,6 +262,19 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void DrillIntoAnotherAccountShowsAndExportsItsIssuers()
+        {
+            Browser browser = new Browser(site).SignIn("801", "x");
+            browser.Get(Ranking);
+            browser.Post(target: "grdListConta$ctl02$lnkConta");
+            browser.Post(new Dictionary<string, string> { { "drpTipoVisCell", "1" } }, target: "drpTipoVisCell");
+            browser.Post(target: "grdListConta$ctl03$lnkConta");
+            browser.ClickImage("btnExportarExcelViscell");
+
+            Assert.StartsWith("Emissor|Nome|Faturado líquido|Meta|% da meta|Ver emissor|804|Diego Norte|", Planilha(browser));
+        }
+
+        [Fact]
         public void AmountsWithCentsAfterAWholeFirstRowKeepTheirCents()
         {
             Browser browser = new Browser(site).SignIn("806", "x");

@@ -284,6 +284,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                     this.grdOperaCell.DataSource = this.operaPayRepositorio.ListarCelula(Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(drpAno.SelectedValue), this.lblConta.Text);
                     this.grdOperaCell.DataBind();
                     this.pnlOperaCell.Visible = true;
+                    this.drpTipoVisCell.SelectedValue = "0";
 
                     this.imgTeam.ImageUrl = "~/ImagemCliente/sales_team_mgt.jpg";
                     this.grdCelulaDay.Visible = false;

@@ -27,9 +27,10 @@ namespace Onco.Tests
             client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies });
         }
 
-        public string Get(string path)
+        /// <summary>Gets a page; without referrer, as from a typed address or a bookmark.</summary>
+        public string Get(string path, bool referrer = true)
         {
-            return Send(new HttpRequestMessage(HttpMethod.Get, site.Url + path));
+            return Send(new HttpRequestMessage(HttpMethod.Get, site.Url + path), referrer);
         }
 
         /// <summary>
@@ -94,10 +95,11 @@ namespace Onco.Tests
             }
         }
 
-        private string Send(HttpRequestMessage request)
+        private string Send(HttpRequestMessage request, bool referrer = true)
         {
             // As a browser does, each request names the page it was made from.
-            request.Headers.Referrer = Response?.RequestMessage.RequestUri;
+            if (referrer)
+                request.Headers.Referrer = Response?.RequestMessage.RequestUri;
             Response = client.SendAsync(request).Result;
             Html = Response.Content.ReadAsStringAsync().Result;
             Path = Response.RequestMessage.RequestUri.AbsolutePath;

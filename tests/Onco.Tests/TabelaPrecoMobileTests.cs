@@ -170,6 +170,17 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void SimulatorOpenedWithoutAReferrerLoadsAndReturnsToTheQuery()
+        {
+            Browser browser = new Browser(site).SignIn("admin", "admin");
+            browser.Get("/AppPaginas/Consultas/esp_simuladorPrecos.aspx", referrer: false);
+            Assert.Contains("<option value=\"SP\">", browser.Html);
+
+            browser.Post(button: "btnPesquisa");
+            Assert.Equal(Consulta, browser.Path);
+        }
+
+        [Fact]
         public void SimulatorOpensFromTheQueryListsTheStatesAndReturns()
         {
             Browser browser = new Browser(site).SignIn("admin", "admin");

@@ -38,8 +38,8 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             if (!IsPostBack)
             {
                 // Stored only on first load so later postbacks keep the page the user came from; a
-                // direct visit with no referrer throws here.
-                ViewState.Add("PaginaAnterior", Request.UrlReferrer.AbsolutePath.ToString());
+                // direct visit with no referrer returns to the price table query.
+                ViewState.Add("PaginaAnterior", Request.UrlReferrer != null ? Request.UrlReferrer.AbsolutePath.ToString() : "~/AppPaginas/Consultas/esp_tabelaPrecoMobile.aspx");
                 CarregaComboxUF();
             }
         }

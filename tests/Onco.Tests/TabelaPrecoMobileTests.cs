@@ -152,6 +152,45 @@ namespace Onco.Tests
             Assert.Equal("", Itens(browser));
         }
 
+        /// <summary>Signs in on the query with items 07109, 07110 and 712 of establishment 7 added, and removes them after the case.</summary>
+        private void ComMaisItens(Action<Browser> caso)
+        {
+            site.Sql("INSERT INTO ksTabelaPrecoMobile VALUES ('07109', 'VINORELBINA LOTE 09', 7, 'Onco Filial Recife Ltda', '', '', '', '', '', '', '', '', '', 1, 1, 1, 1, 0, 0, 0, 0)," +
+                " ('07110', 'VINORELBINA LOTE 10', 7, 'Onco Filial Recife Ltda', '', '', '', '', '', '', '', '', '', 1, 1, 1, 1, 0, 0, 0, 0)," +
+                " ('712', 'ZOLEDRONATO 4MG', 7, 'Onco Filial Recife Ltda', '', '', '', '', '', '', '', '', '', 1, 1, 1, 1, 0, 0, 0, 0)");
+            try
+            {
+                Browser browser = new Browser(site).SignIn("admin", "admin");
+                browser.Get(Consulta);
+                caso(browser);
+            }
+            finally
+            {
+                site.Sql("DELETE FROM ksTabelaPrecoMobile WHERE ItemId IN ('07109', '07110', '712')");
+            }
+        }
+
+        [Fact]
+        public void QueryFindsAProductWhoseIdHasFewerThanFiveDigits()
+        {
+            ComMaisItens(browser =>
+            {
+                browser.Post(new Dictionary<string, string> { { "ddlProdutos", "712" } }, "btnPesquisa");
+                Assert.Contains("<td>712</td><td>ZOLEDRONATO 4MG</td>", browser.Html);
+            });
+        }
+
+        [Fact]
+        public void QueryPagingKeepsTheFilter()
+        {
+            ComMaisItens(browser =>
+            {
+                browser.Post(new Dictionary<string, string> { { "ddlEstabelecimento", "7" } }, "btnPesquisa");
+                browser.Post(target: "grdItensPreco", argument: "Page$2");
+                Assert.Equal("07110", Itens(browser));
+            });
+        }
+
         [Fact]
         public void QueryShowsAnItemsDetailWithItsPrices()
         {

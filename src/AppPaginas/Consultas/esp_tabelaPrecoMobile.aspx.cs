@@ -29,10 +29,9 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
         protected void grdItensPreco_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             grdItensPreco.PageIndex = e.NewPageIndex;
-            // Rebinds straight from the repository, so paging shows the full list even after a
-            // filter was applied.
-            grdItensPreco.DataSource = iTabelaPrecoMobileRepositorio.Listar();
-            grdItensPreco.DataBind();
+            // Rebinds the kept list with the filter fields applied, so paging keeps the filter.
+            CarregaGridPrecos();
+            Filtrar();
             grdItensPreco.PageIndex = e.NewPageIndex;
         }
         #endregion
@@ -159,13 +158,13 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             if(ddlProdutos.SelectedIndex > 0)
             {
                 Item = ddlProdutos.SelectedValue.ToString();
-                // Stored ids are left-padded to five digits before comparing, e.g. "123" matches
-                // "00123"; the combo value and typed text must already be five digits to match.
-                Lista = Lista.Where(c => c.ItemId.PadLeft(5, '0') == Item).ToList();
+                // The combo's value is the stored id itself, so it is compared as stored.
+                Lista = Lista.Where(c => c.ItemId == Item).ToList();
             }
 
             // A typed item id is applied after the combo filter, so when both are set only rows
-            // matching both remain.
+            // matching both remain. Stored ids are left-padded to five digits before comparing,
+            // e.g. "123" matches "00123"; the typed text must already be five digits to match.
             if (!String.IsNullOrEmpty(txtItemId.Text))
             {
                 Item = txtItemId.Text;

@@ -143,6 +143,14 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void RankingOfAMarketWhoseGoalsAreZeroShowsItsAccounts()
+        {
+            string html = new Browser(site).SignIn("809", "x").Get(Ranking);
+            Assert.Contains("<td>809A</td><td>Conta Meta Zero</td><td>200</td><td>0</td>", html);
+            Assert.Equal("200,00", Texto(html, "lblVLRtotalFat"));
+        }
+
+        [Fact]
         public void AnAtdCannotChangeTheIssuer()
         {
             string emissor = "<select name=\"[^\"]*drpEmissor\"[^>]*>";
@@ -238,6 +246,32 @@ namespace Onco.Tests
             Assert.Equal("Excel.xlsx", browser.Response.Content.Headers.ContentDisposition.FileName);
             Assert.StartsWith("Emissor|Nome|Faturado líquido|Meta|% da meta|Ver emissor|801|Ana Gerente|1.100,00|1.000,00|110,00|", Planilha(browser));
             Assert.Contains("|Bruno Vendedor|", Planilha(browser));
+        }
+
+        [Fact]
+        public void ExportOfAnEmptyDrillDayViewKeepsThePage()
+        {
+            Browser browser = new Browser(site).SignIn("801", "x");
+            browser.Get(Ranking);
+            browser.Post(target: "grdListConta$ctl02$lnkConta");
+            browser.Post(new Dictionary<string, string> { { "drpTipoVisCell", "1" }, { "drpAno", "2020" } }, target: "drpTipoVisCell");
+            browser.ClickImage("btnExportarExcelViscell");
+
+            Assert.Null(browser.Response.Content.Headers.ContentDisposition);
+            Assert.Contains("Nenhum movimento no mês.", browser.Html);
+        }
+
+        [Fact]
+        public void DrillIntoAnotherAccountShowsAndExportsItsIssuers()
+        {
+            Browser browser = new Browser(site).SignIn("801", "x");
+            browser.Get(Ranking);
+            browser.Post(target: "grdListConta$ctl02$lnkConta");
+            browser.Post(new Dictionary<string, string> { { "drpTipoVisCell", "1" } }, target: "drpTipoVisCell");
+            browser.Post(target: "grdListConta$ctl03$lnkConta");
+            browser.ClickImage("btnExportarExcelViscell");
+
+            Assert.StartsWith("Emissor|Nome|Faturado líquido|Meta|% da meta|Ver emissor|804|Diego Norte|", Planilha(browser));
         }
 
         [Fact]

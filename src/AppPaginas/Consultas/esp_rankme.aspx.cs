@@ -485,68 +485,62 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
         public void ExportarExcelViscell()
         {
             DataTable dt = new DataTable("GridView");
+            // An empty or unbound grid has no header row: nothing is exported and the page stays.
+            if ((this.drpTipoVisCell.SelectedIndex == 0 ? this.grdOperaCell : this.grdCelulaDay).Rows.Count == 0)
+                return;
             switch (this.drpTipoVisCell.SelectedIndex)
             {
                 case 0:
-                    if (this.grdOperaCell.Rows.Count != 0)
+                    foreach (TableCell cell in this.grdOperaCell.HeaderRow.Cells)
                     {
-                        foreach (TableCell cell in this.grdOperaCell.HeaderRow.Cells)
+
+                        dt.Columns.Add(cell.Text);
+                    }
+
+                    foreach (GridViewRow row in this.grdOperaCell.Rows)
+                    {
+                        dt.Rows.Add();
+                        for (int i = 0; i < row.Cells.Count; i++)
                         {
 
-                            dt.Columns.Add(cell.Text);
-                        }
-
-                        foreach (GridViewRow row in this.grdOperaCell.Rows)
-                        {
-                            dt.Rows.Add();
-                            for (int i = 0; i < row.Cells.Count; i++)
-                            {
-
-                                dt.Rows[dt.Rows.Count - 1][i] = row.Cells[i].Text;
-                            }
+                            dt.Rows[dt.Rows.Count - 1][i] = row.Cells[i].Text;
                         }
                     }
                     break;
                 case 1:
-                    if (this.grdCelulaDay.Rows.Count != 0)
+                    foreach (TableCell cell in this.grdCelulaDay.HeaderRow.Cells)
                     {
-                        foreach (TableCell cell in this.grdCelulaDay.HeaderRow.Cells)
+
+                        dt.Columns.Add(cell.Text);
+                    }
+
+                    foreach (GridViewRow row in this.grdCelulaDay.Rows)
+                    {
+                        dt.Rows.Add();
+                        for (int i = 0; i < row.Cells.Count; i++)
                         {
 
-                            dt.Columns.Add(cell.Text);
-                        }
-
-                        foreach (GridViewRow row in this.grdCelulaDay.Rows)
-                        {
-                            dt.Rows.Add();
-                            for (int i = 0; i < row.Cells.Count; i++)
-                            {
-
-                                dt.Rows[dt.Rows.Count - 1][i] = row.Cells[i].Text;
-                            }
+                            dt.Rows[dt.Rows.Count - 1][i] = row.Cells[i].Text;
                         }
                     }
                     break;
                 default:
                     break;
             }
-            if (dt.Rows.Count != 0)
+            using (ClosedXML.Excel.XLWorkbook wb = new ClosedXML.Excel.XLWorkbook())
             {
-                using (ClosedXML.Excel.XLWorkbook wb = new ClosedXML.Excel.XLWorkbook())
+                wb.Worksheets.Add(dt);
+                Response.Clear();
+                Response.Buffer = true;
+                Response.Charset = "";
+                Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
+                Response.AddHeader("content-disposition", "attachment;filename=Excel.xlsx");
+                using (MemoryStream MyMemoryStream = new MemoryStream())
                 {
-                    wb.Worksheets.Add(dt);
-                    Response.Clear();
-                    Response.Buffer = true;
-                    Response.Charset = "";
-                    Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
-                    Response.AddHeader("content-disposition", "attachment;filename=Excel.xlsx");
-                    using (MemoryStream MyMemoryStream = new MemoryStream())
-                    {
-                        wb.SaveAs(MyMemoryStream);
-                        MyMemoryStream.WriteTo(Response.OutputStream);
-                        Response.Flush();
-                        Response.End();
-                    }
+                    wb.SaveAs(MyMemoryStream);
+                    MyMemoryStream.WriteTo(Response.OutputStream);
+                    Response.Flush();
+                    Response.End();
                 }
             }
         }

@@ -47,6 +47,14 @@ namespace Onco.Tests
             return mail.Contains("Content-Transfer-Encoding: base64") ? partes[0] + "\n\n" + Encoding.UTF8.GetString(Convert.FromBase64String(string.Join("", partes.Skip(1)))) : mail;
         }
 
+        /// <summary>Runs the action while the database refuses every insert into the table.</summary>
+        private void SemGravar(string tabela, Action acao)
+        {
+            site.Sql("CREATE TRIGGER falha AFTER INSERT ON " + tabela + " BEGIN SELECT RAISE(ABORT, 'banco indisponivel'); END;");
+            try { acao(); }
+            finally { site.Sql("DROP TRIGGER falha;"); }
+        }
+
         [Fact]
         public void ListShowsStageImagesAndMailFlagFiltersByRecordAndRecordsTheVisit()
         {
@@ -234,6 +242,28 @@ namespace Onco.Tests
             browser.Upload("fuAnexo", "laudo10.txt", Encoding.UTF8.GetBytes("laudo tecnico"), "btnAnexar");
             Assert.Equal("laudo tecnico", browser.Post(target: download));
             Assert.Equal("attachment", browser.Response.Content.Headers.ContentDisposition.DispositionType);
+        }
+
+        [Fact]
+        public void AnAttachmentThatTheServerWouldRunIsRefused()
+        {
+            Browser browser = Abrir("u10sac");
+            Visualizar(browser, 1003);
+            browser.Post(button: "btnAddAnexo");
+            browser.Upload("fuAnexo", "laudo10.aspx", Encoding.UTF8.GetBytes("laudo tecnico"), "btnAnexar");
+            Assert.Contains("não pode ser anexado", browser.Html);
+            Assert.False(File.Exists(Path.Combine(site.Root, "site", "Anexos_SAC", "1003", "laudo10.aspx")));
+        }
+
+        [Fact]
+        public void AnAttachmentWhoseRecordIsNotStoredIsNotKept()
+        {
+            Browser browser = Abrir("u10sac");
+            Visualizar(browser, 1004);
+            browser.Post(button: "btnAddAnexo");
+            SemGravar("ksControleDevolucaoAnexo", () => browser.Upload("fuAnexo", "laudo10.pdf", Encoding.UTF8.GetBytes("laudo tecnico"), "btnAnexar"));
+            Assert.Contains("banco indisponivel", browser.Html);
+            Assert.False(File.Exists(Path.Combine(site.Root, "site", "Anexos_SAC", "1004", "laudo10.pdf")));
         }
 
         [Fact]

@@ -30,6 +30,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         private const string LogoSac3 = "\\\\203.0.113.46\\mailing\\SAC\\IMAGES\\logoSac3.PNG";
         private const string Remetente = "sac@returns.example";
         private const string RemetenteNome = "SAC - Portal";
+        private static readonly string[] ExtensoesExecutaveis = { ".aspx", ".ashx", ".asmx", ".axd", ".config", ".rem", ".soap", ".svc" };
 
         protected void Page_Init(object sender, EventArgs e)
         {
@@ -1465,8 +1466,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 anexos.RemoveAt(indice);
                 BindAnexos(fadId);
             }
-            catch
+            catch (Exception ex)
             {
+                Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message.ToString(), CtlAlertOnco.Mark.ErrorMark);
             }
         }
 
@@ -1514,6 +1516,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             {
                 bool existe = false;
                 nomeArquivo = fu.FileName;
+                if (Array.IndexOf(ExtensoesExecutaveis, Path.GetExtension(nomeArquivo).ToLowerInvariant()) >= 0)
+                    return "Este tipo de arquivo não pode ser anexado.";
 
                 foreach (FileInfo arquivo in diretorio.GetFiles())
                 {
@@ -1537,8 +1541,10 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     {
                         controleDevolucaoRepositorio.insereAnexo(anexo);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        File.Delete(pasta + "/" + nomeArquivo);
+                        return "Ocorreu um erro, contate o administador - " + ex.Message;
                     }
 
                     return string.Empty;

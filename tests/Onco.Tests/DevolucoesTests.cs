@@ -104,6 +104,20 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void ANewReturnThatIsNotStoredGetsNoItemsNorMail()
+        {
+            Browser browser = Abrir("u10sac");
+            browser.Post(button: "btnAddNew");
+            browser.Post(button: "btnRefresh");
+            browser.Post(new Dictionary<string, string> { { "txtBuscaNfs", "100001" } }, "btnBusca");
+            browser.Post(target: Link(browser, "lnkSelecionar", "Selecionar"));
+            SemGravar("ksControleDevolucao", () => browser.Post(new Dictionary<string, string> { { Qtd, "1" }, { "drpTipoDev", "P" }, { "drpMotDevo", "1" }, { "txtMailDest", "falha10@onco.example" } }, "btnSalvar"));
+
+            Assert.Equal("0", site.Sql("SELECT COUNT(*) FROM ksControleDevolucaoItem WHERE fadId NOT IN (SELECT fadId FROM ksControleDevolucao)"));
+            Assert.DoesNotContain(Directory.GetFiles(Path.Combine(site.MailFolder, "new")), m => File.ReadAllText(m).Contains("falha10@"));
+        }
+
+        [Fact]
         public void TotalReturnFillsTheBalancesAndAQuantityOverTheBalanceIsRefused()
         {
             Browser browser = Abrir("u10sac");

@@ -397,10 +397,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             if (erros == "")
             {
+                bool gravado = false;
                 try
                 {
                     devolucao.fadTotalDev = totalGeral;
                     controleDevolucaoRepositorio.Inserir(devolucao);
+                    gravado = true;
                 }
                 finally
                 {
@@ -439,20 +441,24 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     }
                     catch (Exception)
                     {
+                        gravado = false;
                         controleDevolucaoRepositorio.rollBackFadId(controleDevolucaoRepositorio.SetFadIdItem(devolucao.usuarioId, devolucao.estabelecimentoId, devolucao.serie, devolucao.nr_nota_fis, devolucao.nr_pedCli, devolucao.fadDataEmiss));
                         throw;
                     }
                     finally
                     {
                         btnSalvar.Enabled = true;
-                        controleDevolucaoRepositorio.GravaItem(itens);
-                        FecharGeral();
-                        grdFads.DataSource = controleDevolucaoRepositorio.Listar();
-                        grdFads.DataBind();
-                        mailAdvisor(fadId);
-                        if (userAtivo.perSacTipo.ToUpper().Equals("SAC") && drpStage.SelectedValue.Equals("2"))
+                        if (gravado)
                         {
-                            controleDevolucaoRepositorio.aprovStep("PROC", userAtivo.usuarioId.ToUpper(), true, Convert.ToInt32(fadId));
+                            controleDevolucaoRepositorio.GravaItem(itens);
+                            FecharGeral();
+                            grdFads.DataSource = controleDevolucaoRepositorio.Listar();
+                            grdFads.DataBind();
+                            mailAdvisor(fadId);
+                            if (userAtivo.perSacTipo.ToUpper().Equals("SAC") && drpStage.SelectedValue.Equals("2"))
+                            {
+                                controleDevolucaoRepositorio.aprovStep("PROC", userAtivo.usuarioId.ToUpper(), true, Convert.ToInt32(fadId));
+                            }
                         }
                     }
                 }
@@ -1041,10 +1047,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             if (erros == "")
             {
+                bool gravado = false;
                 try
                 {
                     devolucao.fadTotalDev = totalGeral;
                     controleDevolucaoRepositorio.Editar(devolucao);
+                    gravado = true;
                 }
                 finally
                 {
@@ -1092,21 +1100,25 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     }
                     catch (Exception ex)
                     {
+                        gravado = false;
                         Alert("Ocorreu um erro contate o administrador :</br> " + ex.Message, CtlAlertOnco.Mark.ErrorMark);
                         btnSalvarAlter.Enabled = true;
                     }
                     finally
                     {
                         btnSalvarAlter.Enabled = true;
-                        controleDevolucaoRepositorio.EditaItem(itens);
-                        grdFads.DataSource = controleDevolucaoRepositorio.Listar();
-                        grdFads.DataBind();
-                        StepJumper(fadId, devolucao);
-                        if (userAtivo.perSacTipo.ToUpper().Equals("SAC") && drpStage.SelectedValue.Equals("2"))
+                        if (gravado)
                         {
-                            controleDevolucaoRepositorio.aprovStep("PROC", userAtivo.usuarioId.ToUpper(), true, Convert.ToInt32(fadId));
+                            controleDevolucaoRepositorio.EditaItem(itens);
+                            grdFads.DataSource = controleDevolucaoRepositorio.Listar();
+                            grdFads.DataBind();
+                            StepJumper(fadId, devolucao);
+                            if (userAtivo.perSacTipo.ToUpper().Equals("SAC") && drpStage.SelectedValue.Equals("2"))
+                            {
+                                controleDevolucaoRepositorio.aprovStep("PROC", userAtivo.usuarioId.ToUpper(), true, Convert.ToInt32(fadId));
+                            }
+                            FecharGeral();
                         }
-                        FecharGeral();
                     }
                 }
             }

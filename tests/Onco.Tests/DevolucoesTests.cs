@@ -212,6 +212,18 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void AStageFinishThatIsNotStoredIsNotReportedAsDone()
+        {
+            Browser browser = Abrir("u10tec");
+            Visualizar(browser, 1003);
+            browser.Post(button: "btnSalvarAlter");
+            browser.Post(new Dictionary<string, string> { { "txtOcorrencia", "laudo ok" } }, "btnRegFollowApv");
+            SemGravar("ksControleDevolucaoFollow", () => browser.Post(button: "btnSim"));
+            Assert.Contains("banco indisponivel", browser.Html);
+            Assert.Contains("btnRegFollowApv", browser.Html);
+        }
+
+        [Fact]
         public void FollowIsAddedAndSelectedFollowsAreMailed()
         {
             Browser browser = Abrir("u10sac");
@@ -233,6 +245,30 @@ namespace Onco.Tests
             Assert.Contains("Segue o andamento", mail);
             Assert.Contains("Assunto : COLETA AGENDADA", mail);
             Assert.DoesNotContain("CLIENTE AVISADO", mail);
+        }
+
+        [Fact]
+        public void AFollowThatIsNotStoredIsNotReportedAsRegistered()
+        {
+            Browser browser = Abrir("u10sac");
+            Visualizar(browser, 1003);
+            browser.Post(button: "btnAddFollow");
+            browser.Post(new Dictionary<string, string> { { "txtFollowSub", "Contato" }, { "txtOcorrencia", "cliente avisado" } }, "btnRegFollow");
+            SemGravar("ksControleDevolucaoFollow", () => browser.Post(button: "btnSim"));
+            Assert.Contains("banco indisponivel", browser.Html);
+        }
+
+        [Fact]
+        public void AFollowMailThatCannotGoIsNotReportedAsSent()
+        {
+            Browser browser = Abrir("u10sac");
+            Visualizar(browser, 1001);
+            browser.Post(button: "btnAddFollow");
+            browser.Post(button: "btnRegFollow1");
+            browser.Post(new Dictionary<string, string> { { "txtDestFollowMail", "cliente10" }, { "txtMailSubject", "Andamento 1001" }, { "txtMailBody", "Segue o andamento" } }, "bntFollowSendMail");
+            browser.Post(button: "btnSim");
+            Assert.Contains("Ocorreu um erro", browser.Html);
+            Assert.Contains("bntFollowSendMail", browser.Html);
         }
 
         [Fact]

@@ -821,6 +821,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             catch (Exception ex)
             {
                 Alert(string.Format("Ocorreu um erro, por favor contate o administrador : {0}", ex.Message));
+                throw;
             }
         }
 
@@ -843,6 +844,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                         follow.textoFollow = txtOcorrencia.Text.ToString().ToUpper();
                         controleDevolucaoRepositorio.InserirFollow(follow);
                         getFollows();
+                        Alert("Sucesso", "Follow registrado com sucesso", CtlAlertOnco.Mark.ExclamationMark);
                     }
                     catch (Exception ex)
                     {
@@ -852,7 +854,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     finally
                     {
                         Clean(new Control[] { txtFollowSub, txtOcorrencia });
-                        Alert("Sucesso", "Follow registrado com sucesso", CtlAlertOnco.Mark.ExclamationMark);
                     }
                     break;
 
@@ -871,6 +872,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                         controleDevolucaoRepositorio.InserirFollow(follow);
                         getFollows();
                         controleDevolucaoRepositorio.aprovStep(userAtivo.perSacTipo.ToUpper(), userAtivo.usuarioId, comando == "addfinishYes", Convert.ToInt32(txtFadId.Text));
+                        Alert("Sucesso", "Finalização conluida com sucesso", CtlAlertOnco.Mark.ExclamationMark);
+                        FecharGeral();
                     }
                     catch (Exception ex)
                     {
@@ -880,8 +883,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     finally
                     {
                         Clean(new Control[] { txtFollowSub, txtOcorrencia });
-                        Alert("Sucesso", "Finalização conluida com sucesso", CtlAlertOnco.Mark.ExclamationMark);
-                        FecharGeral();
                     }
                     break;
 
@@ -892,6 +893,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     {
                         txtMailBody.Text = txtMailBody.Text + "<br/>" + MontaMalling("Html");
                         mailSender(txtDestFollowMail.Text, txtMailSubject.Text, txtMailBody.Text);
+                        Alert("Sucesso", "Finalização conluida com sucesso", CtlAlertOnco.Mark.ExclamationMark);
+                        FecharGeral();
                     }
                     catch (Exception ex)
                     {
@@ -901,8 +904,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     finally
                     {
                         Clean(new Control[] { txtFollowSub, txtOcorrencia });
-                        Alert("Sucesso", "Finalização conluida com sucesso", CtlAlertOnco.Mark.ExclamationMark);
-                        FecharGeral();
                     }
                     break;
             }

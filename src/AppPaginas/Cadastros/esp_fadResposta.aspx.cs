@@ -400,7 +400,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 mailMessage.From = new MailAddress("sistema@empresa.example", "SAC - Calmelix");
                 mailMessage.Subject = title;
                
-                string[] mail = txtMailDest.Text.ToString().Split(';');
+                string[] mail = txtMailDest.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                
                 if (txtMailDest.Text.ToString() != string.Empty)
                 {
@@ -412,7 +412,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
 
 
-                string[] mailCc = txtMailDestCc.Text.ToString().Split(';');
+                string[] mailCc = txtMailDestCc.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                  if (txtMailDestCc.Text.ToString() != string.Empty)
                  {
                 for (int index = 0; index < Convert.ToInt32(mailCc.Length); index++)

@@ -658,14 +658,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 mensagem.IsBodyHtml = true;
                 mensagem.From = new MailAddress(Remetente, RemetenteNome);
 
-                string[] destinatarios = txtMailDest.Text.ToString().Split(';');
+                string[] destinatarios = txtMailDest.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (txtMailDest.Text.ToString() != string.Empty)
                 {
                     for (int i = 0; i < destinatarios.Length; i++)
                         mensagem.To.Add(new MailAddress(destinatarios[i].ToString()));
                 }
 
-                string[] copias = txtMailDestCc.Text.ToString().Split(';');
+                string[] copias = txtMailDestCc.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (txtMailDestCc.Text.ToString() != string.Empty)
                 {
                     for (int i = 0; i < copias.Length; i++)
@@ -722,14 +722,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
                 txtMailBody.Text = " Setores responsáveis, por favor, dar continuidade as suas respectivas etapas de acordo com as autorizações.";
 
-                string[] destinatarios = txtMailDest.Text.ToString().Split(';');
+                string[] destinatarios = txtMailDest.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (txtMailDest.Text.ToString() != string.Empty)
                 {
                     for (int i = 0; i < destinatarios.Length; i++)
                         mensagem.To.Add(new MailAddress(destinatarios[i].ToString()));
                 }
 
-                string[] copias = txtMailDestCc.Text.ToString().Split(';');
+                string[] copias = txtMailDestCc.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (txtMailDestCc.Text.ToString() != string.Empty)
                 {
                     for (int i = 0; i < copias.Length; i++)
@@ -763,8 +763,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
                 smtp.Send(mensagem);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Alert(string.Format("Ocorreu um erro, por favor contate o administrador : {0}", ex.Message));
             }
         }
 
@@ -781,7 +782,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 mensagem.IsBodyHtml = true;
                 mensagem.From = new MailAddress(Remetente, RemetenteNome);
 
-                string[] destinatarios = Destinatarios.ToString().Split(';');
+                string[] destinatarios = Destinatarios.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (Destinatarios.ToString() != string.Empty)
                 {
                     for (int i = 0; i < destinatarios.Length; i++)

@@ -91,7 +91,7 @@ namespace Onco.Tests
 
             Assert.Contains("Seu feedback foi registrado com sucesso.", browser.Html);
             Assert.Equal("0||0|U11TEC|0", site.Sql(Etapas + 1103));
-            Assert.Equal("U11TEC|REPROVAÇÃO DA GERENCIA|LAUDO REPROVADO", site.Sql("SELECT usuarioId, assuntoFollow, textoFollow FROM ksControleDevolucaoFollow WHERE fadId = 1103"));
+            Assert.Equal("U11TEC|REPROVAÇÃO DA EQUIPE TECNICA|LAUDO REPROVADO", site.Sql("SELECT usuarioId, assuntoFollow, textoFollow FROM ksControleDevolucaoFollow WHERE fadId = 1103"));
         }
 
         [Fact]

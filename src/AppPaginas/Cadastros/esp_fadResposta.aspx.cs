@@ -252,6 +252,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
             UsuarioKraft usuario = new UsuarioKraft();
             string perfil = "";
+            string setor = "";
             bool autorizado = false;
             try
               {
@@ -261,16 +262,19 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                       case "Gen":
                           {
                               perfil = " aprovação da Gerência. ";
+                              setor = "GERENCIA";
                               break;
                           }
                       case "Tec":
                           {
                               perfil = " aprovação da Equipe Tecnica. ";
+                              setor = "EQUIPE TECNICA";
                               break;
                           }
                       case "Exp":
                           {
                               perfil = " aprovação da Equipe Expedição. ";
+                              setor = "EQUIPE EXPEDIÇÃO";
                               break;
                           }
                   }
@@ -325,13 +329,13 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             if (aprovacao == true)
             { 
-            fad.assuntoFollow = "APROVAÇÃO DA GERENCIA";
+            fad.assuntoFollow = "APROVAÇÃO DA " + setor;
             fad.textoFollow = txtObsGen.Text.ToString().ToUpper();
             controleDevolucaoRepositorio.InserirFollow(fad);
             }
             else
             {
-            fad.assuntoFollow = "REPROVAÇÃO DA GERENCIA";
+            fad.assuntoFollow = "REPROVAÇÃO DA " + setor;
             fad.textoFollow = txtObsGen.Text.ToString().ToUpper();
                 controleDevolucaoRepositorio.InserirFollow(fad);
             }

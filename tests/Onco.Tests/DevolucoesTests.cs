@@ -47,6 +47,14 @@ namespace Onco.Tests
             return mail.Contains("Content-Transfer-Encoding: base64") ? partes[0] + "\n\n" + Encoding.UTF8.GetString(Convert.FromBase64String(string.Join("", partes.Skip(1)))) : mail;
         }
 
+        /// <summary>Runs the action while the database refuses every insert into the table.</summary>
+        private void SemGravar(string tabela, Action acao)
+        {
+            site.Sql("CREATE TRIGGER falha AFTER INSERT ON " + tabela + " BEGIN SELECT RAISE(ABORT, 'banco indisponivel'); END;");
+            try { acao(); }
+            finally { site.Sql("DROP TRIGGER falha;"); }
+        }
+
         [Fact]
         public void ListShowsStageImagesAndMailFlagFiltersByRecordAndRecordsTheVisit()
         {
@@ -93,6 +101,20 @@ namespace Onco.Tests
             Assert.Contains("Subject: ", mail);
             Assert.Contains("<a href='" + site.Url + "/AppPaginas/Cadastros/esp_fadResposta.aspx?", mail);
             Assert.Matches("esp_fadResposta.aspx\\?[^']*&At=Gen&fadId=" + fadId + "&", mail);
+        }
+
+        [Fact]
+        public void ANewReturnThatIsNotStoredGetsNoItemsNorMail()
+        {
+            Browser browser = Abrir("u10sac");
+            browser.Post(button: "btnAddNew");
+            browser.Post(button: "btnRefresh");
+            browser.Post(new Dictionary<string, string> { { "txtBuscaNfs", "100001" } }, "btnBusca");
+            browser.Post(target: Link(browser, "lnkSelecionar", "Selecionar"));
+            SemGravar("ksControleDevolucao", () => browser.Post(new Dictionary<string, string> { { Qtd, "1" }, { "drpTipoDev", "P" }, { "drpMotDevo", "1" }, { "txtMailDest", "falha10@onco.example" } }, "btnSalvar"));
+
+            Assert.Equal("0", site.Sql("SELECT COUNT(*) FROM ksControleDevolucaoItem WHERE fadId NOT IN (SELECT fadId FROM ksControleDevolucao)"));
+            Assert.DoesNotContain(Directory.GetFiles(Path.Combine(site.MailFolder, "new")), m => File.ReadAllText(m).Contains("falha10@"));
         }
 
         [Fact]
@@ -190,6 +212,18 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void AStageFinishThatIsNotStoredIsNotReportedAsDone()
+        {
+            Browser browser = Abrir("u10tec");
+            Visualizar(browser, 1003);
+            browser.Post(button: "btnSalvarAlter");
+            browser.Post(new Dictionary<string, string> { { "txtOcorrencia", "laudo ok" } }, "btnRegFollowApv");
+            SemGravar("ksControleDevolucaoFollow", () => browser.Post(button: "btnSim"));
+            Assert.Contains("banco indisponivel", browser.Html);
+            Assert.Contains("btnRegFollowApv", browser.Html);
+        }
+
+        [Fact]
         public void FollowIsAddedAndSelectedFollowsAreMailed()
         {
             Browser browser = Abrir("u10sac");
@@ -214,6 +248,30 @@ namespace Onco.Tests
         }
 
         [Fact]
+        public void AFollowThatIsNotStoredIsNotReportedAsRegistered()
+        {
+            Browser browser = Abrir("u10sac");
+            Visualizar(browser, 1003);
+            browser.Post(button: "btnAddFollow");
+            browser.Post(new Dictionary<string, string> { { "txtFollowSub", "Contato" }, { "txtOcorrencia", "cliente avisado" } }, "btnRegFollow");
+            SemGravar("ksControleDevolucaoFollow", () => browser.Post(button: "btnSim"));
+            Assert.Contains("banco indisponivel", browser.Html);
+        }
+
+        [Fact]
+        public void AFollowMailThatCannotGoIsNotReportedAsSent()
+        {
+            Browser browser = Abrir("u10sac");
+            Visualizar(browser, 1001);
+            browser.Post(button: "btnAddFollow");
+            browser.Post(button: "btnRegFollow1");
+            browser.Post(new Dictionary<string, string> { { "txtDestFollowMail", "cliente10" }, { "txtMailSubject", "Andamento 1001" }, { "txtMailBody", "Segue o andamento" } }, "bntFollowSendMail");
+            browser.Post(button: "btnSim");
+            Assert.Contains("Ocorreu um erro", browser.Html);
+            Assert.Contains("bntFollowSendMail", browser.Html);
+        }
+
+        [Fact]
         public void AttachmentIsUploadedListedDownloadedAndDeleted()
         {
             Browser browser = Abrir("u10sac");
@@ -234,6 +292,28 @@ namespace Onco.Tests
             browser.Upload("fuAnexo", "laudo10.txt", Encoding.UTF8.GetBytes("laudo tecnico"), "btnAnexar");
             Assert.Equal("laudo tecnico", browser.Post(target: download));
             Assert.Equal("attachment", browser.Response.Content.Headers.ContentDisposition.DispositionType);
+        }
+
+        [Fact]
+        public void AnAttachmentThatTheServerWouldRunIsRefused()
+        {
+            Browser browser = Abrir("u10sac");
+            Visualizar(browser, 1003);
+            browser.Post(button: "btnAddAnexo");
+            browser.Upload("fuAnexo", "laudo10.aspx", Encoding.UTF8.GetBytes("laudo tecnico"), "btnAnexar");
+            Assert.Contains("não pode ser anexado", browser.Html);
+            Assert.False(File.Exists(Path.Combine(site.Root, "site", "Anexos_SAC", "1003", "laudo10.aspx")));
+        }
+
+        [Fact]
+        public void AnAttachmentWhoseRecordIsNotStoredIsNotKept()
+        {
+            Browser browser = Abrir("u10sac");
+            Visualizar(browser, 1004);
+            browser.Post(button: "btnAddAnexo");
+            SemGravar("ksControleDevolucaoAnexo", () => browser.Upload("fuAnexo", "laudo10.pdf", Encoding.UTF8.GetBytes("laudo tecnico"), "btnAnexar"));
+            Assert.Contains("banco indisponivel", browser.Html);
+            Assert.False(File.Exists(Path.Combine(site.Root, "site", "Anexos_SAC", "1004", "laudo10.pdf")));
         }
 
         [Fact]

@@ -30,6 +30,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         private const string LogoSac3 = "\\\\203.0.113.46\\mailing\\SAC\\IMAGES\\logoSac3.PNG";
         private const string Remetente = "sac@returns.example";
         private const string RemetenteNome = "SAC - Portal";
+        private static readonly string[] ExtensoesExecutaveis = { ".aspx", ".ashx", ".asmx", ".axd", ".config", ".rem", ".soap", ".svc" };
 
         protected void Page_Init(object sender, EventArgs e)
         {
@@ -396,10 +397,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             if (erros == "")
             {
+                bool gravado = false;
                 try
                 {
                     devolucao.fadTotalDev = totalGeral;
                     controleDevolucaoRepositorio.Inserir(devolucao);
+                    gravado = true;
                 }
                 finally
                 {
@@ -438,20 +441,24 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     }
                     catch (Exception)
                     {
+                        gravado = false;
                         controleDevolucaoRepositorio.rollBackFadId(controleDevolucaoRepositorio.SetFadIdItem(devolucao.usuarioId, devolucao.estabelecimentoId, devolucao.serie, devolucao.nr_nota_fis, devolucao.nr_pedCli, devolucao.fadDataEmiss));
                         throw;
                     }
                     finally
                     {
                         btnSalvar.Enabled = true;
-                        controleDevolucaoRepositorio.GravaItem(itens);
-                        FecharGeral();
-                        grdFads.DataSource = controleDevolucaoRepositorio.Listar();
-                        grdFads.DataBind();
-                        mailAdvisor(fadId);
-                        if (userAtivo.perSacTipo.ToUpper().Equals("SAC") && drpStage.SelectedValue.Equals("2"))
+                        if (gravado)
                         {
-                            controleDevolucaoRepositorio.aprovStep("PROC", userAtivo.usuarioId.ToUpper(), true, Convert.ToInt32(fadId));
+                            controleDevolucaoRepositorio.GravaItem(itens);
+                            FecharGeral();
+                            grdFads.DataSource = controleDevolucaoRepositorio.Listar();
+                            grdFads.DataBind();
+                            mailAdvisor(fadId);
+                            if (userAtivo.perSacTipo.ToUpper().Equals("SAC") && drpStage.SelectedValue.Equals("2"))
+                            {
+                                controleDevolucaoRepositorio.aprovStep("PROC", userAtivo.usuarioId.ToUpper(), true, Convert.ToInt32(fadId));
+                            }
                         }
                     }
                 }
@@ -651,14 +658,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 mensagem.IsBodyHtml = true;
                 mensagem.From = new MailAddress(Remetente, RemetenteNome);
 
-                string[] destinatarios = txtMailDest.Text.ToString().Split(';');
+                string[] destinatarios = txtMailDest.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (txtMailDest.Text.ToString() != string.Empty)
                 {
                     for (int i = 0; i < destinatarios.Length; i++)
                         mensagem.To.Add(new MailAddress(destinatarios[i].ToString()));
                 }
 
-                string[] copias = txtMailDestCc.Text.ToString().Split(';');
+                string[] copias = txtMailDestCc.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (txtMailDestCc.Text.ToString() != string.Empty)
                 {
                     for (int i = 0; i < copias.Length; i++)
@@ -715,14 +722,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
                 txtMailBody.Text = " Setores responsáveis, por favor, dar continuidade as suas respectivas etapas de acordo com as autorizações.";
 
-                string[] destinatarios = txtMailDest.Text.ToString().Split(';');
+                string[] destinatarios = txtMailDest.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (txtMailDest.Text.ToString() != string.Empty)
                 {
                     for (int i = 0; i < destinatarios.Length; i++)
                         mensagem.To.Add(new MailAddress(destinatarios[i].ToString()));
                 }
 
-                string[] copias = txtMailDestCc.Text.ToString().Split(';');
+                string[] copias = txtMailDestCc.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (txtMailDestCc.Text.ToString() != string.Empty)
                 {
                     for (int i = 0; i < copias.Length; i++)
@@ -756,8 +763,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
                 smtp.Send(mensagem);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Alert(string.Format("Ocorreu um erro, por favor contate o administrador : {0}", ex.Message));
             }
         }
 
@@ -774,7 +782,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 mensagem.IsBodyHtml = true;
                 mensagem.From = new MailAddress(Remetente, RemetenteNome);
 
-                string[] destinatarios = Destinatarios.ToString().Split(';');
+                string[] destinatarios = Destinatarios.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (Destinatarios.ToString() != string.Empty)
                 {
                     for (int i = 0; i < destinatarios.Length; i++)
@@ -814,6 +822,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             catch (Exception ex)
             {
                 Alert(string.Format("Ocorreu um erro, por favor contate o administrador : {0}", ex.Message));
+                throw;
             }
         }
 
@@ -836,6 +845,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                         follow.textoFollow = txtOcorrencia.Text.ToString().ToUpper();
                         controleDevolucaoRepositorio.InserirFollow(follow);
                         getFollows();
+                        Alert("Sucesso", "Follow registrado com sucesso", CtlAlertOnco.Mark.ExclamationMark);
                     }
                     catch (Exception ex)
                     {
@@ -845,7 +855,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     finally
                     {
                         Clean(new Control[] { txtFollowSub, txtOcorrencia });
-                        Alert("Sucesso", "Follow registrado com sucesso", CtlAlertOnco.Mark.ExclamationMark);
                     }
                     break;
 
@@ -864,6 +873,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                         controleDevolucaoRepositorio.InserirFollow(follow);
                         getFollows();
                         controleDevolucaoRepositorio.aprovStep(userAtivo.perSacTipo.ToUpper(), userAtivo.usuarioId, comando == "addfinishYes", Convert.ToInt32(txtFadId.Text));
+                        Alert("Sucesso", "Finalização conluida com sucesso", CtlAlertOnco.Mark.ExclamationMark);
+                        FecharGeral();
                     }
                     catch (Exception ex)
                     {
@@ -873,8 +884,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     finally
                     {
                         Clean(new Control[] { txtFollowSub, txtOcorrencia });
-                        Alert("Sucesso", "Finalização conluida com sucesso", CtlAlertOnco.Mark.ExclamationMark);
-                        FecharGeral();
                     }
                     break;
 
@@ -885,6 +894,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     {
                         txtMailBody.Text = txtMailBody.Text + "<br/>" + MontaMalling("Html");
                         mailSender(txtDestFollowMail.Text, txtMailSubject.Text, txtMailBody.Text);
+                        Alert("Sucesso", "Finalização conluida com sucesso", CtlAlertOnco.Mark.ExclamationMark);
+                        FecharGeral();
                     }
                     catch (Exception ex)
                     {
@@ -894,8 +905,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     finally
                     {
                         Clean(new Control[] { txtFollowSub, txtOcorrencia });
-                        Alert("Sucesso", "Finalização conluida com sucesso", CtlAlertOnco.Mark.ExclamationMark);
-                        FecharGeral();
                     }
                     break;
             }
@@ -1040,10 +1049,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             if (erros == "")
             {
+                bool gravado = false;
                 try
                 {
                     devolucao.fadTotalDev = totalGeral;
                     controleDevolucaoRepositorio.Editar(devolucao);
+                    gravado = true;
                 }
                 finally
                 {
@@ -1091,21 +1102,25 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     }
                     catch (Exception ex)
                     {
+                        gravado = false;
                         Alert("Ocorreu um erro contate o administrador :</br> " + ex.Message, CtlAlertOnco.Mark.ErrorMark);
                         btnSalvarAlter.Enabled = true;
                     }
                     finally
                     {
                         btnSalvarAlter.Enabled = true;
-                        controleDevolucaoRepositorio.EditaItem(itens);
-                        grdFads.DataSource = controleDevolucaoRepositorio.Listar();
-                        grdFads.DataBind();
-                        StepJumper(fadId, devolucao);
-                        if (userAtivo.perSacTipo.ToUpper().Equals("SAC") && drpStage.SelectedValue.Equals("2"))
+                        if (gravado)
                         {
-                            controleDevolucaoRepositorio.aprovStep("PROC", userAtivo.usuarioId.ToUpper(), true, Convert.ToInt32(fadId));
+                            controleDevolucaoRepositorio.EditaItem(itens);
+                            grdFads.DataSource = controleDevolucaoRepositorio.Listar();
+                            grdFads.DataBind();
+                            StepJumper(fadId, devolucao);
+                            if (userAtivo.perSacTipo.ToUpper().Equals("SAC") && drpStage.SelectedValue.Equals("2"))
+                            {
+                                controleDevolucaoRepositorio.aprovStep("PROC", userAtivo.usuarioId.ToUpper(), true, Convert.ToInt32(fadId));
+                            }
+                            FecharGeral();
                         }
-                        FecharGeral();
                     }
                 }
             }
@@ -1465,8 +1480,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 anexos.RemoveAt(indice);
                 BindAnexos(fadId);
             }
-            catch
+            catch (Exception ex)
             {
+                Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message.ToString(), CtlAlertOnco.Mark.ErrorMark);
             }
         }
 
@@ -1514,6 +1530,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             {
                 bool existe = false;
                 nomeArquivo = fu.FileName;
+                if (Array.IndexOf(ExtensoesExecutaveis, Path.GetExtension(nomeArquivo).ToLowerInvariant()) >= 0)
+                    return "Este tipo de arquivo não pode ser anexado.";
 
                 foreach (FileInfo arquivo in diretorio.GetFiles())
                 {
@@ -1537,8 +1555,10 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     {
                         controleDevolucaoRepositorio.insereAnexo(anexo);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        File.Delete(pasta + "/" + nomeArquivo);
+                        return "Ocorreu um erro, contate o administador - " + ex.Message;
                     }
 
                     return string.Empty;

@@ -199,15 +199,7 @@ namespace Onco.Tests
             Browser browser = Abrir(ItensDepto);
             browser.Post(target: Row(browser, "00202"));
             browser.Post(Campos("LstBoxAtualDepart", "502"), "btnRemove");
-            site.Sql("CREATE TRIGGER falha BEFORE DELETE ON ksItemDeptoDetail BEGIN SELECT RAISE(ABORT, 'falha'); END;");
-            try
-            {
-                browser.Post(button: "btnSave");
-            }
-            finally
-            {
-                site.Sql("DROP TRIGGER falha;");
-            }
+            site.Recusando("DELETE", "ksItemDeptoDetail", () => browser.Post(button: "btnSave"));
             Assert.Contains("Erro ao realizar o Cadastro.", browser.Html);
             Assert.DoesNotContain("sucesso", browser.Html);
         }

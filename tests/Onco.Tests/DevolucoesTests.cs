@@ -47,14 +47,6 @@ namespace Onco.Tests
             return mail.Contains("Content-Transfer-Encoding: base64") ? partes[0] + "\n\n" + Encoding.UTF8.GetString(Convert.FromBase64String(string.Join("", partes.Skip(1)))) : mail;
         }
 
-        /// <summary>Runs the action while the database refuses every insert into the table.</summary>
-        private void SemGravar(string tabela, Action acao)
-        {
-            site.Sql("CREATE TRIGGER falha AFTER INSERT ON " + tabela + " BEGIN SELECT RAISE(ABORT, 'banco indisponivel'); END;");
-            try { acao(); }
-            finally { site.Sql("DROP TRIGGER falha;"); }
-        }
-
         [Fact]
         public void ListShowsStageImagesAndMailFlagFiltersByRecordAndRecordsTheVisit()
         {
@@ -111,7 +103,7 @@ namespace Onco.Tests
             browser.Post(button: "btnRefresh");
             browser.Post(new Dictionary<string, string> { { "txtBuscaNfs", "100001" } }, "btnBusca");
             browser.Post(target: Link(browser, "lnkSelecionar", "Selecionar"));
-            SemGravar("ksControleDevolucao", () => browser.Post(new Dictionary<string, string> { { Qtd, "1" }, { "drpTipoDev", "P" }, { "drpMotDevo", "1" }, { "txtMailDest", "falha10@onco.example" } }, "btnSalvar"));
+            site.Recusando("INSERT", "ksControleDevolucao", () => browser.Post(new Dictionary<string, string> { { Qtd, "1" }, { "drpTipoDev", "P" }, { "drpMotDevo", "1" }, { "txtMailDest", "falha10@onco.example" } }, "btnSalvar"));
 
             Assert.Equal("0", site.Sql("SELECT COUNT(*) FROM ksControleDevolucaoItem WHERE fadId NOT IN (SELECT fadId FROM ksControleDevolucao)"));
             Assert.DoesNotContain(Directory.GetFiles(Path.Combine(site.MailFolder, "new")), m => File.ReadAllText(m).Contains("falha10@"));
@@ -218,7 +210,7 @@ namespace Onco.Tests
             Visualizar(browser, 1003);
             browser.Post(button: "btnSalvarAlter");
             browser.Post(new Dictionary<string, string> { { "txtOcorrencia", "laudo ok" } }, "btnRegFollowApv");
-            SemGravar("ksControleDevolucaoFollow", () => browser.Post(button: "btnSim"));
+            site.Recusando("INSERT", "ksControleDevolucaoFollow", () => browser.Post(button: "btnSim"));
             Assert.Contains("banco indisponivel", browser.Html);
             Assert.Contains("btnRegFollowApv", browser.Html);
         }
@@ -254,7 +246,7 @@ namespace Onco.Tests
             Visualizar(browser, 1003);
             browser.Post(button: "btnAddFollow");
             browser.Post(new Dictionary<string, string> { { "txtFollowSub", "Contato" }, { "txtOcorrencia", "cliente avisado" } }, "btnRegFollow");
-            SemGravar("ksControleDevolucaoFollow", () => browser.Post(button: "btnSim"));
+            site.Recusando("INSERT", "ksControleDevolucaoFollow", () => browser.Post(button: "btnSim"));
             Assert.Contains("banco indisponivel", browser.Html);
         }
 
@@ -311,7 +303,7 @@ namespace Onco.Tests
             Browser browser = Abrir("u10sac");
             Visualizar(browser, 1004);
             browser.Post(button: "btnAddAnexo");
-            SemGravar("ksControleDevolucaoAnexo", () => browser.Upload("fuAnexo", "laudo10.pdf", Encoding.UTF8.GetBytes("laudo tecnico"), "btnAnexar"));
+            site.Recusando("INSERT", "ksControleDevolucaoAnexo", () => browser.Upload("fuAnexo", "laudo10.pdf", Encoding.UTF8.GetBytes("laudo tecnico"), "btnAnexar"));
             Assert.Contains("banco indisponivel", browser.Html);
             Assert.False(File.Exists(Path.Combine(site.Root, "site", "Anexos_SAC", "1004", "laudo10.pdf")));
         }

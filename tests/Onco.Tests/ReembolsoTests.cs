@@ -166,14 +166,6 @@ namespace Onco.Tests
             browser.Post(target: Regex.Match(browser.Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Visualizar</a>\\s*</td><td>" + idRole + "</td>").Groups[1].Value);
         }
 
-        /// <summary>Saves with a trigger making the database refuse the statement given (INSERT or UPDATE).</summary>
-        private void SalvarRecusado(Browser browser, string comando, Dictionary<string, string> campos)
-        {
-            site.Sql("CREATE TRIGGER recusa BEFORE " + comando + " ON ksReembolsoRegra BEGIN SELECT RAISE(ABORT, 'regra recusada'); END;");
-            try { browser.Post(campos, "btnSave"); }
-            finally { site.Sql("DROP TRIGGER recusa;"); }
-        }
-
         [Fact]
         public void NewRuleOfAClientShowsTheDescriptionAndViewAfterNewShowsItToo()
         {
@@ -195,7 +187,7 @@ namespace Onco.Tests
         {
             Browser browser = Abrir(Regras);
             browser.Post(button: "btnNovo");
-            SalvarRecusado(browser, "INSERT", NovaRegra("2", "", "0,00"));
+            site.Recusando("INSERT", "ksReembolsoRegra", () => browser.Post(NovaRegra("2", "", "0,00"), "btnSave"));
             Assert.Contains("Erro ao incluir a regra", browser.Html);
         }
 
@@ -204,8 +196,8 @@ namespace Onco.Tests
         {
             Browser browser = Abrir(Regras);
             Visualizar(browser, "602");
-            SalvarRecusado(browser, "UPDATE", Campos("txtCliMedDesc", "Bruno Alves", "txtVlProdVend", "R$ 0,00", "txtVlReemb", "R$ 20,00",
-                "txtPercReemb", "0,00", "txtDataVigIniRole", "01/01/2026", "txtDataVigFimRole", "30/06/2026"));
+            site.Recusando("UPDATE", "ksReembolsoRegra", () => browser.Post(Campos("txtCliMedDesc", "Bruno Alves", "txtVlProdVend", "R$ 0,00", "txtVlReemb", "R$ 20,00",
+                "txtPercReemb", "0,00", "txtDataVigIniRole", "01/01/2026", "txtDataVigFimRole", "30/06/2026"), "btnSave"));
             Assert.Contains("Erro ao alterar a regra", browser.Html);
         }
 

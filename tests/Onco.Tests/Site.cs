@@ -80,6 +80,14 @@ namespace Onco.Tests
             return Run("sqlite3", Path.Combine(Root, "site", "App_Data", "Onco.db"), statement).Trim();
         }
 
+        /// <summary>Runs the action while the database refuses each statement (INSERT, UPDATE or DELETE) of that kind on the table.</summary>
+        public void Recusando(string comando, string tabela, Action acao)
+        {
+            Sql("CREATE TRIGGER recusa BEFORE " + comando + " ON " + tabela + " BEGIN SELECT RAISE(ABORT, 'banco indisponivel'); END;");
+            try { acao(); }
+            finally { Sql("DROP TRIGGER recusa;"); }
+        }
+
         private static string Run(string file, string args, string input)
         {
             ProcessStartInfo info = new ProcessStartInfo(file, "\"" + args + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };

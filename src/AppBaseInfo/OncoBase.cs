@@ -23,7 +23,7 @@ namespace JALLENIX.Onco.AppBaseInfo
             public string UserID { get; set; }
             public string UserLogin { get; set; }
             public string UserName { get; set; }
-            public bool UserIsFisrtAccess { get; set; }
+            public bool UserIsFirstAccess { get; set; }
             public DateTime? UserUltimoAcesso { get; set; }
             public Genero UserGenero { get; set; }
             public string UserPerfilAcessoNome { get; set; }
@@ -41,7 +41,7 @@ namespace JALLENIX.Onco.AppBaseInfo
             get
             {
                 object usuario = HttpContext.Current.Session["USUARIO"];
-                return usuario as Usuario ?? new Usuario { UserID = usuario as string, UserLogin = usuario as string, UserName = usuario as string, UserIsFisrtAccess = true };
+                return usuario as Usuario ?? new Usuario { UserID = usuario as string, UserLogin = usuario as string, UserName = usuario as string, UserIsFirstAccess = true };
             }
         }
 

@@ -408,10 +408,10 @@ namespace JALLENIX.Onco.AppControles
         }
 
         /// <summary>
-        /// Returns false after alerting the user; sNomePerido fills the placeholder in the resource
+        /// Returns false after alerting the user; sNomePeriodo fills the placeholder in the resource
         /// messages.
         /// </summary>
-        public bool ValidaPeriodoInformado(string sNomePerido)
+        public bool ValidaPeriodoInformado(string sNomePeriodo)
         {
             DateTime dataInicio, dataFim;
             // Start alone: the end box is filled with today, so the range runs up to the present
@@ -430,7 +430,7 @@ namespace JALLENIX.Onco.AppControles
             {                                       
                 // End alone is rejected: no start default is applied during validation, even when
                 // a lookback is configured.
-                OncoBase.AlertFromOutSide(OncoBase.GetResourceValueFromOutSide("msgPeriodoDataInicioNaoInformada", true,new string[] { sNomePerido }));
+                OncoBase.AlertFromOutSide(OncoBase.GetResourceValueFromOutSide("msgPeriodoDataInicioNaoInformada", true,new string[] { sNomePeriodo }));
                 return false;
             }
 
@@ -440,14 +440,14 @@ namespace JALLENIX.Onco.AppControles
                 // Text that is not a date is refused with an alert.
                 if (!DateTime.TryParse(txtInicio.Text, out dataInicio) || !DateTime.TryParse(txtFim.Text, out dataFim))
                 {
-                    OncoBase.AlertFromOutSide(String.Format("As datas do período {0} devem ser válidas.", sNomePerido));
+                    OncoBase.AlertFromOutSide(String.Format("As datas do período {0} devem ser válidas.", sNomePeriodo));
                     return false;
                 }
                 // Both are parsed with the time kept, so a start later than the end on the same
                 // day also fails.
                 if (dataInicio > dataFim)
                 {
-                    OncoBase.AlertFromOutSide(OncoBase.GetResourceValueFromOutSide("msgPeriodoDataIncioInferiorFinal", true,new string[] { sNomePerido }));
+                    OncoBase.AlertFromOutSide(OncoBase.GetResourceValueFromOutSide("msgPeriodoDataIncioInferiorFinal", true,new string[] { sNomePeriodo }));
                     return false;
                 }
             }

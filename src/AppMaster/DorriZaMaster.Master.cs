@@ -32,7 +32,7 @@ namespace JALLENIX.Onco.AppMaster
         protected ContentPlaceHolder ContentPlaceHolder1;
         protected Label lblFooterVersion;
         protected Image imgFooterLogo;
-        protected Label lblFooterCopiryght;
+        protected Label lblFooterCopyright;
 
         /// <summary>
         /// The menu, labels and option handler are rebuilt on every request, postbacks included,
@@ -92,8 +92,8 @@ namespace JALLENIX.Onco.AppMaster
             // On first access nothing is shown; otherwise UserUltimoAcesso must have a value. The
             // arguments are the day padded to two digits (5 becomes "05"), the month name, the
             // year and the short time.
-            this.lblAcesso.Text = (this.Session["USUARIO"] != null) ? new OncoBase().UserInfo.UserIsFisrtAccess ? String.Empty : OncoBase.GetResourceValueFromOutSide("lblAcesso", true, new String[] { new OncoBase().UserInfo.UserUltimoAcesso.Value.Day.ToString().PadLeft(2, '0'), OncoBase.GetMonthFromOutSide(new OncoBase().UserInfo.UserUltimoAcesso.Value.Month), new OncoBase().UserInfo.UserUltimoAcesso.Value.Year.ToString(), new OncoBase().UserInfo.UserUltimoAcesso.Value.ToShortTimeString() }) : String.Empty;
-            this.lblFooterCopiryght.Text = (DateTime.Now.Year.ToString().Equals("2012")) ? OncoBase.GetResourceValueFromOutSide("lblCopyright", false, String.Empty) : OncoBase.GetResourceValueFromOutSide("lblCopyright", true, " - " + DateTime.Now.Year.ToString());
+            this.lblAcesso.Text = (this.Session["USUARIO"] != null) ? new OncoBase().UserInfo.UserIsFirstAccess ? String.Empty : OncoBase.GetResourceValueFromOutSide("lblAcesso", true, new String[] { new OncoBase().UserInfo.UserUltimoAcesso.Value.Day.ToString().PadLeft(2, '0'), OncoBase.GetMonthFromOutSide(new OncoBase().UserInfo.UserUltimoAcesso.Value.Month), new OncoBase().UserInfo.UserUltimoAcesso.Value.Year.ToString(), new OncoBase().UserInfo.UserUltimoAcesso.Value.ToShortTimeString() }) : String.Empty;
+            this.lblFooterCopyright.Text = (DateTime.Now.Year.ToString().Equals("2012")) ? OncoBase.GetResourceValueFromOutSide("lblCopyright", false, String.Empty) : OncoBase.GetResourceValueFromOutSide("lblCopyright", true, " - " + DateTime.Now.Year.ToString());
             this.lblFooterVersion.Text = String.Format("Version: {0}", Assembly.GetExecutingAssembly().GetName().Version.ToString());
         }
 

@@ -20,7 +20,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                                     Nome: {3}
                                     1º Acesso: {4}
                                     Perfil Nome: {5}
-                                    UN: {6}", GetResourceValue("lblNome"), UserInfo.UserID, UserInfo.UserLogin, UserInfo.UserName, UserInfo.UserIsFisrtAccess.ToString(), UserInfo.UserPerfilAcessoNome.ToString(), UserInfo.UserUnidadeNegocio);
+                                    UN: {6}", GetResourceValue("lblNome"), UserInfo.UserID, UserInfo.UserLogin, UserInfo.UserName, UserInfo.UserIsFirstAccess.ToString(), UserInfo.UserPerfilAcessoNome.ToString(), UserInfo.UserUnidadeNegocio);
             }
         }
     }

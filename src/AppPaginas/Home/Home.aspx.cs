@@ -42,7 +42,7 @@ namespace JALLENIX.Onco.AppPaginas.Home
                 UserID = usuario.usuarioId,
                 UserLogin = usuario.usuarioLogin,
                 UserName = usuario.usuarioNome,
-                UserIsFisrtAccess = usuario.usuarioUltimoAcesso == null,
+                UserIsFirstAccess = usuario.usuarioUltimoAcesso == null,
                 UserUltimoAcesso = usuario.usuarioUltimoAcesso,
                 UserGenero = usuario.usuarioGenero == "F" ? Genero.F : Genero.M,
                 UserPerfilAcessoNome = usuario.perfilAcessoNome,

@@ -23,7 +23,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
     {
         private OnConect.Dominio.ITabelaPrecoMobileRepositorio tabelaPrecoMobileRepositorio;
         private OnConect.Dominio.IUsuarioKraftRepositorio usuarioKraftRepositorio;
-        private OnConect.Dominio.IHistoricoTabelaPrecoMobileRepositorico historicoTabelaPrecoMobileRepositorico;
+        private OnConect.Dominio.IHistoricoTabelaPrecoMobileRepositorio historicoTabelaPrecoMobileRepositorio;
         private OnConect.Dominio.UsuarioKraft userAtivo;
 
         private OnConect.Dominio.HistoricoTabelaPrecoMobile historicoTabelaPrecoMobile;
@@ -55,7 +55,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             //Inicializar o repositório de itens
             tabelaPrecoMobileRepositorio = RepositorioFactory.GetTabelaPrecoMobileRepositorio();
             usuarioKraftRepositorio = RepositorioFactory.GetUsuarioKraftRepositorio();
-            historicoTabelaPrecoMobileRepositorico = RepositorioFactory.GetHistoricoTabelaPrecoMobileRepositorico();
+            historicoTabelaPrecoMobileRepositorio = RepositorioFactory.GetHistoricoTabelaPrecoMobileRepositorio();
 
             // Runs on every request, postbacks included, so the label always shows the latest
             // recorded import.
@@ -227,7 +227,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
                 //Inserir no banco de dados
                 if (tabelaPrecoMobileRepositorio.Inserir(dtInseri) &&
-                    historicoTabelaPrecoMobileRepositorico.Inserir(userAtivo.usuarioId, userAtivo.usuarioNome))
+                    historicoTabelaPrecoMobileRepositorio.Inserir(userAtivo.usuarioId, userAtivo.usuarioNome))
                 {
                     // The success message needs both inserts to return true. Because of &&, the
                     // history record is written only if the price insert succeeded, and a false
@@ -252,7 +252,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         /// </summary>
         private void AtualizaData()
         {
-            historicoTabelaPrecoMobile = historicoTabelaPrecoMobileRepositorico.Listar();
+            historicoTabelaPrecoMobile = historicoTabelaPrecoMobileRepositorio.Listar();
             // If no import has been recorded yet, the label keeps the text it had before.
             if (historicoTabelaPrecoMobile.UsuarioID != null)
             {

@@ -84,9 +84,9 @@ namespace OnConect.Repositorio.Factory
             return new TabelaPrecoMobileRepositorio();
         }
 
-        public static IHistoricoTabelaPrecoMobileRepositorico GetHistoricoTabelaPrecoMobileRepositorico()
+        public static IHistoricoTabelaPrecoMobileRepositorio GetHistoricoTabelaPrecoMobileRepositorio()
         {
-            return new HistoricoTabelaPrecoMobileRepositorico();
+            return new HistoricoTabelaPrecoMobileRepositorio();
         }
 
         public static IPedidoReservaRepositorio GetPedidoReservaRepositorio()

@@ -1,6 +1,6 @@
 namespace OnConect.Dominio
 {
-    public interface IHistoricoTabelaPrecoMobileRepositorico
+    public interface IHistoricoTabelaPrecoMobileRepositorio
     {
         /// <summary>Records an import made now by the user.</summary>
         bool Inserir(string usuarioId, string usuarioNome);

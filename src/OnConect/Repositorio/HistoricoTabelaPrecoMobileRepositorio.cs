@@ -4,7 +4,7 @@ using OnConect.Dominio;
 
 namespace OnConect.Repositorio
 {
-    public class HistoricoTabelaPrecoMobileRepositorico : RepositorioBase, IHistoricoTabelaPrecoMobileRepositorico
+    public class HistoricoTabelaPrecoMobileRepositorio : RepositorioBase, IHistoricoTabelaPrecoMobileRepositorio
     {
         public bool Inserir(string usuarioId, string usuarioNome)
         {

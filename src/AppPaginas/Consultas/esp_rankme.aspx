@@ -117,7 +117,7 @@
 
             <table class="totais">
                 <tr>
-                    <td rowspan="3"><asp:Image ID="imgOPer" runat="server" ImageUrl="~/ImagemCliente/operador.png" AlternateText="" /></td>
+                    <td rowspan="3"><asp:Image ID="imgOper" runat="server" ImageUrl="~/ImagemCliente/operador.png" AlternateText="" /></td>
                     <td colspan="4"><asp:Label ID="LblUserName" runat="server" CssClass="titulo" /></td>
                 </tr>
                 <tr>
@@ -126,7 +126,7 @@
                     <td><asp:Label ID="lblLiquid" runat="server" Text="Total líquido:" /> <asp:Label ID="lblVliquid" runat="server" /></td>
                 </tr>
                 <tr>
-                    <td><asp:Image ID="imgFlag" runat="server" ImageUrl="~/ImagemCliente/flag.png" AlternateText="" /> <asp:Label ID="LblMEta" runat="server" Text="Meta:" /> <asp:Label ID="lblVmeta" runat="server" /></td>
+                    <td><asp:Image ID="imgFlag" runat="server" ImageUrl="~/ImagemCliente/flag.png" AlternateText="" /> <asp:Label ID="LblMeta" runat="server" Text="Meta:" /> <asp:Label ID="lblVmeta" runat="server" /></td>
                     <td><asp:Label ID="LblPeraT" runat="server" Text="Meta atingida:" /> <asp:Label ID="lblPercReached" runat="server" /></td>
                     <td><asp:Image ID="imgMetaStat" runat="server" Visible="false" AlternateText="Meta superada" /></td>
                 </tr>

@@ -49,7 +49,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 this.drpMes.SelectedValue = System.DateTime.Now.Month.ToString();
                 this.drpAno.SelectedValue = System.DateTime.Now.Year.ToString();
                 
-                RefereshVision(); 
+                RefreshVision(); 
                 GetTotal();
                 GetTotalDia();
                 this.lblMercado.Text = this.usuarioKraftRepositorio.GetPerfil(userAtivo.usuarioLogin);
@@ -74,10 +74,10 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             this.lblVmeta.Text = _meta.UsuarioMEta.ToString("c");
             if (_meta.UsuarioMEta != 0)
             {
-                lblPercReached.Text = (Convert.ToDecimal(operaPayRepositorio.TotaLLiquido(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue)))
+                lblPercReached.Text = (Convert.ToDecimal(operaPayRepositorio.TotalLiquido(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue)))
                                       / Convert.ToDecimal(_meta.UsuarioMEta) * 100).ToString("n2") + "%";
                 
-                if ((Convert.ToDecimal(operaPayRepositorio.TotaLLiquido(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue)))
+                if ((Convert.ToDecimal(operaPayRepositorio.TotalLiquido(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue)))
                                       / Convert.ToDecimal(_meta.UsuarioMEta) * 100) > 100)
                 {
                     imgMetaStat.ImageUrl = "~/imagemCliente/firemeta.gif";
@@ -122,7 +122,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
         private void GetTotalLiq()
         {
-            this.lblVliquid.Text = this.operaPayRepositorio.TotaLLiquido(this.drpEmissor.SelectedValue.Replace("-PJ",""), Convert.ToInt32(this.drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue)).ToString("c");
+            this.lblVliquid.Text = this.operaPayRepositorio.TotalLiquido(this.drpEmissor.SelectedValue.Replace("-PJ",""), Convert.ToInt32(this.drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue)).ToString("c");
         }
 
         private void GetTotalDev()
@@ -158,7 +158,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
         protected void drpEmissor_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.GetTotal();
-            RefereshVision();
+            RefreshVision();
             this.GetTotalDia();
 
         }
@@ -193,7 +193,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
         }
 
-        private void RefereshVision()
+        private void RefreshVision()
         {
             switch (this.drpVisao.SelectedValue)
             {
@@ -335,7 +335,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 this.pnlDrillStat.Visible = true;
                 this.grdStatusDetalhe.AllowPaging = false;
                 this.grdStatusDetalhe.AutoGenerateColumns = false;
-                this.grdStatusDetalhe.DataSource = this.operaPayRepositorio.ListOpStatussDetalhe(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(drpAno.SelectedValue), e.CommandArgument.ToString());
+                this.grdStatusDetalhe.DataSource = this.operaPayRepositorio.ListOpStatusDetalhe(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(drpAno.SelectedValue), e.CommandArgument.ToString());
                 this.grdStatusDetalhe.DataBind();
                 this.lblDrillType.Text = string.Format("DrillDown de Status {0}", e.CommandArgument.ToString());
             }

@@ -32,7 +32,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
         protected global::System.Web.UI.WebControls.DropDownList drpEmissor;
         protected global::System.Web.UI.WebControls.Label lblMerc;
         protected global::System.Web.UI.WebControls.Label lblMercado;
-        protected global::System.Web.UI.WebControls.Image imgOPer;
+        protected global::System.Web.UI.WebControls.Image imgOper;
         protected global::System.Web.UI.WebControls.Label LblUserName;
         protected global::System.Web.UI.WebControls.Label LbltotalFat;
         protected global::System.Web.UI.WebControls.Label lblVtotalFat;
@@ -41,7 +41,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
         protected global::System.Web.UI.WebControls.Label lblLiquid;
         protected global::System.Web.UI.WebControls.Label lblVliquid;
         protected global::System.Web.UI.WebControls.Image imgFlag;
-        protected global::System.Web.UI.WebControls.Label LblMEta;
+        protected global::System.Web.UI.WebControls.Label LblMeta;
         protected global::System.Web.UI.WebControls.Label lblVmeta;
         protected global::System.Web.UI.WebControls.Label LblPeraT;
         protected global::System.Web.UI.WebControls.Label lblPercReached;

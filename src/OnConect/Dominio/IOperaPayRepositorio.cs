@@ -13,11 +13,11 @@ namespace OnConect.Dominio
         decimal TotalDev(string emissor, int mes, int ano);
 
         /// <summary>Invoiced less returns.</summary>
-        decimal TotaLLiquido(string emissor, int mes, int ano);
+        decimal TotalLiquido(string emissor, int mes, int ano);
 
         List<OpStatus> ListOpStatus(string emissor, int mes, int ano);
 
-        List<OpStatusDetalhe> ListOpStatussDetalhe(string emissor, int mes, int ano, string status);
+        List<OpStatusDetalhe> ListOpStatusDetalhe(string emissor, int mes, int ano, string status);
 
         /// <summary>The sales accounts of a market, the best first.</summary>
         List<OperaPay> Listar(int mes, int ano, string mercado);

@@ -63,7 +63,7 @@ namespace OnConect.Repositorio
             return Total("o.opDevolvido", emissor, mes, ano);
         }
 
-        public decimal TotaLLiquido(string emissor, int mes, int ano)
+        public decimal TotalLiquido(string emissor, int mes, int ano)
         {
             return Total("o.opFaturado - o.opDevolvido", emissor, mes, ano);
         }
@@ -75,7 +75,7 @@ namespace OnConect.Repositorio
                 .Select(r => new OpStatus { status = Texto(r, "opStatus"), quantidade = Convert.ToInt32(r["quantidade"]), valor = Valor(r, "valor") }).ToList();
         }
 
-        public List<OpStatusDetalhe> ListOpStatussDetalhe(string emissor, int mes, int ano, string status)
+        public List<OpStatusDetalhe> ListOpStatusDetalhe(string emissor, int mes, int ano, string status)
         {
             return Consultar("SELECT o.pedidoId, o.opData, COALESCE(p.itemDescricao, o.itemId) AS itemDescricao, o.opValor FROM ksOperaPay o LEFT JOIN ksProduto p ON p.itemId = o.itemId" +
                 " WHERE o.usuarioId = @p0 AND " + NoMes + " AND o.opStatus = @p3 ORDER BY o.opData, o.pedidoId", emissor, mes, ano, status).Rows.Cast<DataRow>()

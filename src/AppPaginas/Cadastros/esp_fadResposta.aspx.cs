@@ -21,7 +21,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
     public class esp_fadResposta : JALLENIX.Onco.AppBaseInfo.OncoBase
     {
         private IEstabelecimentoRepositorio estabelecimentoRepositorio;
-        private IProdutoRepositorio produtoResevaRepositorio;
+        private IProdutoRepositorio produtoRepositorio;
         private IUsuarioKraftRepositorio usuarioKraftRepositorio;
         private IControleDevolucaoRepositorio controleDevolucaoRepositorio;
         private IHistClienteRepositorio histClienteRepositorio;
@@ -96,7 +96,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             RepositorioFactory.ConnectionString = ConfigurationManager.ConnectionStrings["defaultConnection"].ConnectionString;
             RepositorioFactory.TipoRepositorio = (TipoRepositorio)Convert.ToInt32(ConfigurationManager.AppSettings["TipoRepositorio"]);
             this.controleDevolucaoRepositorio = RepositorioFactory.GetControleDevolucaoRepositorio();
-            this.produtoResevaRepositorio = RepositorioFactory.GetProdutoRepositorio();
+            this.produtoRepositorio = RepositorioFactory.GetProdutoRepositorio();
             this.estabelecimentoRepositorio = RepositorioFactory.GetEstabelecimentoRepositorio();
             this.histClienteRepositorio = RepositorioFactory.GetHistClienteRepositorio();
             this.usuarioKraftRepositorio = RepositorioFactory.GetUsuarioKraftRepositorio();

@@ -16,7 +16,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
     public partial class esp_fadcontrole : OncoBase
     {
         private IEstabelecimentoRepositorio estabelecimentoRepositorio;
-        private IProdutoRepositorio produtoResevaRepositorio;
+        private IProdutoRepositorio produtoRepositorio;
         private IUsuarioKraftRepositorio usuarioKraftRepositorio;
         private IControleDevolucaoRepositorio controleDevolucaoRepositorio;
         private IHistClienteRepositorio histClienteRepositorio;
@@ -40,7 +40,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             controleDevolucaoRepositorio = RepositorioFactory.GetControleDevolucaoRepositorio();
             usuarioKraftRepositorio = RepositorioFactory.GetUsuarioKraftRepositorio();
-            produtoResevaRepositorio = RepositorioFactory.GetProdutoRepositorio();
+            produtoRepositorio = RepositorioFactory.GetProdutoRepositorio();
             estabelecimentoRepositorio = RepositorioFactory.GetEstabelecimentoRepositorio();
             histClienteRepositorio = RepositorioFactory.GetHistClienteRepositorio();
             transpRepositorio = RepositorioFactory.GetUFCapitalTransportadoraRepositorio();
@@ -62,7 +62,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             if (!IsPostBack)
             {
                 CarregaDrop(drpEstab, estabelecimentoRepositorio.Listar(), "estabelecimentoRazaoSocial", "estabelecimentoId");
-                CarregaDrop(drpProd, produtoResevaRepositorio.Listar(), "itemDescricaoFull", "itemId");
+                CarregaDrop(drpProd, produtoRepositorio.Listar(), "itemDescricaoFull", "itemId");
                 CarregaDrop(drpMotDevo, controleDevolucaoRepositorio.ListarMotivo(), "motivoDevolucao", "idMotivo");
                 RefreshBroweFad();
             }

@@ -13,7 +13,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
     public partial class esp_reembolsoregra : AppBaseInfo.OncoBase
     {
         private IReembolsoRegraRepositorio reembolsoRegraRepositorio;
-        private IProdutoRepositorio produtoResevaRepositorio;
+        private IProdutoRepositorio produtoRepositorio;
         private IReembolsoRegraMercado reembolsoRegraMercadoRepositorio;
 
         protected void Page_Init(object sender, EventArgs e)
@@ -22,7 +22,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             RepositorioFactory.ConnectionString = ConfigurationManager.ConnectionStrings["defaultConnection"].ConnectionString;
             RepositorioFactory.TipoRepositorio = (TipoRepositorio)Convert.ToInt32(ConfigurationManager.AppSettings["TipoRepositorio"]);
             reembolsoRegraRepositorio = RepositorioFactory.GetReembolsoRegraRepositorio();
-            produtoResevaRepositorio = RepositorioFactory.GetProdutoRepositorio();
+            produtoRepositorio = RepositorioFactory.GetProdutoRepositorio();
             reembolsoRegraMercadoRepositorio = RepositorioFactory.GetReembolsoRegraMercadoRepositorio();
         }
 
@@ -39,7 +39,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 // drpTipoRegra are the grid filters; both sets are loaded once, on first load.
                 CarregaDrop(drpEstabSecreto, reembolsoRegraRepositorio.listarEstab(), "estabelecimentoRazaoSocial", "estabelecimentoId");
                 CarregaDrop(drpTipoSecreto, reembolsoRegraRepositorio.listarTipo(), "tipoRoleDesc", "idTipoRole");
-                CarregaDrop(drpProdSecreto, produtoResevaRepositorio.Listar(), "itemDescricaoFull", "itemId");
+                CarregaDrop(drpProdSecreto, produtoRepositorio.Listar(), "itemDescricaoFull", "itemId");
                 CarregaDrop(drpMercRegraSecreto, reembolsoRegraMercadoRepositorio.Listar(), "nomeMercado", "id");
 
                 // "Todas" is inserted at index 1, so the first bound establishment stays at index
@@ -50,7 +50,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 //Tipo regra
                 CarregaDrop(drpTipoRegra, reembolsoRegraRepositorio.listarTipo(), "tipoRoleDesc", "idTipoRole");
                 CarregaDrop(drpEstab, reembolsoRegraRepositorio.listarEstab(), "estabelecimentoRazaoSocial", "estabelecimentoId");
-                CarregaDrop(drpProd, produtoResevaRepositorio.Listar(), "itemDescricaoFull", "itemId");
+                CarregaDrop(drpProd, produtoRepositorio.Listar(), "itemDescricaoFull", "itemId");
                 drpEstab.Items.Insert(1, new ListItem("Todas", "0"));
                 carregraGridView();
             }

@@ -13,7 +13,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
     public partial class esp_histcli : OncoBase
     {
         IEstabelecimentoRepositorio estabelecimentoRepositorio;
-        IProdutoRepositorio produtoResevaRepositorio;
+        IProdutoRepositorio produtoRepositorio;
         IHistClienteRepositorio histClienteRepositorio;
         IClienteRepositorio clienteRepositorio;
         
@@ -37,7 +37,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             //Instancia classe que realiza a comunicação com o objeto de estabelecimento.
             estabelecimentoRepositorio = RepositorioFactory.GetEstabelecimentoRepositorio();
 
-            produtoResevaRepositorio = OnConect.Repositorio.Factory.RepositorioFactory.GetProdutoRepositorio();
+            produtoRepositorio = OnConect.Repositorio.Factory.RepositorioFactory.GetProdutoRepositorio();
 
             histClienteRepositorio = RepositorioFactory.GetHistClienteRepositorio();
 
@@ -58,7 +58,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             if (!IsPostBack)
             {
                 CarregaDrop(drpEstab, estabelecimentoRepositorio.Listar(), "estabelecimentoRazaoSocial", "estabelecimentoId");
-                CarregaDrop(drpProd, produtoResevaRepositorio.Listar(), "itemDescricaoFull", "itemId");
+                CarregaDrop(drpProd, produtoRepositorio.Listar(), "itemDescricaoFull", "itemId");
                 
                 DateTime inicio = DateTime.Now;
                 DateTime final = DateTime.Now;

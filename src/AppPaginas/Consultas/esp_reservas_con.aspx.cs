@@ -15,8 +15,8 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
     public partial class esp_reservas_con : OncoBase
     {
         private IEstabelecimentoRepositorio estabelecimentoRepositorio;
-        private IPedidoReservaRepositorio pedidoResevaRepositorio;
-        private IProdutoRepositorio produtoResevaRepositorio;
+        private IPedidoReservaRepositorio pedidoReservaRepositorio;
+        private IProdutoRepositorio produtoRepositorio;
         private IUsuarioKraftRepositorio usuarioKraftRepositorio;
         private IUnidadeNegocioRepositorio unidadeNegocioRepositorio;
         private IUFCapitalTransportadoraRepositorio ufCapitalTransportadoraRepositorio;
@@ -28,8 +28,8 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             RepositorioFactory.ConnectionString = ConfigurationManager.ConnectionStrings["defaultConnection"].ConnectionString;
             RepositorioFactory.TipoRepositorio = (TipoRepositorio)Convert.ToInt32(ConfigurationManager.AppSettings["TipoRepositorio"]);
             estabelecimentoRepositorio = RepositorioFactory.GetEstabelecimentoRepositorio();
-            pedidoResevaRepositorio = RepositorioFactory.GetPedidoReservaRepositorio();
-            produtoResevaRepositorio = RepositorioFactory.GetProdutoRepositorio();
+            pedidoReservaRepositorio = RepositorioFactory.GetPedidoReservaRepositorio();
+            produtoRepositorio = RepositorioFactory.GetProdutoRepositorio();
             usuarioKraftRepositorio = RepositorioFactory.GetUsuarioKraftRepositorio();
             unidadeNegocioRepositorio = RepositorioFactory.GetUnidadeNegocioRepositorio();
         }
@@ -39,7 +39,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             if (!IsPostBack)
             {
                 this.CarregaDrop(this.drpEstab, estabelecimentoRepositorio.Listar(), "estabelecimentoRazaoSocial", "estabelecimentoId");
-                this.CarregaDrop(this.drpProd, produtoResevaRepositorio.Listar(), "itemDescricaoFull", "itemId");
+                this.CarregaDrop(this.drpProd, produtoRepositorio.Listar(), "itemDescricaoFull", "itemId");
                 this.CarregaDrop(this.drpEmissor, usuarioKraftRepositorio.Listar(), "usuarioNome", "usuarioId");
                 this.CarregaDrop(this.drpUnidadeNegocio, unidadeNegocioRepositorio.Listar(), "unidadeNegocioDescricao", "unidadeNegocioId");
                 grdReservas.AutoGenerateColumns = false;
@@ -70,7 +70,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             string _unidadeNegocioID = this.drpUnidadeNegocio.Text;
               
             this.grdReservas.AutoGenerateColumns = false; 
-            this.grdReservas.DataSource = pedidoResevaRepositorio.Listar(_mes, _estabelecimentoId, _itemId, _usuarioID, _unidadeNegocioID);
+            this.grdReservas.DataSource = pedidoReservaRepositorio.Listar(_mes, _estabelecimentoId, _itemId, _usuarioID, _unidadeNegocioID);
             this.grdReservas.DataBind();
             
             
@@ -101,7 +101,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
 
             this.filtrar();
-            ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<PedidoReserva>(pedidoResevaRepositorio.Listar(_mes, _estabelecimentoId, _itemId, _usuarioID, _unidadeNegocioID)), "Reservas.xls"); //filtro
+            ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<PedidoReserva>(pedidoReservaRepositorio.Listar(_mes, _estabelecimentoId, _itemId, _usuarioID, _unidadeNegocioID)), "Reservas.xls"); //filtro
         }
     }
 }

@@ -52,7 +52,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 CarregaDrop(drpEstab, reembolsoRegraRepositorio.listarEstab(), "estabelecimentoRazaoSocial", "estabelecimentoId");
                 CarregaDrop(drpProd, produtoRepositorio.Listar(), "itemDescricaoFull", "itemId");
                 drpEstab.Items.Insert(1, new ListItem("Todas", "0"));
-                carregraGridView();
+                carregaGridView();
             }
 
             // Registered on every request, postbacks included, so the currency input script on the
@@ -60,7 +60,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             AddCurrencyScript(txtVlProdVend, txtVlReemb, txtPercReemb);
         }
 
-        private void carregraGridView()
+        private void carregaGridView()
         {
             grdReemb.AutoGenerateColumns = false;
             grdReemb.DataSource = reembolsoRegraRepositorio.Listar();
@@ -69,7 +69,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         }
 
         /// <summary>
-        /// Paging goes through filtrar, not carregraGridView, so the page change keeps the current
+        /// Paging goes through filtrar, not carregaGridView, so the page change keeps the current
         /// filter values.
         /// </summary>
         protected void grdReemb_PageIndexChanging(object sender, GridViewPageEventArgs e)
@@ -302,7 +302,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             }
 
             // Reloads the unfiltered list, so any active filter is dropped after a save.
-            carregraGridView();
+            carregaGridView();
         }
 
         /// <summary>

@@ -229,7 +229,7 @@ namespace Onco.Tests
             Assert.Equal("U10SAC|CONTATO", site.Sql("SELECT usuarioId, assuntoFollow FROM ksControleDevolucaoFollow WHERE fadId = 1001 AND textoFollow = 'CLIENTE AVISADO'"));
 
             browser.Post(new Dictionary<string, string> { { "ctl00$ContentPlaceHolder1$grdFollow$ctl02$chkSelect", "on" } }, "btnRegFollow1");
-            browser.Post(new Dictionary<string, string> { { "txtDestFollowMail", "cliente10@onco.example" }, { "txtMailSubject", "Andamento 1001" }, { "txtMailBody", "Segue o andamento" } }, "bntFollowSendMail");
+            browser.Post(new Dictionary<string, string> { { "txtDestFollowMail", "cliente10@onco.example" }, { "txtMailSubject", "Andamento 1001" }, { "txtMailBody", "Segue o andamento" } }, "btnFollowSendMail");
             browser.Post(button: "btnSim");
 
             string mail = Mail("cliente10@onco.example");
@@ -257,10 +257,10 @@ namespace Onco.Tests
             Visualizar(browser, 1001);
             browser.Post(button: "btnAddFollow");
             browser.Post(button: "btnRegFollow1");
-            browser.Post(new Dictionary<string, string> { { "txtDestFollowMail", "cliente10" }, { "txtMailSubject", "Andamento 1001" }, { "txtMailBody", "Segue o andamento" } }, "bntFollowSendMail");
+            browser.Post(new Dictionary<string, string> { { "txtDestFollowMail", "cliente10" }, { "txtMailSubject", "Andamento 1001" }, { "txtMailBody", "Segue o andamento" } }, "btnFollowSendMail");
             browser.Post(button: "btnSim");
             Assert.Contains("Ocorreu um erro", browser.Html);
-            Assert.Contains("bntFollowSendMail", browser.Html);
+            Assert.Contains("btnFollowSendMail", browser.Html);
         }
 
         [Fact]

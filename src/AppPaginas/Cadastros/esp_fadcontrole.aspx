@@ -18,7 +18,7 @@
         <asp:Panel ID="pnlFiltros" runat="server" CssClass="filtros">
             <asp:Label ID="lblRegistro" runat="server" Text="Registro:" AssociatedControlID="txtregistro" />
             <asp:TextBox ID="txtregistro" runat="server" Width="80px" />
-            <asp:Label ID="lbl" runat="server" Text="Pedido (exportação):" AssociatedControlID="txtNumeroPedido" />
+            <asp:Label ID="lblNumeroPedido" runat="server" Text="Pedido (exportação):" AssociatedControlID="txtNumeroPedido" />
             <asp:TextBox ID="txtNumeroPedido" runat="server" Width="100px" />
             <asp:Button ID="btnfiltrar" runat="server" Text="Filtrar" OnClick="btnfiltrar_Click" />
             <asp:Button ID="btnxls" runat="server" Text="Exportar para Excel" OnClick="btxls_Click" />
@@ -362,7 +362,7 @@
                         <td><asp:TextBox ID="txtMailBody" runat="server" TextMode="MultiLine" Rows="5" Width="400px" /></td>
                     </tr>
                 </table>
-                <asp:Button ID="bntFollowSendMail" runat="server" Text="Enviar" OnClick="bntFollowSendMail_Click" />
+                <asp:Button ID="btnFollowSendMail" runat="server" Text="Enviar" OnClick="btnFollowSendMail_Click" />
             </div>
         </asp:Panel>
     </ContentTemplate>

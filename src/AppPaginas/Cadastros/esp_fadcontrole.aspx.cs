@@ -64,14 +64,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 CarregaDrop(drpEstab, estabelecimentoRepositorio.Listar(), "estabelecimentoRazaoSocial", "estabelecimentoId");
                 CarregaDrop(drpProd, produtoRepositorio.Listar(), "itemDescricaoFull", "itemId");
                 CarregaDrop(drpMotDevo, controleDevolucaoRepositorio.ListarMotivo(), "motivoDevolucao", "idMotivo");
-                RefreshBroweFad();
+                RefreshBrowseFad();
             }
 
             ScriptManager.GetCurrent(this.Page).RegisterPostBackControl(btnxls);
             this.Page.Form.Attributes.Add("enctype", "multipart/form-data");
         }
 
-        private void RefreshBroweFad()
+        private void RefreshBrowseFad()
         {
             grdFads.DataSource = controleDevolucaoRepositorio.Listar();
             grdFads.DataBind();
@@ -303,7 +303,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     txtMailDestCc.Enabled = false;
                     drpStage.Enabled = false;
                     ShowHidePanelPop(false);
-                    RefreshBroweFad();
+                    RefreshBrowseFad();
                     break;
             }
 
@@ -494,7 +494,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             ShowHidePanelNf(false);
             ShowHidePanelMail(false);
             ShowHidePanelPop(false);
-            RefreshBroweFad();
+            RefreshBrowseFad();
         }
 
         protected void btnRefresh_Click(object sender, EventArgs e)
@@ -892,7 +892,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                         return;
                     try
                     {
-                        txtMailBody.Text = txtMailBody.Text + "<br/>" + MontaMalling("Html");
+                        txtMailBody.Text = txtMailBody.Text + "<br/>" + MontaMailing("Html");
                         mailSender(txtDestFollowMail.Text, txtMailSubject.Text, txtMailBody.Text);
                         Alert("Sucesso", "Finalização conluida com sucesso", CtlAlertOnco.Mark.ExclamationMark);
                         FecharGeral();
@@ -1383,7 +1383,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             }
         }
 
-        public string MontaMalling(string formato)
+        public string MontaMailing(string formato)
         {
             string texto = "";
             string coluna1 = "";
@@ -1429,7 +1429,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             ShowHidePanelAnexo(false);
         }
 
-        protected void bntFollowSendMail_Click(object sender, EventArgs e)
+        protected void btnFollowSendMail_Click(object sender, EventArgs e)
         {
             if (txtDestFollowMail.Text != string.Empty && txtMailSubject.Text != string.Empty && txtMailBody.Text != string.Empty)
             {

@@ -76,13 +76,13 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros {
         protected global::System.Web.UI.WebControls.TextBox txtregistro;
         
         /// <summary>
-        /// lbl control.
+        /// lblNumeroPedido control.
         /// </summary>
         /// <remarks>
         /// Auto-generated field.
         /// To modify move field declaration from designer file to code-behind file.
         /// </remarks>
-        protected global::System.Web.UI.WebControls.Label lbl;
+        protected global::System.Web.UI.WebControls.Label lblNumeroPedido;
         
         /// <summary>
         /// txtNumeroPedido control.
@@ -1291,12 +1291,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros {
         protected global::System.Web.UI.WebControls.TextBox txtMailBody;
         
         /// <summary>
-        /// bntFollowSendMail control.
+        /// btnFollowSendMail control.
         /// </summary>
         /// <remarks>
         /// Auto-generated field.
         /// To modify move field declaration from designer file to code-behind file.
         /// </remarks>
-        protected global::System.Web.UI.WebControls.Button bntFollowSendMail;
+        protected global::System.Web.UI.WebControls.Button btnFollowSendMail;
     }
 }

@@ -83,7 +83,7 @@ namespace Onco.Tests
             Assert.Equal("0,00 999,99 999,99", Filtrar(browser, "cliente", F("txtCodigoCliente", "903")));
             Assert.Equal("-100,20 250,50 150,30", Filtrar(browser, "estado", F("txtNomeProduto", "CIS", "TipoPesquisaNomeProduto", "1")));
             Assert.Equal("-150,00 1.500,00 1.350,00", Filtrar(browser, "representante", F("txtCodigoProduto", "00101", "TipoPesquisaCodigoProduto", "3")));
-            Assert.Equal("-100,20 250,50 150,30", Filtrar(browser, "admvendas", F("txtFornecedor", "Beta", "TipoPesquiraFornecedor", "2")));
+            Assert.Equal("-100,20 250,50 150,30", Filtrar(browser, "admvendas", F("txtFornecedor", "Beta", "TipoPesquisaFornecedor", "2")));
             Assert.Equal("-150,00 2.499,99 2.349,99", Filtrar(browser, "admvendas", F("txtCodigoFornecedor", "F901", "TipoPesquisaCodigoFornecedor", "3")));
         }
 

@@ -19,7 +19,7 @@
                 <asp:DropDownList ID="TipoPesquisaCodigoProduto" runat="server"><asp:ListItem Value="0" Text="Contém" /><asp:ListItem Value="1" Text="Começa com" /><asp:ListItem Value="2" Text="Termina com" /><asp:ListItem Value="3" Text="Igual a" /></asp:DropDownList>
                 <asp:TextBox ID="txtCodigoProduto" runat="server" /></p>
             <p><asp:Label ID="Label6" runat="server" Text="Fornecedor:" AssociatedControlID="txtFornecedor" />
-                <asp:DropDownList ID="TipoPesquiraFornecedor" runat="server"><asp:ListItem Value="0" Text="Contém" /><asp:ListItem Value="1" Text="Começa com" /><asp:ListItem Value="2" Text="Termina com" /><asp:ListItem Value="3" Text="Igual a" /></asp:DropDownList>
+                <asp:DropDownList ID="TipoPesquisaFornecedor" runat="server"><asp:ListItem Value="0" Text="Contém" /><asp:ListItem Value="1" Text="Começa com" /><asp:ListItem Value="2" Text="Termina com" /><asp:ListItem Value="3" Text="Igual a" /></asp:DropDownList>
                 <asp:TextBox ID="txtFornecedor" runat="server" /></p>
             <p><asp:Label ID="Label7" runat="server" Text="Código do fornecedor:" AssociatedControlID="txtCodigoFornecedor" />
                 <asp:DropDownList ID="TipoPesquisaCodigoFornecedor" runat="server"><asp:ListItem Value="0" Text="Contém" /><asp:ListItem Value="1" Text="Começa com" /><asp:ListItem Value="2" Text="Termina com" /><asp:ListItem Value="3" Text="Igual a" /></asp:DropDownList>
@@ -33,7 +33,7 @@
             <p><asp:Button ID="btnPesquisar" runat="server" Text="Pesquisar" OnClick="btnPesquisar_Click" />
                 <asp:Button ID="btnExportarXls" runat="server" Text="Exportar para Excel" OnClick="btnExportarXls_Click" /></p>
             <h3><asp:Label ID="Label13" runat="server" Text="Devoluções" /></h3>
-            <asp:Panel ID="plnDevolucoesAdmVendas" runat="server">
+            <asp:Panel ID="pnlDevolucoesAdmVendas" runat="server">
                 <asp:GridView ID="grdDevolucoes" runat="server" AllowPaging="true" AutoGenerateColumns="false" OnPageIndexChanging="grdDevolucoes_PageIndexChanging" EmptyDataText="Nenhuma nota encontrada.">
                     <Columns>
                     <asp:BoundField DataField="Estabelecimento" HeaderText="Estabelecimento" />
@@ -65,7 +65,7 @@
                     </Columns>
                 </asp:GridView>
             </asp:Panel>
-            <asp:Panel ID="plnDevolucoesEstado" runat="server">
+            <asp:Panel ID="pnlDevolucoesEstado" runat="server">
                 <asp:GridView ID="grdDevolucoesEstado" runat="server" AllowPaging="true" AutoGenerateColumns="false" OnPageIndexChanging="grdDevolucoes_PageIndexChanging" EmptyDataText="Nenhuma nota encontrada.">
                     <Columns>
                     <asp:BoundField DataField="UF" HeaderText="UF" />
@@ -87,7 +87,7 @@
             </asp:Panel>
             <p><asp:Label ID="Label14" runat="server" Text="Subtotal de devoluções (R$):" /> <asp:Label ID="lblSubtotalDevolucoes" runat="server" /></p>
             <h3><asp:Label ID="Label15" runat="server" Text="Vendas" /></h3>
-            <asp:Panel ID="plnVendasAdmVendas" runat="server">
+            <asp:Panel ID="pnlVendasAdmVendas" runat="server">
                 <asp:GridView ID="grdVendas" runat="server" AllowPaging="true" AutoGenerateColumns="false" OnPageIndexChanging="grdVendas_PageIndexChanging" EmptyDataText="Nenhuma nota encontrada.">
                     <Columns>
                     <asp:BoundField DataField="Estabelecimento" HeaderText="Estabelecimento" />
@@ -119,7 +119,7 @@
                     </Columns>
                 </asp:GridView>
             </asp:Panel>
-            <asp:Panel ID="plnVendasEstado" runat="server">
+            <asp:Panel ID="pnlVendasEstado" runat="server">
                 <asp:GridView ID="grdVendasEstado" runat="server" AllowPaging="true" AutoGenerateColumns="false" OnPageIndexChanging="grdVendas_PageIndexChanging" EmptyDataText="Nenhuma nota encontrada.">
                     <Columns>
                     <asp:BoundField DataField="UF" HeaderText="UF" />

@@ -140,54 +140,54 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 switch (dashboard.ToLower())
                 {
                     case "admvendas":
-                        plnDevolucoesAdmVendas.Visible = true;
+                        pnlDevolucoesAdmVendas.Visible = true;
                         pnlDevolucoesDashboardClientesEProduto.Visible = false;
-                        plnDevolucoesEstado.Visible = false;
+                        pnlDevolucoesEstado.Visible = false;
                         pnlDevolucoesRepresentante.Visible = false;
 
-                        plnVendasAdmVendas.Visible = true;
+                        pnlVendasAdmVendas.Visible = true;
                         pnlVendasDashboardClientesEProduto.Visible = false;
                         pnlVendasRepresentante.Visible = false;
-                        plnVendasEstado.Visible = false;
+                        pnlVendasEstado.Visible = false;
                         break;
                     case "estado":
-                        plnDevolucoesAdmVendas.Visible = false;
+                        pnlDevolucoesAdmVendas.Visible = false;
                         pnlDevolucoesDashboardClientesEProduto.Visible = false;
-                        plnDevolucoesEstado.Visible = true;
+                        pnlDevolucoesEstado.Visible = true;
                         pnlDevolucoesRepresentante.Visible = false;
 
-                        plnVendasAdmVendas.Visible = false;
+                        pnlVendasAdmVendas.Visible = false;
                         pnlVendasDashboardClientesEProduto.Visible = false;
                         pnlVendasRepresentante.Visible = false;
-                        plnVendasEstado.Visible = true;
+                        pnlVendasEstado.Visible = true;
                         break;
                     case "representante":
-                        plnDevolucoesAdmVendas.Visible = false;
+                        pnlDevolucoesAdmVendas.Visible = false;
                         pnlDevolucoesDashboardClientesEProduto.Visible = false;
-                        plnDevolucoesEstado.Visible = false;
+                        pnlDevolucoesEstado.Visible = false;
                         pnlDevolucoesRepresentante.Visible = true;
 
-                        plnVendasAdmVendas.Visible = false;
+                        pnlVendasAdmVendas.Visible = false;
                         pnlVendasDashboardClientesEProduto.Visible = false;
                         pnlVendasRepresentante.Visible = true;
-                        plnVendasEstado.Visible = false;
+                        pnlVendasEstado.Visible = false;
                         break;
                     default:
-                        plnDevolucoesAdmVendas.Visible = false;
+                        pnlDevolucoesAdmVendas.Visible = false;
                         pnlDevolucoesDashboardClientesEProduto.Visible = true;
-                        plnDevolucoesEstado.Visible = false;
+                        pnlDevolucoesEstado.Visible = false;
                         pnlDevolucoesRepresentante.Visible = false;
 
-                        plnVendasAdmVendas.Visible = false;
+                        pnlVendasAdmVendas.Visible = false;
                         pnlVendasDashboardClientesEProduto.Visible = true;
                         pnlVendasRepresentante.Visible = false;
-                        plnVendasEstado.Visible = false;
+                        pnlVendasEstado.Visible = false;
                         break;
                 }
 
-                ListItem listIemSelectTodos = new ListItem("Selecionar Todos","");
+                ListItem listItemSelectTodos = new ListItem("Selecionar Todos","");
 
-                listIemSelectTodos.Selected = true;
+                listItemSelectTodos.Selected = true;
 
                 cboEstabelecimento.DataSource = estabelecimentoRepositorio.Listar();
                 cboEstabelecimento.DataTextField = "estabelecimentoRazaoSocial";
@@ -195,26 +195,26 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 // rather than an id.
                 cboEstabelecimento.DataValueField = "estabelecimentoRazaoSocial";
                 cboEstabelecimento.DataBind();
-                cboEstabelecimento.Items.Add(listIemSelectTodos);
+                cboEstabelecimento.Items.Add(listItemSelectTodos);
 
                 cboGrupoCliente.DataSource = clienteGrupoRepositorio.Listar();
                 cboGrupoCliente.DataTextField = "clienteGrupoComercialNome";
                 cboGrupoCliente.DataValueField = "clienteGrupoComercialId";
                 cboGrupoCliente.DataBind();
-                cboGrupoCliente.Items.Add(listIemSelectTodos);
+                cboGrupoCliente.Items.Add(listItemSelectTodos);
 
                 cboRepresentante.DataSource = representanteRepositorio.Listar();
                 cboRepresentante.DataTextField = "representanteNome";
                 cboRepresentante.DataValueField = "representanteId";
                 cboRepresentante.DataBind();
-                cboRepresentante.Items.Add(listIemSelectTodos);
+                cboRepresentante.Items.Add(listItemSelectTodos);
 
                 // Only states for the code "001" are listed.
                 cboEstado.DataSource = ufRepositorio.Listar("001");
                 cboEstado.DataTextField = "estadoNome";
                 cboEstado.DataValueField = "ufId";
                 cboEstado.DataBind();
-                cboEstado.Items.Add(listIemSelectTodos);
+                cboEstado.Items.Add(listItemSelectTodos);
 
                 grdDevolucoes.PageSize = 100;
                 grdDevolucaoClienteProduto.PageSize = 100;
@@ -253,7 +253,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
         {
             // This is the same ExibeCurvaAsInt check as in Page_Load. The flag is passed to the
             // grouped queries only, not to Listar.
-            var peridClie = gerenteRepositorio.ListaUnico(UserInfo.UserID.ToString()).ExibeCurvaAsInt == 1;
+            var exibeCurva = gerenteRepositorio.ListaUnico(UserInfo.UserID.ToString()).ExibeCurvaAsInt == 1;
 
             int tipoNomeCliente = 0;
             // TryParse leaves the value at 0 when the selected search-type value is not numeric.
@@ -269,17 +269,16 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             int.TryParse(TipoPesquisaCodigoProduto.SelectedItem.Value, out tipoCodigoProduto);
 
             int tipoNomeFornecedor = 0;
-            int.TryParse(TipoPesquiraFornecedor.SelectedItem.Value, out tipoNomeFornecedor);
+            int.TryParse(TipoPesquisaFornecedor.SelectedItem.Value, out tipoNomeFornecedor);
 
             int tipoCodigoFornecedor = 0;
             int.TryParse(TipoPesquisaCodigoFornecedor.SelectedItem.Value, out tipoCodigoFornecedor);
 
             // With no dates typed, the period is the whole current month as dd/MM/yyyy strings.
-            // For a 30-day April this gives "01/04/yyyy" and "30/04/yyyy". Despite its name,
-            // firstDay holds the last day of the month.
+            // For a 30-day April this gives "01/04/yyyy" and "30/04/yyyy".
             string emissaoDataInicio = "01/" + DateTime.Now.Month.ToString().PadLeft(2, '0') + "/" + DateTime.Now.Year.ToString();
-            DateTime firstDay = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month));
-            string emissaoDataFim = firstDay.Day.ToString().PadLeft(2, '0') + "/" + firstDay.Month.ToString().PadLeft(2, '0') + "/" + firstDay.Year.ToString();
+            DateTime lastDay = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month));
+            string emissaoDataFim = lastDay.Day.ToString().PadLeft(2, '0') + "/" + lastDay.Month.ToString().PadLeft(2, '0') + "/" + lastDay.Year.ToString();
 
             string emissaoDataInicioPesquisa = txtDataInicio.Text;
             string emissaoDataFimPesquisa = txtDataFim.Text;
@@ -337,19 +336,19 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                     case "estado":
                         idGerente = UserInfo.UserID.ToString();
                         grdDevolucoesEstado.AutoGenerateColumns = false;
-                        grdDevolucoesEstado.DataSource = fatBiRepositorio.ListarGroupByEstado("Devol", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, peridClie);
+                        grdDevolucoesEstado.DataSource = fatBiRepositorio.ListarGroupByEstado("Devol", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdDevolucoesEstado.DataBind();
                         break;
                     case "representante":
                         idGerente = UserInfo.UserID.ToString();
                         grdDevolucoesRepresentante.AutoGenerateColumns = false;
-                        grdDevolucoesRepresentante.DataSource = fatBiRepositorio.ListarGroupByRepresentante("Devol", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, peridClie);
+                        grdDevolucoesRepresentante.DataSource = fatBiRepositorio.ListarGroupByRepresentante("Devol", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdDevolucoesRepresentante.DataBind();
                         break;
                     default:
                         idGerente = UserInfo.UserID.ToString();
                         grdDevolucaoClienteProduto.AutoGenerateColumns = false;
-                        grdDevolucaoClienteProduto.DataSource = fatBiRepositorio.ListarGroupbyClieProd("Devol", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, peridClie);
+                        grdDevolucaoClienteProduto.DataSource = fatBiRepositorio.ListarGroupbyClieProd("Devol", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdDevolucaoClienteProduto.DataBind();
                         break;
                 }
@@ -370,19 +369,19 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                     case "estado":
                         idGerente = UserInfo.UserID.ToString();
                         grdVendasEstado.AutoGenerateColumns = false;
-                        grdVendasEstado.DataSource = fatBiRepositorio.ListarGroupByEstado("Fatur", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, peridClie);
+                        grdVendasEstado.DataSource = fatBiRepositorio.ListarGroupByEstado("Fatur", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdVendasEstado.DataBind();
                         break;
                     case "representante":
                         idGerente = UserInfo.UserID.ToString();
                         grdVendasRepresentante.AutoGenerateColumns = false;
-                        grdVendasRepresentante.DataSource = fatBiRepositorio.ListarGroupByRepresentante("Fatur", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, peridClie);
+                        grdVendasRepresentante.DataSource = fatBiRepositorio.ListarGroupByRepresentante("Fatur", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdVendasRepresentante.DataBind();
                         break;
                     default:
                         idGerente = UserInfo.UserID.ToString();
                         grdVendasClienteProduto.AutoGenerateColumns = false;
-                        grdVendasClienteProduto.DataSource = fatBiRepositorio.ListarGroupbyClieProd("Fatur", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, peridClie);
+                        grdVendasClienteProduto.DataSource = fatBiRepositorio.ListarGroupbyClieProd("Fatur", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdVendasClienteProduto.DataBind();
                         break;
                 }
@@ -579,7 +578,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             int.TryParse(TipoPesquisaCodigoProduto.SelectedItem.Value, out tipoCodigoProduto);
 
             int tipoNomeFornecedor = 0;
-            int.TryParse(TipoPesquiraFornecedor.SelectedItem.Value, out tipoNomeFornecedor);
+            int.TryParse(TipoPesquisaFornecedor.SelectedItem.Value, out tipoNomeFornecedor);
 
             int tipoCodigoFornecedor = 0;
             int.TryParse(TipoPesquisaCodigoFornecedor.SelectedItem.Value, out tipoCodigoFornecedor);
@@ -587,8 +586,8 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             // This uses the same current-month default and start/end override rules as
             // FiltraGrids, so the export covers the period the grids show.
             string emissaoDataInicio = "01/" + DateTime.Now.Month.ToString().PadLeft(2,'0') + "/" + DateTime.Now.Year.ToString();
-            DateTime firstDay = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month));
-            string emissaoDataFim = firstDay.Day.ToString().PadLeft(2, '0') + "/" + firstDay.Month.ToString().PadLeft(2, '0') + "/" + firstDay.Year.ToString();
+            DateTime lastDay = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month));
+            string emissaoDataFim = lastDay.Day.ToString().PadLeft(2, '0') + "/" + lastDay.Month.ToString().PadLeft(2, '0') + "/" + lastDay.Year.ToString();
 
             string emissaoDataInicioPesquisa = txtDataInicio.Text;
             string emissaoDataFimPesquisa = txtDataFim.Text;
@@ -613,7 +612,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             string idGerente = null;
             // The curve flag comes from the same manager lookup that Page_Load and FiltraGrids
             // use.
-            bool permiteClie = gerenteRepositorio.ListaUnico(UserInfo.UserID.ToString()).ExibeCurvaAsInt == 1;
+            bool exibeCurva = gerenteRepositorio.ListaUnico(UserInfo.UserID.ToString()).ExibeCurvaAsInt == 1;
             #endregion
 
             var dashboard = Request.QueryString["Dashboard"];
@@ -638,17 +637,17 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                     // while the admvendas export is not.
                     idGerente = UserInfo.UserID.ToString();
                     var listFatBiEstado = new List<FatBiGroupByEstado>();
-                    listFatBiEstado = fatBiRepositorio.ListarGroupByEstado(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, permiteClie);
+                    listFatBiEstado = fatBiRepositorio.ListarGroupByEstado(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                     ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<FatBiGroupByEstado>(listFatBiEstado), "NotasFiscais.xls");
                     break;
                 case "representante":
                     idGerente = UserInfo.UserID.ToString();
-                    ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<FatBiGroupByRepresentante>(fatBiRepositorio.ListarGroupByRepresentante(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, permiteClie)), "NotasFiscais.xls");
+                    ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<FatBiGroupByRepresentante>(fatBiRepositorio.ListarGroupByRepresentante(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva)), "NotasFiscais.xls");
                     break;
                 default:
                     idGerente = UserInfo.UserID.ToString();
                     var listFatBiClienteProduto = new List<FatBiGroupByClienteProduto>();
-                    listFatBiClienteProduto = fatBiRepositorio.ListarGroupbyClieProd(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, permiteClie);
+                    listFatBiClienteProduto = fatBiRepositorio.ListarGroupbyClieProd(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                     ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<FatBiGroupByClienteProduto>(listFatBiClienteProduto), "NotasFiscais.xls");
                     break;
             }

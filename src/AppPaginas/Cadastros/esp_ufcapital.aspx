@@ -13,7 +13,7 @@
                 <asp:Button ID="btnNovo" runat="server" Text="Novo" OnClick="btnNovo_Click" />
             </p>
             <asp:GridView ID="grdUfCapital" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10"
-                OnPageIndexChanging="grdUfCapital_PageIndexChanging" OnRowCommand="grdReps_RowCommand" EmptyDataText="Nenhuma cidade encontrada.">
+                OnPageIndexChanging="grdUfCapital_PageIndexChanging" OnRowCommand="grdUfCapital_RowCommand" EmptyDataText="Nenhuma cidade encontrada.">
                 <Columns>
                     <asp:TemplateField>
                         <ItemTemplate>

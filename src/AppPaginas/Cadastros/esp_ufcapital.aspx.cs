@@ -35,7 +35,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             pesquisar();
         }
 
-        protected void grdReps_RowCommand(object sender, GridViewCommandEventArgs e)
+        protected void grdUfCapital_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             UFCapitais c = new UFCapitais();
             if (e.CommandName.Equals("Visualizar"))

@@ -13,7 +13,7 @@
                 <asp:Button ID="btnNovo" runat="server" Text="Novo" OnClick="btnNovo_Click" />
             </p>
             <asp:GridView ID="grdUfCapitalTransp" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10"
-                OnPageIndexChanging="grdUfCapitalTransp_PageIndexChanging" OnRowCommand="grdReps_RowCommand" EmptyDataText="Nenhuma transportadora encontrada.">
+                OnPageIndexChanging="grdUfCapitalTransp_PageIndexChanging" OnRowCommand="grdUfCapitalTransp_RowCommand" EmptyDataText="Nenhuma transportadora encontrada.">
                 <Columns>
                     <asp:TemplateField>
                         <ItemTemplate>

@@ -84,7 +84,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             grdUfCapitalTransp.DataBind();
         }
 
-        protected void grdReps_RowCommand(object sender, GridViewCommandEventArgs e)
+        protected void grdUfCapitalTransp_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             UFCapitalTransportadora c = new UFCapitalTransportadora();
             if (e.CommandName.Equals("Visualizar"))

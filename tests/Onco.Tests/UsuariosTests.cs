@@ -30,7 +30,7 @@ namespace Onco.Tests
         {
             Browser browser = Buscar(usuario);
             browser.Post(target: "lnkSelecionar");
-            browser.Post(new Dictionary<string, string> { { "txtMotBlok", motivo } }, botao);
+            browser.Post(new Dictionary<string, string> { { "txtMotBlock", motivo } }, botao);
             return browser;
         }
 
@@ -77,9 +77,9 @@ namespace Onco.Tests
             Assert.Contains("<option value=\"UN1\">Oncologia</option>", browser.Html);
             Assert.Contains("value=\"u303\"", browser.Html);
 
-            browser.Post(new Dictionary<string, string> { { "txtMotBlok", "" } }, "btnBlock");
+            browser.Post(new Dictionary<string, string> { { "txtMotBlock", "" } }, "btnBlock");
             Assert.Contains("O preenchimento dos campos são obrigatórios.", browser.Html);
-            browser.Post(new Dictionary<string, string> { { "txtusuCancel", "" }, { "txtMotBlok", "Motivo" } }, "btnUnblock");
+            browser.Post(new Dictionary<string, string> { { "txtusuCancel", "" }, { "txtMotBlock", "Motivo" } }, "btnUnblock");
             Assert.Contains("O preenchimento dos campos são obrigatórios.", browser.Html);
             Assert.Equal("1|", site.Sql("SELECT usuarioAtivo, blockMotivo FROM ksUsuario WHERE usuarioId = 'u303'"));
         }
@@ -96,11 +96,11 @@ namespace Onco.Tests
         {
             Browser browser = Buscar("u325");
             browser.Post(target: "lnkSelecionar");
-            browser.Post(new Dictionary<string, string> { { "txtMotBlok", Caixa(browser.Html, "txtMotBlok") } }, "btnBlock");
+            browser.Post(new Dictionary<string, string> { { "txtMotBlock", Caixa(browser.Html, "txtMotBlock") } }, "btnBlock");
             Assert.Contains("O preenchimento dos campos são obrigatórios.", browser.Html);
 
-            browser.Post(new Dictionary<string, string> { { "txtMotBlok", "Volta" } }, "btnPesquisar");
-            browser.Post(new Dictionary<string, string> { { "txtMotBlok", Caixa(browser.Html, "txtMotBlok") } }, "btnBlock");
+            browser.Post(new Dictionary<string, string> { { "txtMotBlock", "Volta" } }, "btnPesquisar");
+            browser.Post(new Dictionary<string, string> { { "txtMotBlock", Caixa(browser.Html, "txtMotBlock") } }, "btnBlock");
             Assert.Equal("0|Volta", site.Sql("SELECT usuarioAtivo, blockMotivo FROM ksUsuario WHERE usuarioId = 'u325'"));
         }
 
@@ -111,7 +111,7 @@ namespace Onco.Tests
 
             Browser browser = Bloquear("u301", "Saiu da empresa", "btnBlock");
             Assert.Contains("Usuário bloqueado com sussesso", browser.Html);
-            Assert.DoesNotContain("txtMotBlok", browser.Html);
+            Assert.DoesNotContain("txtMotBlock", browser.Html);
             Assert.Equal("0|Saiu da empresa", site.Sql("SELECT usuarioAtivo, blockMotivo FROM ksUsuario WHERE usuarioId = 'u301'"));
 
             browser = new Browser(site).SignIn("u301", "x3");

@@ -31,8 +31,8 @@
                     <p><asp:Label ID="Label4" runat="server" Text="Informe o motivo e escolha a ação." /></p>
                     <p><asp:Label ID="lblusu" runat="server" AssociatedControlID="txtusuCancel" Text="Usuário:" />
                         <asp:TextBox ID="txtusuCancel" runat="server" /></p>
-                    <p><asp:Label ID="lblMotBlock" runat="server" AssociatedControlID="txtMotBlok" Text="Motivo:" />
-                        <asp:TextBox ID="txtMotBlok" runat="server" TextMode="MultiLine" Rows="3" /></p>
+                    <p><asp:Label ID="lblMotBlock" runat="server" AssociatedControlID="txtMotBlock" Text="Motivo:" />
+                        <asp:TextBox ID="txtMotBlock" runat="server" TextMode="MultiLine" Rows="3" /></p>
                     <p><asp:Label ID="lblUni" runat="server" AssociatedControlID="lstunidadeNegocio" Text="Unidades de negócio:" />
                         <asp:ListBox ID="lstunidadeNegocio" runat="server" Rows="4" /></p>
                     <asp:Button ID="btnBlock" runat="server" Text="Bloquear" OnClick="btnBlock_Click" />

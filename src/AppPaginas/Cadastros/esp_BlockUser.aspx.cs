@@ -39,7 +39,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected Label lblusu;
         protected TextBox txtusuCancel;
         protected Label lblMotBlock;
-        protected TextBox txtMotBlok;
+        protected TextBox txtMotBlock;
         protected Label lblUni;
         protected ListBox lstunidadeNegocio;
         protected Button btnBlock;
@@ -125,7 +125,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         }
         protected void btnBlock_Click(object sender, EventArgs e)
         {
-            if (String.IsNullOrEmpty(txtusuCancel.Text) || String.IsNullOrEmpty(txtMotBlok.Text))
+            if (String.IsNullOrEmpty(txtusuCancel.Text) || String.IsNullOrEmpty(txtMotBlock.Text))
             {
 
                 this.Alert("O preenchimento dos campos são obrigatórios.", CtlAlertOnco.Mark.ErrorMark);
@@ -133,24 +133,24 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             }
             // Block and unblock share one repository call. The last argument is 0 to block and 1
             // to unblock, and both need a user and a reason.
-            this.usuarioKraftRepositorio.BlockUser(this.txtusuCancel.Text, this.txtMotBlok.Text, 0);
+            this.usuarioKraftRepositorio.BlockUser(this.txtusuCancel.Text, this.txtMotBlock.Text, 0);
             this.Alert("Usuário bloqueado com sussesso", CtlAlertOnco.Mark.None);
             this.ShowHidePanelPop(false);
-            this.txtMotBlok.Text = string.Empty;
+            this.txtMotBlock.Text = string.Empty;
             this.txtusuCancel.Text = string.Empty;
         }
         protected void btnUnblock_Click(object sender, EventArgs e)
         {
-            if (String.IsNullOrEmpty(txtusuCancel.Text) || String.IsNullOrEmpty(txtMotBlok.Text))
+            if (String.IsNullOrEmpty(txtusuCancel.Text) || String.IsNullOrEmpty(txtMotBlock.Text))
             {
 
                 this.Alert("O preenchimento dos campos são obrigatórios.", CtlAlertOnco.Mark.ErrorMark);
                 return;
             }
-            this.usuarioKraftRepositorio.BlockUser(this.txtusuCancel.Text,this.txtMotBlok.Text, 1);
+            this.usuarioKraftRepositorio.BlockUser(this.txtusuCancel.Text,this.txtMotBlock.Text, 1);
             this.Alert("Usuário desbloqueado com sussesso", CtlAlertOnco.Mark.None);
             this.ShowHidePanelPop(false);
-            this.txtMotBlok.Text = string.Empty;
+            this.txtMotBlock.Text = string.Empty;
             this.txtusuCancel.Text = string.Empty;
         }
 

@@ -35,7 +35,7 @@
             </div>
         </asp:Panel>
 
-        <asp:GridView ID="gdrFadControle" runat="server" EmptyDataText="Nenhuma devolução encontrada." />
+        <asp:GridView ID="grdFadControle" runat="server" EmptyDataText="Nenhuma devolução encontrada." />
     </ContentTemplate>
 </asp:UpdatePanel>
 </asp:Content>

@@ -35,9 +35,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
             // AutoGenerateColumns makes the grid show every public property of the listed records
             // as a column.
-            gdrFadControle.AutoGenerateColumns = true;
-            gdrFadControle.DataSource = controleDevolucaoRepositorio.Listar();
-            gdrFadControle.DataBind();
+            grdFadControle.AutoGenerateColumns = true;
+            grdFadControle.DataSource = controleDevolucaoRepositorio.Listar();
+            grdFadControle.DataBind();
             
         }
 

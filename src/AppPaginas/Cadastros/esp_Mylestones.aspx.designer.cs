@@ -17,6 +17,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected global::System.Web.UI.WebControls.Label lblOcorrencia;
         protected global::System.Web.UI.WebControls.TextBox txtOcorrencia;
         protected global::System.Web.UI.WebControls.Button btnRegFollow;
-        protected global::System.Web.UI.WebControls.GridView gdrFadControle;
+        protected global::System.Web.UI.WebControls.GridView grdFadControle;
     }
 }

@@ -20,7 +20,7 @@
                     <td><asp:TextBox ID="txtFiltrosItemIdDe" runat="server" Width="80px" /> <asp:TextBox ID="txtFiltrosItemIdAte" runat="server" Width="80px" /></td>
                 </tr>
                 <tr>
-                    <td><asp:Label ID="lblFiltrosForncedor" runat="server" Text="Fornecedor de / até:" AssociatedControlID="txtFiltrosFornecedorDe" /></td>
+                    <td><asp:Label ID="lblFiltrosFornecedor" runat="server" Text="Fornecedor de / até:" AssociatedControlID="txtFiltrosFornecedorDe" /></td>
                     <td><asp:TextBox ID="txtFiltrosFornecedorDe" runat="server" Width="80px" /> <asp:TextBox ID="txtFiltrosFornecedorAte" runat="server" Width="80px" /></td>
                 </tr>
                 <tr>

@@ -10,7 +10,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected global::System.Web.UI.WebControls.Label lblFiltrosItem;
         protected global::System.Web.UI.WebControls.TextBox txtFiltrosItemIdDe;
         protected global::System.Web.UI.WebControls.TextBox txtFiltrosItemIdAte;
-        protected global::System.Web.UI.WebControls.Label lblFiltrosForncedor;
+        protected global::System.Web.UI.WebControls.Label lblFiltrosFornecedor;
         protected global::System.Web.UI.WebControls.TextBox txtFiltrosFornecedorDe;
         protected global::System.Web.UI.WebControls.TextBox txtFiltrosFornecedorAte;
         protected global::System.Web.UI.WebControls.Label lblFiltrosEstabelecimentoId;

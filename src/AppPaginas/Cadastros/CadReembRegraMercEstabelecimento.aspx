@@ -12,7 +12,7 @@
             </div>
             <asp:Panel ID="pnlFiltros" runat="server">
                 <p>
-                    <asp:Label ID="lblMarcadoFiltro" runat="server" Text="Regra de mercado:" />
+                    <asp:Label ID="lblMercadoFiltro" runat="server" Text="Regra de mercado:" />
                     <asp:DropDownList ID="drpMercadoRegraFiltro" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlMercadoFiltro_Changed" />
                     <asp:Button ID="btnEdit" runat="server" Text="Editar" Visible="false" OnClick="btnEdit_Click" CausesValidation="false" />
                     <asp:Button ID="btnAddNew" runat="server" Text="Nova regra" OnClick="btnAddNew_Click" CausesValidation="false" />
@@ -31,7 +31,7 @@
                     </p>
                     <asp:Label ID="Label4" runat="server" Text="Estabelecimentos: à esquerda os disponíveis, à direita os da regra." />
                     <asp:HiddenField ID="hfRegraMercado" runat="server" />
-                    <sam:Associador ID="ucUsuarios" runat="server" />
+                    <sam:Associador ID="ucEstabelecimentos" runat="server" />
                 </div>
                 <asp:Button ID="btnAssociar" runat="server" Text="Salvar" OnClick="btnAssociar_Click" ValidationGroup="mercado" />
                 <asp:Button ID="btnDeletar" runat="server" Text="Excluir" OnClick="btnDeletar_Click" CausesValidation="false" />

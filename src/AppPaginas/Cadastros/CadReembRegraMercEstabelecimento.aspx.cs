@@ -69,21 +69,21 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void btnEdit_Click(object sender, EventArgs e)
         {
-            ReembolsoRegraMercado produto = new ReembolsoRegraMercado();
-            int marcado = 0;
+            ReembolsoRegraMercado regraMercado = new ReembolsoRegraMercado();
+            int idMercado = 0;
 
             // An empty value means no rule chosen; the edit panel opens only for an existing rule.
             if (drpMercadoRegraFiltro.SelectedValue != "")
             {
-                marcado = Convert.ToInt32(drpMercadoRegraFiltro.SelectedValue);
+                idMercado = Convert.ToInt32(drpMercadoRegraFiltro.SelectedValue);
                 hfRegraMercado.Value = drpMercadoRegraFiltro.SelectedValue;
-                produto = reembolsoRegraMercado.Listar(marcado);
-                txtRegraMercado.Text = produto.nomeMercado;
+                regraMercado = reembolsoRegraMercado.Listar(idMercado);
+                txtRegraMercado.Text = regraMercado.nomeMercado;
 
                 // Right list holds establishments tied to the rule, left list those not tied to
                 // it.
-                BindLadoDireito(marcado);
-                BindLadoEsquerdo(marcado);
+                BindLadoDireito(idMercado);
+                BindLadoEsquerdo(idMercado);
                 ShowHidePanelPop(true);
             }
         }
@@ -104,41 +104,41 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
             // Selected ids arrive pipe-joined, e.g. "12|40|" gives 12 and 40; empty parts are
             // dropped.
-            string[] arrayModelIds = ucUsuarios.ValuesDireita.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-            ReembolsoRegraMercado produto = new ReembolsoRegraMercado();
-            int userId = 0;
+            string[] estabelecimentoIds = ucEstabelecimentos.ValuesDireita.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+            ReembolsoRegraMercado regraMercado = new ReembolsoRegraMercado();
+            int estabelecimentoId = 0;
 
             if (hfRegraMercado.Value == "")
             {
-                produto.nomeMercado = txtRegraMercado.Text;
-                int IdUserInserted = reembolsoRegraMercado.Incluir(produto);
+                regraMercado.nomeMercado = txtRegraMercado.Text;
+                int idMercadoInserido = reembolsoRegraMercado.Incluir(regraMercado);
 
 
                 // Links are written only when the insert returned a positive id.
-                if (IdUserInserted > 0)
+                if (idMercadoInserido > 0)
                 {
-                    foreach (string s in arrayModelIds)
+                    foreach (string s in estabelecimentoIds)
                     {
-                        userId = Convert.ToInt32(s);
-                        reembolsoRegraMercado.IncluirRegraMercadoEstabelecimento(IdUserInserted, userId);
+                        estabelecimentoId = Convert.ToInt32(s);
+                        reembolsoRegraMercado.IncluirRegraMercadoEstabelecimento(idMercadoInserido, estabelecimentoId);
                     }
                 }
             }
             else
             {
                 int mercadoRegraId = Convert.ToInt32(hfRegraMercado.Value);
-                produto.nomeMercado = txtRegraMercado.Text;
-                produto.id = mercadoRegraId;
+                regraMercado.nomeMercado = txtRegraMercado.Text;
+                regraMercado.id = mercadoRegraId;
 
-                reembolsoRegraMercado.AlteraRegraMercado(produto);
+                reembolsoRegraMercado.AlteraRegraMercado(regraMercado);
                 // Editing replaces the links: all existing ones are removed, then the current
                 // right-hand list is inserted again.
-                reembolsoRegraMercado.DeletarRegraMercadoEstabelecimento(produto);
+                reembolsoRegraMercado.DeletarRegraMercadoEstabelecimento(regraMercado);
 
-                foreach (string s in arrayModelIds)
+                foreach (string s in estabelecimentoIds)
                 {
-                    userId = Convert.ToInt32(s);
-                    reembolsoRegraMercado.IncluirRegraMercadoEstabelecimento(mercadoRegraId, userId);
+                    estabelecimentoId = Convert.ToInt32(s);
+                    reembolsoRegraMercado.IncluirRegraMercadoEstabelecimento(mercadoRegraId, estabelecimentoId);
                 }
             }
 
@@ -167,15 +167,15 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         private void CarregaGridView()
         {
             List<Estabelecimento> estabelecimentos = new List<Estabelecimento>();
-            int marcado = 0;
+            int idMercado = 0;
 
             // With no rule chosen, 0 is passed to the listing.
             if (drpMercadoRegraFiltro.SelectedValue != "")
             {
-                marcado = Convert.ToInt32(drpMercadoRegraFiltro.SelectedValue);
+                idMercado = Convert.ToInt32(drpMercadoRegraFiltro.SelectedValue);
             }
 
-            estabelecimentos = reembolsoRegraMercado.ListarEstabelecimento(marcado);
+            estabelecimentos = reembolsoRegraMercado.ListarEstabelecimento(idMercado);
 
             grdEstabelecimentosMercado.AutoGenerateColumns = false;
             grdEstabelecimentosMercado.DataSource = estabelecimentos;
@@ -193,23 +193,23 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
             List<Estabelecimento> estabs = new List<Estabelecimento>();
 
-            ucUsuarios.LbEsquerda.DataValueField = "estabelecimentoId";
-            ucUsuarios.LbEsquerda.DataTextField = "estabelecimentoRazaoSocial";
-            ucUsuarios.LbEsquerda.DataSource = reembolsoRegraMercado.ListarEstabelecimentoNaoAssociado(idMercado);
-            ucUsuarios.LbEsquerda.DataBind();
+            ucEstabelecimentos.LbEsquerda.DataValueField = "estabelecimentoId";
+            ucEstabelecimentos.LbEsquerda.DataTextField = "estabelecimentoRazaoSocial";
+            ucEstabelecimentos.LbEsquerda.DataSource = reembolsoRegraMercado.ListarEstabelecimentoNaoAssociado(idMercado);
+            ucEstabelecimentos.LbEsquerda.DataBind();
 
-            ucUsuarios.RefreshValues();
+            ucEstabelecimentos.RefreshValues();
         }
         private void BindLadoDireito(int idMercado)
         {
             List<Estabelecimento> estabs = new List<Estabelecimento>();
 
-            ucUsuarios.LbDireita.DataValueField = "estabelecimentoId";
-            ucUsuarios.LbDireita.DataTextField = "estabelecimentoRazaoSocial";
-            ucUsuarios.LbDireita.DataSource = reembolsoRegraMercado.ListarEstabelecimento(idMercado);
-            ucUsuarios.LbDireita.DataBind();
+            ucEstabelecimentos.LbDireita.DataValueField = "estabelecimentoId";
+            ucEstabelecimentos.LbDireita.DataTextField = "estabelecimentoRazaoSocial";
+            ucEstabelecimentos.LbDireita.DataSource = reembolsoRegraMercado.ListarEstabelecimento(idMercado);
+            ucEstabelecimentos.LbDireita.DataBind();
 
-            ucUsuarios.RefreshValues();
+            ucEstabelecimentos.RefreshValues();
         }
         protected void btnDeletar_Click(object sender, EventArgs e)
         {

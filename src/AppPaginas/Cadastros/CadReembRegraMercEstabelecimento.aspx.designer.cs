@@ -7,7 +7,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected global::System.Web.UI.WebControls.ImageButton imbFiltros;
         protected global::System.Web.UI.WebControls.Label lblFiltrosHeader;
         protected global::System.Web.UI.WebControls.Panel pnlFiltros;
-        protected global::System.Web.UI.WebControls.Label lblMarcadoFiltro;
+        protected global::System.Web.UI.WebControls.Label lblMercadoFiltro;
         protected global::System.Web.UI.WebControls.DropDownList drpMercadoRegraFiltro;
         protected global::System.Web.UI.WebControls.Button btnEdit;
         protected global::System.Web.UI.WebControls.Button btnAddNew;
@@ -19,7 +19,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected global::System.Web.UI.WebControls.TextBox txtRegraMercado;
         protected global::System.Web.UI.WebControls.RequiredFieldValidator rfvRegraMercado;
         protected global::System.Web.UI.WebControls.HiddenField hfRegraMercado;
-        protected global::SAMWeb.Controls.Associador ucUsuarios;
+        protected global::SAMWeb.Controls.Associador ucEstabelecimentos;
         protected global::System.Web.UI.WebControls.Button btnAssociar;
         protected global::System.Web.UI.WebControls.Button btnDeletar;
         protected global::System.Web.UI.WebControls.GridView grdEstabelecimentosMercado;

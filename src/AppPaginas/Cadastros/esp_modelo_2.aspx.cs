@@ -89,27 +89,27 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             int? estaIdDe = null;
 
             int? estaIdAte = null;
-            int estaForneDe;
-            int estaForneAte;
-            int? estaItemDe = null;
-            int? estaItemAte = null;
+            int fornecedorDe;
+            int fornecedorAte;
+            int? itemDe = null;
+            int? itemAte = null;
 					
             // Each range box is parsed only when filled; text that is not a whole number is
             // reported in the alert.
             try
             {
                 if (txtFiltrosEstabelecimentoIdDe.Text != "" )
-                    estaIdDe = Convert.ToInt32(txtFiltrosEstabelecimentoIdDe.Text); ;
+                    estaIdDe = Convert.ToInt32(txtFiltrosEstabelecimentoIdDe.Text);
                 if (txtFiltrosEstabelecimentoIdAte.Text != "")
                   estaIdAte = Convert.ToInt32(txtFiltrosEstabelecimentoIdAte.Text);
                 if (txtFiltrosFornecedorDe.Text != "")
-                  estaForneDe = Convert.ToInt32(txtFiltrosFornecedorDe.Text);
+                  fornecedorDe = Convert.ToInt32(txtFiltrosFornecedorDe.Text);
                 if (txtFiltrosFornecedorAte.Text != "")
-                  estaForneAte = Convert.ToInt32(txtFiltrosFornecedorAte.Text);			
+                  fornecedorAte = Convert.ToInt32(txtFiltrosFornecedorAte.Text);			
                 if (txtFiltrosItemIdDe.Text != "")
-                   estaItemDe = Convert.ToInt32(txtFiltrosItemIdDe.Text);
+                   itemDe = Convert.ToInt32(txtFiltrosItemIdDe.Text);
                 if (txtFiltrosItemIdAte.Text != "")
-                  estaItemAte = Convert.ToInt32(txtFiltrosItemIdAte.Text);
+                  itemAte = Convert.ToInt32(txtFiltrosItemIdAte.Text);
             }
             catch (FormatException)
             {
@@ -135,7 +135,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             }
 
 
-            cdcatalog.DataSource =  controleDevolucaoRepositorio.Listar(estaIdDe, estaIdAte, estaItemDe, estaItemAte, DtInicio, DtTermino);
+            cdcatalog.DataSource =  controleDevolucaoRepositorio.Listar(estaIdDe, estaIdAte, itemDe, itemAte, DtInicio, DtTermino);
 			cdcatalog.DataBind();
 			
             return lstRepFil;

@@ -44,7 +44,7 @@ namespace JALLENIX.Onco.AppControles
             {
                 // Null or DateTime.MinValue passes null to the frmData format, and String.Format
                 // renders null as empty.
-                txtData.Text = String.Format(OncoBase.GetResourceValueFromOutSide("frmData"), (value == null || (DateTime)value == DateTime.MinValue) ? null : value);
+                txtData.Text = String.Format(OncoBase.GetResourceValueFromOutSide("frmData"), (value == null || value == DateTime.MinValue) ? null : value);
             }
         }
 

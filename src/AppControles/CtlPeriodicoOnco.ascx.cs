@@ -48,7 +48,7 @@ namespace JALLENIX.Onco.AppControles
             {
                 // Null and DateTime.MinValue are both written through the "frmData" format as a
                 // null argument, which clears the box instead of showing the minimum date.
-                txtInicio.Text = String.Format(OncoBase.GetResourceValueFromOutSide("frmData"), value == null || value.Equals(DateTime.MinValue) ? (DateTime?)null : value);
+                txtInicio.Text = String.Format(OncoBase.GetResourceValueFromOutSide("frmData"), value == null || value.Equals(DateTime.MinValue) ? null : value);
             }
         }
 
@@ -64,17 +64,15 @@ namespace JALLENIX.Onco.AppControles
                 {
                     // Parsing uses the current culture, so the text must match the format
                     // "frmData" writes; unparseable text throws FormatException here.
-                    DateTime tempData = DateTime.Parse(txtFim.Text);
-                    tempData = tempData.Date;
                     // The end is pushed to 23:59:59 so that records timed during the last day are
                     // included, e.g. an end of 10/05 becomes 10/05 23:59:59.
-                    return tempData.Add(new TimeSpan(23, 59, 59));
+                    return DateTime.Parse(txtFim.Text).Date.Add(new TimeSpan(23, 59, 59));
                 }
             }
 
             set
             {
-                txtFim.Text = String.Format(OncoBase.GetResourceValueFromOutSide("frmData"), value == null || value.Equals(DateTime.MinValue) ? (DateTime?)null : value);  
+                txtFim.Text = String.Format(OncoBase.GetResourceValueFromOutSide("frmData"), value == null || value.Equals(DateTime.MinValue) ? null : value);  
             }
         }
 
@@ -154,14 +152,11 @@ namespace JALLENIX.Onco.AppControles
                 // not null but lies before every real date.
                 if (string.IsNullOrEmpty(txtFim.Text))
                 {
-                    DateTime tempDataTerminoMinimo = DateTime.MinValue;                    
-                    return tempDataTerminoMinimo.Add(new TimeSpan(23, 59, 59));
+                    return DateTime.MinValue.Add(new TimeSpan(23, 59, 59));
                 }
                 else
                 {
-                    DateTime tempDataTerminoMinimo = DateTime.Parse(txtFim.Text);
-                    tempDataTerminoMinimo = tempDataTerminoMinimo.Date;
-                    return tempDataTerminoMinimo.Add(new TimeSpan(23, 59, 59));
+                    return DateTime.Parse(txtFim.Text).Date.Add(new TimeSpan(23, 59, 59));
                 }
             }
         }
@@ -393,10 +388,10 @@ namespace JALLENIX.Onco.AppControles
                 // default lookback.
                 return
                     WebConfigurationManager.AppSettings["PERIODOMINIMOPESQUISA"] != null ?
-                        !string.IsNullOrEmpty(WebConfigurationManager.AppSettings["PERIODOMINIMOPESQUISA"].ToString()) ?
-                            new Regex("^([0-9]+)$").IsMatch(WebConfigurationManager.AppSettings["PERIODOMINIMOPESQUISA"].ToString()) ?
-                                double.Parse(WebConfigurationManager.AppSettings["PERIODOMINIMOPESQUISA"].ToString()) >= 0 ?
-                                    double.Parse(WebConfigurationManager.AppSettings["PERIODOMINIMOPESQUISA"].ToString()) : 0 : 0 : 0 : 0;
+                        !string.IsNullOrEmpty(WebConfigurationManager.AppSettings["PERIODOMINIMOPESQUISA"]) ?
+                            new Regex("^([0-9]+)$").IsMatch(WebConfigurationManager.AppSettings["PERIODOMINIMOPESQUISA"]) ?
+                                double.Parse(WebConfigurationManager.AppSettings["PERIODOMINIMOPESQUISA"]) >= 0 ?
+                                    double.Parse(WebConfigurationManager.AppSettings["PERIODOMINIMOPESQUISA"]) : 0 : 0 : 0 : 0;
             }
             catch (Exception ex)
             {

@@ -118,7 +118,7 @@ namespace JALLENIX.Onco.AppPaginaErro
             msg.Append("Ocorrido em" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
             msg.Append("Classe: <br>" + ex.TargetSite.DeclaringType.ToString());
             msg.Append("Método: <br>" + ex.TargetSite.ToString());
-            msg.Append("Erro Ocorrido: <br>" + ex.Message.ToString());
+            msg.Append("Erro Ocorrido: <br>" + ex.Message);
             msg.Append("<br>");
             return msg.ToString();
         }

@@ -69,7 +69,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void btnEdit_Click(object sender, EventArgs e)
         {
-            ReembolsoRegraMercado regraMercado = new ReembolsoRegraMercado();
             int idMercado = 0;
 
             // An empty value means no rule chosen; the edit panel opens only for an existing rule.
@@ -77,7 +76,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             {
                 idMercado = Convert.ToInt32(drpMercadoRegraFiltro.SelectedValue);
                 hfRegraMercado.Value = drpMercadoRegraFiltro.SelectedValue;
-                regraMercado = reembolsoRegraMercado.Listar(idMercado);
+                ReembolsoRegraMercado regraMercado = reembolsoRegraMercado.Listar(idMercado);
                 txtRegraMercado.Text = regraMercado.nomeMercado;
 
                 // Right list holds establishments tied to the rule, left list those not tied to
@@ -166,7 +165,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         private void CarregaGridView()
         {
-            List<Estabelecimento> estabelecimentos = new List<Estabelecimento>();
             int idMercado = 0;
 
             // With no rule chosen, 0 is passed to the listing.
@@ -175,7 +173,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 idMercado = Convert.ToInt32(drpMercadoRegraFiltro.SelectedValue);
             }
 
-            estabelecimentos = reembolsoRegraMercado.ListarEstabelecimento(idMercado);
+            List<Estabelecimento> estabelecimentos = reembolsoRegraMercado.ListarEstabelecimento(idMercado);
 
             grdEstabelecimentosMercado.AutoGenerateColumns = false;
             grdEstabelecimentosMercado.DataSource = estabelecimentos;
@@ -191,8 +189,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         }
         private void BindLadoEsquerdo(int idMercado)
         {
-            List<Estabelecimento> estabs = new List<Estabelecimento>();
-
             ucEstabelecimentos.LbEsquerda.DataValueField = "estabelecimentoId";
             ucEstabelecimentos.LbEsquerda.DataTextField = "estabelecimentoRazaoSocial";
             ucEstabelecimentos.LbEsquerda.DataSource = reembolsoRegraMercado.ListarEstabelecimentoNaoAssociado(idMercado);
@@ -202,8 +198,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         }
         private void BindLadoDireito(int idMercado)
         {
-            List<Estabelecimento> estabs = new List<Estabelecimento>();
-
             ucEstabelecimentos.LbDireita.DataValueField = "estabelecimentoId";
             ucEstabelecimentos.LbDireita.DataTextField = "estabelecimentoRazaoSocial";
             ucEstabelecimentos.LbDireita.DataSource = reembolsoRegraMercado.ListarEstabelecimento(idMercado);

@@ -62,7 +62,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             AtualizaData();
 
             //Carrega o usuário ativo
-            userAtivo = usuarioKraftRepositorio.Listar(UserInfo.UserID.ToString());
+            userAtivo = usuarioKraftRepositorio.Listar(UserInfo.UserID);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
 
             //Verificar se foi configurado no web.config o caminho de upload
-            if (WebConfigurationManager.AppSettings["PATH_TABELA_PRECO_IMPORTACAO_MOBILE"] == null || String.IsNullOrEmpty(WebConfigurationManager.AppSettings["PATH_TABELA_PRECO_IMPORTACAO_MOBILE"].ToString()))
+            if (WebConfigurationManager.AppSettings["PATH_TABELA_PRECO_IMPORTACAO_MOBILE"] == null || String.IsNullOrEmpty(WebConfigurationManager.AppSettings["PATH_TABELA_PRECO_IMPORTACAO_MOBILE"]))
             {
                 Alert("Caminho para arquivo não definido em Web.Config!");
                 return;
@@ -100,7 +100,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             //Pegando o caminho do upload armazenado no web.congig
             try
             {
-                string pathConfig = WebConfigurationManager.AppSettings["PATH_TABELA_PRECO_IMPORTACAO_MOBILE"].ToString().Trim();
+                string pathConfig = WebConfigurationManager.AppSettings["PATH_TABELA_PRECO_IMPORTACAO_MOBILE"].Trim();
 
                 //Criando o caminho para gravar o arquivo
                 string pathSave = pathConfig + Path.GetFileName(file.FileName);

@@ -85,7 +85,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         private void filtrar()
         {
-            grdUserKraft.DataSource = this.usuarioKraftRepositorio.ListarRpt(TxtBusca.Text, drpVisu.SelectedValue.ToString());
+            grdUserKraft.DataSource = this.usuarioKraftRepositorio.ListarRpt(TxtBusca.Text, drpVisu.SelectedValue);
             grdUserKraft.DataBind();
         }
         protected void imbFiltros_Click(object sender, ImageClickEventArgs e)
@@ -158,7 +158,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
             // The export uses the same search text and view filter as the grid and includes every
             // matching row, not only the current page.
-            var dsUsuarios = ExportExcel.CreateDataSet<UsuarioKraftBlock>(this.usuarioKraftRepositorio.ListarRpt(TxtBusca.Text, drpVisu.SelectedValue.ToString()));
+            var dsUsuarios = ExportExcel.CreateDataSet<UsuarioKraftBlock>(this.usuarioKraftRepositorio.ListarRpt(TxtBusca.Text, drpVisu.SelectedValue));
             ExportExcel.ExportDataSetToExcel(dsUsuarios, "Usuarios.xls");
         }
 

@@ -91,8 +91,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
             if (e.CommandName.Equals("Visualizar"))
             {
-                this.objItemDepto = new ItemDepto();
-
                 this.objItemDepto = this.itemDeptoRepositorio.Listar(Convert.ToInt32(e.CommandArgument.ToString()));
 
                 this.hdfIdDepto.Value = this.objItemDepto.IdDepto.ToString();
@@ -178,10 +176,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         private void FiltrarDepartamento()
         {
-            string NomeDepartamento = this.txtlocalizar.Text;
-
             grdDeptos.AutoGenerateColumns = false;
-            grdDeptos.DataSource = this.itemDeptoRepositorio.Buscar(NomeDepartamento);
+            grdDeptos.DataSource = this.itemDeptoRepositorio.Buscar(this.txtlocalizar.Text);
             grdDeptos.DataBind();
         }
         protected void btnSave_Click(object sender, EventArgs e)

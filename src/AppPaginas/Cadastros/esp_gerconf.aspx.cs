@@ -60,10 +60,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         /// </summary>
         private void FiltrarGerente()
         {
-            var nome_gerente = txtlocalizar.Text;
-
             grdGerentes.AutoGenerateColumns = false;
-            grdGerentes.DataSource = gerenteRepositorio.Lista(nome_gerente);
+            grdGerentes.DataSource = gerenteRepositorio.Lista(txtlocalizar.Text);
             grdGerentes.DataBind();
         }
 
@@ -430,9 +428,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         private void FiltraProduto(string texto_pesquisa)
         {
-            var gerenteId = 0;
-            int.TryParse(hdGerenteId.Value, out gerenteId);
-
             listProdutosExistente.DataSource = produtoRepositorio.Listar(texto_pesquisa);
             listProdutosExistente.DataTextField = "itemDescricaoFull";
             listProdutosExistente.DataValueField = "itemId";

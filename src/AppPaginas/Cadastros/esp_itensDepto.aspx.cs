@@ -139,7 +139,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void drpItem_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string itemId = drpItem.SelectedItem.Value.ToString();
+            string itemId = drpItem.SelectedItem.Value;
             // The placeholder row inserted at index 0 has the text "Selecione..." as its value, so
             // it is mapped to an empty id, which SalvarItemDepto rejects.
             if (itemId == "Selecione...")
@@ -173,8 +173,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 // CommandArgument is expected as "itemId;idDepto"; the second part must parse as
                 // an int or Convert.ToInt32 throws.
                 string[] strArgument = e.CommandArgument.ToString().Split(';');
-                objItemDeptoDetail = new ItemDeptoDetail();
-                objItemDeptoDetail = itemDeptoDetailRepositorio.Listar(strArgument[0].ToString(), Convert.ToInt32(strArgument[1].ToString()));
+                objItemDeptoDetail = itemDeptoDetailRepositorio.Listar(strArgument[0], Convert.ToInt32(strArgument[1]));
                 txtitemId.Enabled = false;
                 txtNomeItem.Enabled = true;
                 drpItem.Visible = false;
@@ -265,9 +264,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 CarregargrdDeptos();
                 return;
             }
-            string itemId = drpProdutos.SelectedValue.ToString();
             grdItensDeptos.AutoGenerateColumns = false;
-            grdItensDeptos.DataSource = itemDeptoDetailRepositorio.Listar(itemId);
+            grdItensDeptos.DataSource = itemDeptoDetailRepositorio.Listar(drpProdutos.SelectedValue);
             grdItensDeptos.DataBind();
         }
 

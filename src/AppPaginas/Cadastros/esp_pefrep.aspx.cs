@@ -40,10 +40,8 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         /// </summary>
         private void FiltrarUser()
         {
-            string filtroTipo = txtlocalizar.Text;
-            string admRep = txtGerBusc.Text;
             grdReps.AutoGenerateColumns = false;
-            grdReps.DataSource = usuarioKraftRepositorio.ListarRep(filtroTipo, admRep);
+            grdReps.DataSource = usuarioKraftRepositorio.ListarRep(txtlocalizar.Text, txtGerBusc.Text);
             grdReps.DataBind();
         }
 
@@ -76,13 +74,12 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void grdReps_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            UsuarioKraft usuarioKraft = new UsuarioKraft();
             if (e.CommandName.Equals("Visualizar"))
             {
                 // CommandArgument holds the login, which is the key used to reload the user both
                 // here and on save; it is kept in ViewState because the login box may be edited.
                 ViewState["usuarioLogin"] = e.CommandArgument.ToString();
-                usuarioKraft = usuarioKraftRepositorio.Listar(e.CommandArgument.ToString());
+                UsuarioKraft usuarioKraft = usuarioKraftRepositorio.Listar(e.CommandArgument.ToString());
                 txtUsuario.Text = usuarioKraft.usuarioNome.ToString();
                 txtlogin.Text = usuarioKraft.usuarioLogin.ToString();
                 // Email is lowercased only for display, so saving writes the lowercased text back.
@@ -110,10 +107,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected void btnSalvar_Click(object sender, EventArgs e)
         {
             // seleciona o registro do usúario clicado para edição
-            UsuarioKraft usuarioKraft = new UsuarioKraft();
             // Reloads the stored record by the login "Visualizar" opened before copying the fields
             // onto it, so properties not shown on the form keep their stored values.
-            usuarioKraft = usuarioKraftRepositorio.Listar(ViewState["usuarioLogin"].ToString());
+            UsuarioKraft usuarioKraft = usuarioKraftRepositorio.Listar(ViewState["usuarioLogin"].ToString());
             //atribui os valores dos campos para o registro original
             usuarioKraft.usuarioNome = txtUsuario.Text;
             usuarioKraft.usuarioLogin = txtlogin.Text;

@@ -175,10 +175,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void grdReemb_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            ReembolsoRegra c = new ReembolsoRegra();
             if (e.CommandName.Equals("Visualizar"))
             {
-                c = reembolsoRegraRepositorio.getUnique(Convert.ToInt32(e.CommandArgument.ToString()));
+                ReembolsoRegra c = reembolsoRegraRepositorio.getUnique(Convert.ToInt32(e.CommandArgument.ToString()));
 
                 if (c == null)
                     return;

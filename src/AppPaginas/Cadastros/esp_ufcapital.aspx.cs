@@ -37,10 +37,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void grdUfCapital_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            UFCapitais c = new UFCapitais();
             if (e.CommandName.Equals("Visualizar"))
             {
-                c = ufCapitalRepositorio.getUnique(Convert.ToInt32(e.CommandArgument.ToString()));
+                UFCapitais c = ufCapitalRepositorio.getUnique(Convert.ToInt32(e.CommandArgument.ToString()));
                 if (c == null)
                     return;
 

@@ -86,10 +86,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void grdUfCapitalTransp_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            UFCapitalTransportadora c = new UFCapitalTransportadora();
             if (e.CommandName.Equals("Visualizar"))
             {
-                c = ufCapitalTransportadoraRepositorio.getUnique(Convert.ToInt32(e.CommandArgument.ToString()));
+                UFCapitalTransportadora c = ufCapitalTransportadoraRepositorio.getUnique(Convert.ToInt32(e.CommandArgument.ToString()));
                 if (c == null)
                     return;
 

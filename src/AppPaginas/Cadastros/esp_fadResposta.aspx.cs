@@ -117,12 +117,11 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
 
                 
-                    ControleDevolucao Entity = new ControleDevolucao();
                   
 
                     
                         CarregaDrop(drpMotDevo, controleDevolucaoRepositorio.ListarMotivo(),"motivoDevolucao","idMotivo");
-                        Entity = controleDevolucaoRepositorio.Listar(resp);
+                        ControleDevolucao Entity = controleDevolucaoRepositorio.Listar(resp);
                         if (Entity.estabelecimentoId != null)
                         {
                          populateHeader(Entity.estabelecimentoId,
@@ -167,7 +166,6 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         protected void populateHeader(string estab, string notaFiscal, string serie, string pedido, bool seloOk, bool cartaConf, bool repoCli, bool apvGen, string repGen, bool apvEx, string repEx,
                                       bool apvTecnica, string repTecno, string ObsFad, decimal valorDevolut, int motDevo, string mailDest, string mailDestCC)
         {
-            List<HistCliente> ListHistCliente = new List<HistCliente>();
             txtEstabIn.ReadOnly = false;
             txtNfIn.ReadOnly = false;
             txtPedidoIn.ReadOnly = false;
@@ -187,7 +185,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             txtSerieIn.ReadOnly = true;
             txtUserIn.ReadOnly = true;
 
-            ListHistCliente = histClienteRepositorio.SelectToDevolut(estab, pedido, notaFiscal, serie);
+            List<HistCliente> ListHistCliente = histClienteRepositorio.SelectToDevolut(estab, pedido, notaFiscal, serie);
             txtrazao.Text = ListHistCliente[0].clienteRazao.ToString();
             txtEnd.Text = ListHistCliente[0].clienteEndereco.ToString();
             txtBairro.Text = ListHistCliente[0].clienteBairro.ToString();
@@ -278,9 +276,9 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                               break;
                           }
                   }
-                  if (txtUsuAut.Text.ToString() != string.Empty && txtSenhaAut.Text.ToString() != string.Empty)
+                  if (txtUsuAut.Text != string.Empty && txtSenhaAut.Text != string.Empty)
                   {
-                      usuario = usuarioKraftRepositorio.Autenticar(txtUsuAut.Text.ToString(), txtSenhaAut.Text.ToString());
+                      usuario = usuarioKraftRepositorio.Autenticar(txtUsuAut.Text, txtSenhaAut.Text);
                       if (usuario.usuarioNome != null && usuario.usuarioAtivo)
                       {
                           if (usuario.perSacTipo == Request.QueryString["At"].ToString())
@@ -330,13 +328,13 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             if (aprovacao == true)
             { 
             fad.assuntoFollow = "APROVAÇÃO DA " + setor;
-            fad.textoFollow = txtObsGen.Text.ToString().ToUpper();
+            fad.textoFollow = txtObsGen.Text.ToUpper();
             controleDevolucaoRepositorio.InserirFollow(fad);
             }
             else
             {
             fad.assuntoFollow = "REPROVAÇÃO DA " + setor;
-            fad.textoFollow = txtObsGen.Text.ToString().ToUpper();
+            fad.textoFollow = txtObsGen.Text.ToUpper();
                 controleDevolucaoRepositorio.InserirFollow(fad);
             }
             }
@@ -346,20 +344,16 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void mailAdvisor(string fadId, bool resposta, string usuario)
         {
-            string directoryAbsoluto;
-             directoryAbsoluto = HttpContext.Current.Request.Url.Authority;
+            string directoryAbsoluto = HttpContext.Current.Request.Url.Authority;
 
 
             SmtpClient smtpClient = new SmtpClient(ConfigurationManager.AppSettings["SmtpHost"], 25);
             string msgText =string.Format ("<a href='http://{1}/AppPaginas/Cadastros/esp_fadResposta.aspx?onco=44765465467872455123213445&prod=0154454dasacje0OPDS&At=Gen&fadId={0}&bcc=8141054474125&Ems=1313'>Clique aqui para ativar workflow.</a>",fadId,directoryAbsoluto);
             string feedback = "";
             string title = "";
-            string imagesdir1 = "";
-            string imagesdir2 = "";
-            string imagesdir3 = "";
-            imagesdir1 = "\\\\10.1.0.46\\calmelix\\SAC\\IMAGES\\logoSac1.PNG";
-            imagesdir2 = "\\\\10.1.0.46\\calmelix\\SAC\\IMAGES\\logoSac2.PNG";
-            imagesdir3 = "\\\\10.1.0.46\\calmelix\\SAC\\IMAGES\\logoSac3.PNG";
+            string imagesdir1 = "\\\\10.1.0.46\\calmelix\\SAC\\IMAGES\\logoSac1.PNG";
+            string imagesdir2 = "\\\\10.1.0.46\\calmelix\\SAC\\IMAGES\\logoSac2.PNG";
+            string imagesdir3 = "\\\\10.1.0.46\\calmelix\\SAC\\IMAGES\\logoSac3.PNG";
             
            
 
@@ -404,24 +398,24 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 mailMessage.From = new MailAddress("sistema@empresa.example", "SAC - Calmelix");
                 mailMessage.Subject = title;
                
-                string[] mail = txtMailDest.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] mail = txtMailDest.Text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                
-                if (txtMailDest.Text.ToString() != string.Empty)
+                if (txtMailDest.Text != string.Empty)
                 {
-                   for (int index = 0; index < Convert.ToInt32(mail.Length); index++)
+                   for (int index = 0; index < mail.Length; index++)
                 {
-                    mailMessage.To.Add(new MailAddress(mail[index].ToString()));
+                    mailMessage.To.Add(new MailAddress(mail[index]));
                 }
                 }
 
 
 
-                string[] mailCc = txtMailDestCc.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                 if (txtMailDestCc.Text.ToString() != string.Empty)
+                string[] mailCc = txtMailDestCc.Text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                 if (txtMailDestCc.Text != string.Empty)
                  {
-                for (int index = 0; index < Convert.ToInt32(mailCc.Length); index++)
+                for (int index = 0; index < mailCc.Length; index++)
                 {
-                    mailMessage.CC.Add(new MailAddress(mailCc[index].ToString()));
+                    mailMessage.CC.Add(new MailAddress(mailCc[index]));
                 }
                  }
              

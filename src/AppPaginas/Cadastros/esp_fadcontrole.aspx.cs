@@ -46,8 +46,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             transpRepositorio = RepositorioFactory.GetUFCapitalTransportadoraRepositorio();
             naviLogRepositorio = RepositorioFactory.GetNaviLogRepositorio();
 
-            userAtivo = new UsuarioKraft();
-            userAtivo = usuarioKraftRepositorio.Listar(UserInfo.UserID.ToString());
+            userAtivo = usuarioKraftRepositorio.Listar(UserInfo.UserID);
 
             transpRepositorio.GetTransportadoraUfCapitalInterior("4", "SP", "SAO CAETANO");
             PasswordPolicy.IsValid("<password>", "usuario.exemplo", "usuario exemplo");
@@ -175,7 +174,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             ControleDevolucao devolucao = controleDevolucaoRepositorio.Listar(devNumero);
 
             txtFadId.Text = devolucao.fadId.ToString();
-            txtUserIn.Text = devolucao.usuarioId.ToUpper().ToString();
+            txtUserIn.Text = devolucao.usuarioId.ToUpper();
             txtEstabIn.Text = devolucao.estabelecimentoId;
             txtNfIn.Text = devolucao.nr_nota_fis;
             txtSerieIn.Text = devolucao.serie;
@@ -225,19 +224,19 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             gridDevo.AutoGenerateColumns = false;
             gridDevo.AllowPaging = false;
-            gridDevo.DataSource = histClienteRepositorio.SelectToDevolut(Convert.ToInt32(devolucao.fadId));
+            gridDevo.DataSource = histClienteRepositorio.SelectToDevolut(devolucao.fadId);
             gridDevo.DataBind();
 
             foreach (GridViewRow row in gridDevo.Rows)
             {
-                ((TextBox)row.FindControl("txtquantidade")).Text = row.Cells[11].Text.ToString();
+                ((TextBox)row.FindControl("txtquantidade")).Text = row.Cells[11].Text;
                 row.Cells[11].Visible = false;
             }
 
             foreach (GridViewRow row in gridDevo.Rows)
             {
                 Label lblTotal = (Label)row.FindControl("lblTotal");
-                decimal totalItem = Convert.ToDecimal(Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(((TextBox)row.FindControl("txtquantidade")).Text));
+                decimal totalItem = Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(((TextBox)row.FindControl("txtquantidade")).Text);
                 lblTotal.Text = totalItem.ToString("n2");
                 totalGeral += totalItem;
             }
@@ -342,7 +341,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             devolucao.usuarioId = txtUserIn.Text.ToUpper();
             devolucao.estabelecimentoId = txtEstabIn.Text;
-            devolucao.fadDataEmiss = Convert.ToDateTime(DateTime.Now);
+            devolucao.fadDataEmiss = DateTime.Now;
             devolucao.nr_nota_fis = txtNfIn.Text;
             devolucao.serie = txtSerieIn.Text;
             devolucao.nr_pedCli = txtPedidoIn.Text;
@@ -381,14 +380,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             {
                 Label lblTotal = (Label)row.FindControl("lblTotal");
                 TextBox txtQuantidade = (TextBox)row.FindControl("txtquantidade");
-                decimal totalItem = Convert.ToDecimal(Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(txtQuantidade.Text));
+                decimal totalItem = Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(txtQuantidade.Text);
                 lblTotal.Text = totalItem.ToString("n2");
                 totalGeral += totalItem;
 
-                if (Convert.ToInt32(row.Cells[4].Text.ToString()) < Convert.ToInt32(txtQuantidade.Text))
+                if (Convert.ToInt32(row.Cells[4].Text) < Convert.ToInt32(txtQuantidade.Text))
                 {
                     erros += string.Format("** O item  {0}-{3}  possui saldo {1}, devolução solicitada é de  {2} ** </br> ",
-                        row.Cells[0].Text.ToString(), Convert.ToInt32(row.Cells[4].Text.ToString()), txtQuantidade.Text, row.Cells[1].Text.ToString());
+                        row.Cells[0].Text, Convert.ToInt32(row.Cells[4].Text), txtQuantidade.Text, row.Cells[1].Text);
                 }
             }
 
@@ -417,7 +416,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                                 ControleDevolucaoItem item = new ControleDevolucaoItem();
                                 item.fadId = controleDevolucaoRepositorio.SetFadIdItem(devolucao.usuarioId, devolucao.estabelecimentoId, devolucao.serie, devolucao.nr_nota_fis, devolucao.nr_pedCli, devolucao.fadDataEmiss);
                                 fadId = item.fadId.ToString();
-                                item.fadCodItem = Convert.ToString(row.Cells[0].Text.ToString());
+                                item.fadCodItem = row.Cells[0].Text;
 
                                 if (row.Cells[2].Text != "&nbsp;")
                                     item.fadDtValidLote = Convert.ToDateTime(row.Cells[2].Text);
@@ -425,15 +424,15 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                                     item.fadDtValidLote = DateTime.Now.AddYears(-250);
 
                                 if (row.Cells[3].Text != "&nbsp;")
-                                    item.fadLote = Convert.ToString(row.Cells[3].Text.ToString());
+                                    item.fadLote = row.Cells[3].Text;
                                 else
                                     item.fadLote = string.Empty;
 
-                                item.fadDescItem = Convert.ToString(row.Cells[1].Text.ToString());
-                                item.fadNatOp = Convert.ToString(row.Cells[8].Text.ToString());
+                                item.fadDescItem = row.Cells[1].Text;
+                                item.fadNatOp = row.Cells[8].Text;
                                 item.fadPrecoUnit = Convert.ToDecimal(row.Cells[6].Text.Replace(".", ","));
                                 item.fadQtdDevolucao = Convert.ToInt32(txtQuantidade.Text);
-                                item.fadQtdOrig = Convert.ToInt32(row.Cells[4].Text.ToString());
+                                item.fadQtdOrig = Convert.ToInt32(row.Cells[4].Text);
                                 item.fadTotalDevolucao = item.fadPrecoUnit * item.fadQtdDevolucao;
                                 itens.Add(item);
                             }
@@ -520,10 +519,10 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             {
                 ShowHidePanelNf(false);
                 string[] args = e.CommandArgument.ToString().Split('|');
-                populateHeader(Convert.ToString(args[0]), Convert.ToString(args[1]), Convert.ToString(args[2]), Convert.ToString(args[3]),
+                populateHeader(args[0], args[1], args[2], args[3],
                     Convert.ToBoolean(args[4]), Convert.ToBoolean(args[5]), Convert.ToBoolean(args[6]), Convert.ToBoolean(args[7]),
-                    Convert.ToString(args[8]), Convert.ToBoolean(args[9]), Convert.ToString(args[10]), Convert.ToBoolean(args[11]),
-                    Convert.ToString(args[12]));
+                    args[8], Convert.ToBoolean(args[9]), args[10], Convert.ToBoolean(args[11]),
+                    args[12]);
             }
         }
 
@@ -581,7 +580,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             foreach (GridViewRow row in gridDevo.Rows)
             {
-                ((TextBox)row.FindControl("txtquantidade")).Text = row.Cells[11].Text.ToString();
+                ((TextBox)row.FindControl("txtquantidade")).Text = row.Cells[11].Text;
                 row.Cells[11].Visible = false;
             }
         }
@@ -658,18 +657,18 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 mensagem.IsBodyHtml = true;
                 mensagem.From = new MailAddress(Remetente, RemetenteNome);
 
-                string[] destinatarios = txtMailDest.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                if (txtMailDest.Text.ToString() != string.Empty)
+                string[] destinatarios = txtMailDest.Text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (txtMailDest.Text != string.Empty)
                 {
                     for (int i = 0; i < destinatarios.Length; i++)
-                        mensagem.To.Add(new MailAddress(destinatarios[i].ToString()));
+                        mensagem.To.Add(new MailAddress(destinatarios[i]));
                 }
 
-                string[] copias = txtMailDestCc.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                if (txtMailDestCc.Text.ToString() != string.Empty)
+                string[] copias = txtMailDestCc.Text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (txtMailDestCc.Text != string.Empty)
                 {
                     for (int i = 0; i < copias.Length; i++)
-                        mensagem.CC.Add(new MailAddress(copias[i].ToString()));
+                        mensagem.CC.Add(new MailAddress(copias[i]));
                 }
 
                 mensagem.Subject = string.Format("Devolução {0} Cliente: {1}  NF : {2}  ", fadId, txtrazao.Text, txtNfIn.Text);
@@ -722,18 +721,18 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
                 txtMailBody.Text = " Setores responsáveis, por favor, dar continuidade as suas respectivas etapas de acordo com as autorizações.";
 
-                string[] destinatarios = txtMailDest.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                if (txtMailDest.Text.ToString() != string.Empty)
+                string[] destinatarios = txtMailDest.Text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (txtMailDest.Text != string.Empty)
                 {
                     for (int i = 0; i < destinatarios.Length; i++)
-                        mensagem.To.Add(new MailAddress(destinatarios[i].ToString()));
+                        mensagem.To.Add(new MailAddress(destinatarios[i]));
                 }
 
-                string[] copias = txtMailDestCc.Text.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                if (txtMailDestCc.Text.ToString() != string.Empty)
+                string[] copias = txtMailDestCc.Text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (txtMailDestCc.Text != string.Empty)
                 {
                     for (int i = 0; i < copias.Length; i++)
-                        mensagem.CC.Add(new MailAddress(copias[i].ToString()));
+                        mensagem.CC.Add(new MailAddress(copias[i]));
                 }
 
                 mensagem.Subject = string.Format("Devolução  (" + txtFadId.Text + ")  - Cliente  (" + txtrazao.Text + ") - NF  (" + txtNfIn.Text + ")");
@@ -782,11 +781,11 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 mensagem.IsBodyHtml = true;
                 mensagem.From = new MailAddress(Remetente, RemetenteNome);
 
-                string[] destinatarios = Destinatarios.ToString().Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                if (Destinatarios.ToString() != string.Empty)
+                string[] destinatarios = Destinatarios.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (Destinatarios != string.Empty)
                 {
                     for (int i = 0; i < destinatarios.Length; i++)
-                        mensagem.To.Add(new MailAddress(destinatarios[i].ToString()));
+                        mensagem.To.Add(new MailAddress(destinatarios[i]));
                 }
 
                 mensagem.Subject = Assunto;
@@ -828,7 +827,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected override void OnSelection(OptionBodyOnco e)
         {
-            string comando = Convert.ToString(e.CommandText.ToString().Split('|')[0]);
+            string comando = e.CommandText.Split('|')[0];
 
             switch (comando)
             {
@@ -839,10 +838,10 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     {
                         ControleDevolucaoFollow follow = new ControleDevolucaoFollow();
                         follow.fadId = Convert.ToInt32(txtFadId.Text);
-                        follow.usuarioId = userAtivo.usuarioLogin.ToString().ToUpper();
-                        follow.assuntoFollow = txtFollowSub.Text.ToString().ToUpper();
+                        follow.usuarioId = userAtivo.usuarioLogin.ToUpper();
+                        follow.assuntoFollow = txtFollowSub.Text.ToUpper();
                         follow.dataFollow = DateTime.Now;
-                        follow.textoFollow = txtOcorrencia.Text.ToString().ToUpper();
+                        follow.textoFollow = txtOcorrencia.Text.ToUpper();
                         controleDevolucaoRepositorio.InserirFollow(follow);
                         getFollows();
                         Alert("Sucesso", "Follow registrado com sucesso", CtlAlertOnco.Mark.ExclamationMark);
@@ -850,7 +849,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     catch (Exception ex)
                     {
                         Clean(new Control[] { txtFollowSub, txtOcorrencia });
-                        Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message.ToString(), CtlAlertOnco.Mark.ErrorMark);
+                        Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message, CtlAlertOnco.Mark.ErrorMark);
                     }
                     finally
                     {
@@ -866,10 +865,10 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     {
                         ControleDevolucaoFollow follow = new ControleDevolucaoFollow();
                         follow.fadId = Convert.ToInt32(txtFadId.Text);
-                        follow.usuarioId = userAtivo.usuarioLogin.ToString().ToUpper();
-                        follow.assuntoFollow = txtFollowSub.Text.ToString().ToUpper();
+                        follow.usuarioId = userAtivo.usuarioLogin.ToUpper();
+                        follow.assuntoFollow = txtFollowSub.Text.ToUpper();
                         follow.dataFollow = DateTime.Now;
-                        follow.textoFollow = txtOcorrencia.Text.ToString().ToUpper();
+                        follow.textoFollow = txtOcorrencia.Text.ToUpper();
                         controleDevolucaoRepositorio.InserirFollow(follow);
                         getFollows();
                         controleDevolucaoRepositorio.aprovStep(userAtivo.perSacTipo.ToUpper(), userAtivo.usuarioId, comando == "addfinishYes", Convert.ToInt32(txtFadId.Text));
@@ -879,7 +878,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     catch (Exception ex)
                     {
                         Clean(new Control[] { txtFollowSub, txtOcorrencia });
-                        Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message.ToString(), CtlAlertOnco.Mark.ErrorMark);
+                        Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message, CtlAlertOnco.Mark.ErrorMark);
                     }
                     finally
                     {
@@ -900,7 +899,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                     catch (Exception ex)
                     {
                         Clean(new Control[] { txtFollowSub, txtOcorrencia });
-                        Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message.ToString(), CtlAlertOnco.Mark.ErrorMark);
+                        Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message, CtlAlertOnco.Mark.ErrorMark);
                     }
                     finally
                     {
@@ -917,11 +916,11 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             foreach (GridViewRow row in gridDevo.Rows)
             {
                 TextBox txtQuantidade = (TextBox)row.FindControl("txtquantidade");
-                decimal totalItem = Convert.ToDecimal(Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(txtQuantidade.Text));
+                decimal totalItem = Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(txtQuantidade.Text);
                 ((Label)row.FindControl("lblTotal")).Text = totalItem.ToString("n2");
                 totalGeral += totalItem;
 
-                if (Convert.ToInt32(row.Cells[4].Text.ToString()) < Convert.ToInt32(txtQuantidade.Text))
+                if (Convert.ToInt32(row.Cells[4].Text) < Convert.ToInt32(txtQuantidade.Text))
                 {
                     txtQuantidade.ToolTip = "Quantidade devolvida inválida";
                     row.BackColor = System.Drawing.Color.IndianRed;
@@ -940,7 +939,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         protected void btnSalvarAlter_Click(object sender, EventArgs e)
         {
-            switch (userAtivo.perSacTipo.ToString().ToUpper())
+            switch (userAtivo.perSacTipo.ToUpper())
             {
                 case "GEN":
                 case "SAC":
@@ -991,7 +990,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             devolucao.usuarioId = txtUserIn.Text.ToUpper();
             devolucao.estabelecimentoId = txtEstabIn.Text;
-            devolucao.fadDataEmiss = Convert.ToDateTime(DateTime.Now);
+            devolucao.fadDataEmiss = DateTime.Now;
             devolucao.nr_nota_fis = txtNfIn.Text;
             devolucao.serie = txtSerieIn.Text;
             devolucao.nr_pedCli = txtPedidoIn.Text;
@@ -1001,15 +1000,15 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             ControleDevolucao atual = controleDevolucaoRepositorio.Listar(Convert.ToString(devolucao.fadId));
             devolucao.fadAut_Gen = atual.fadAut_Gen;
-            devolucao.fadAut_GenResp = !string.IsNullOrEmpty(atual.fadAut_GenResp) ? Convert.ToString(atual.fadAut_GenResp) : "";
+            devolucao.fadAut_GenResp = !string.IsNullOrEmpty(atual.fadAut_GenResp) ? atual.fadAut_GenResp : "";
             devolucao.fadAut_Exp = atual.fadAut_Exp;
-            devolucao.fadAut_ExpResp = !string.IsNullOrEmpty(atual.fadAut_ExpResp) ? Convert.ToString(atual.fadAut_ExpResp) : "";
+            devolucao.fadAut_ExpResp = !string.IsNullOrEmpty(atual.fadAut_ExpResp) ? atual.fadAut_ExpResp : "";
             devolucao.fadAut_Tecno = atual.fadAut_Tecno;
-            devolucao.fadAut_TecnoResp = !string.IsNullOrEmpty(atual.fadAut_TecnoResp) ? Convert.ToString(atual.fadAut_TecnoResp) : "";
+            devolucao.fadAut_TecnoResp = !string.IsNullOrEmpty(atual.fadAut_TecnoResp) ? atual.fadAut_TecnoResp : "";
             devolucao.fadAut_Rec = atual.fadAut_Rec;
-            devolucao.fadAut_RecResp = !string.IsNullOrEmpty(atual.fadAut_RecResp) ? Convert.ToString(atual.fadAut_RecResp) : "";
+            devolucao.fadAut_RecResp = !string.IsNullOrEmpty(atual.fadAut_RecResp) ? atual.fadAut_RecResp : "";
             devolucao.fadAut_Proc = atual.fadAut_Proc;
-            devolucao.fadAut_ProcResp = !string.IsNullOrEmpty(atual.fadAut_ProcResp) ? Convert.ToString(atual.fadAut_ProcResp) : "";
+            devolucao.fadAut_ProcResp = !string.IsNullOrEmpty(atual.fadAut_ProcResp) ? atual.fadAut_ProcResp : "";
             devolucao.fadSelo = ckSeloOk.Checked;
             devolucao.fadCartaConf = ckCartaConf.Checked;
             devolucao.fadObservacao = txtObs.Text.ToUpper();
@@ -1033,14 +1032,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             {
                 Label lblTotal = (Label)row.FindControl("lblTotal");
                 TextBox txtQuantidade = (TextBox)row.FindControl("txtquantidade");
-                decimal totalItem = Convert.ToDecimal(Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(txtQuantidade.Text));
+                decimal totalItem = Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(txtQuantidade.Text);
                 lblTotal.Text = totalItem.ToString("n2");
                 totalGeral += totalItem;
 
-                if (Convert.ToInt32(row.Cells[4].Text.ToString()) < Convert.ToInt32(txtQuantidade.Text))
+                if (Convert.ToInt32(row.Cells[4].Text) < Convert.ToInt32(txtQuantidade.Text))
                 {
                     erros += string.Format("** O item  {0}-{3}  possui saldo {1}, devolução solicitada é de  {2} ** </br> ",
-                        row.Cells[0].Text.ToString(), Convert.ToInt32(row.Cells[4].Text.ToString()), txtQuantidade.Text, row.Cells[1].Text.ToString());
+                        row.Cells[0].Text, Convert.ToInt32(row.Cells[4].Text), txtQuantidade.Text, row.Cells[1].Text);
                 }
             }
 
@@ -1078,7 +1077,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                                     fadId = item.fadId.ToString();
                                 }
 
-                                item.fadCodItem = Convert.ToString(row.Cells[0].Text.ToString());
+                                item.fadCodItem = row.Cells[0].Text;
 
                                 if (row.Cells[2].Text != "&nbsp;")
                                     item.fadDtValidLote = Convert.ToDateTime(row.Cells[2].Text);
@@ -1086,15 +1085,15 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                                     item.fadDtValidLote = DateTime.Today.AddYears(-50);
 
                                 if (row.Cells[3].Text != "&nbsp;")
-                                    item.fadLote = Convert.ToString(row.Cells[3].Text.ToString());
+                                    item.fadLote = row.Cells[3].Text;
                                 else
                                     item.fadLote = string.Empty;
 
-                                item.fadDescItem = Convert.ToString(row.Cells[1].Text.ToString());
-                                item.fadNatOp = Convert.ToString(row.Cells[8].Text.ToString());
+                                item.fadDescItem = row.Cells[1].Text;
+                                item.fadNatOp = row.Cells[8].Text;
                                 item.fadPrecoUnit = Convert.ToDecimal(row.Cells[6].Text.Replace(".", ","));
                                 item.fadQtdDevolucao = Convert.ToInt32(txtQuantidade.Text);
-                                item.fadQtdOrig = Convert.ToInt32(row.Cells[4].Text.ToString());
+                                item.fadQtdOrig = Convert.ToInt32(row.Cells[4].Text);
                                 item.fadTotalDevolucao = item.fadPrecoUnit * item.fadQtdDevolucao;
                                 itens.Add(item);
                             }
@@ -1287,7 +1286,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             {
                 foreach (GridViewRow row in gridDevo.Rows)
                 {
-                    ((TextBox)row.FindControl("txtquantidade")).Text = row.Cells[4].Text.ToString();
+                    ((TextBox)row.FindControl("txtquantidade")).Text = row.Cells[4].Text;
                     btnSelecNfs.Text = "Resetar devolução";
                 }
             }
@@ -1295,14 +1294,14 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             {
                 foreach (GridViewRow row in gridDevo.Rows)
                 {
-                    ((TextBox)row.FindControl("txtquantidade")).Text = row.Cells[11].Text.ToString();
+                    ((TextBox)row.FindControl("txtquantidade")).Text = row.Cells[11].Text;
                     btnSelecNfs.Text = "Devolução total";
                 }
             }
 
             foreach (GridViewRow row in gridDevo.Rows)
             {
-                decimal totalItem = Convert.ToDecimal(Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(((TextBox)row.FindControl("txtquantidade")).Text));
+                decimal totalItem = Convert.ToDecimal(row.Cells[6].Text.Replace(".", ",")) * Convert.ToInt32(((TextBox)row.FindControl("txtquantidade")).Text);
                 ((Label)row.FindControl("lblTotal")).Text = totalItem.ToString("n2");
                 totalGeral += totalItem;
             }
@@ -1327,7 +1326,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
         {
             grdFollow.PageSize = 1500;
             grdFollow.AutoGenerateColumns = false;
-            grdFollow.DataSource = controleDevolucaoRepositorio.ListarFollow(Convert.ToString(txtFadId.Text));
+            grdFollow.DataSource = controleDevolucaoRepositorio.ListarFollow(txtFadId.Text);
             grdFollow.DataBind();
         }
 
@@ -1393,10 +1392,10 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
             foreach (GridViewRow row in grdFollow.Rows)
             {
-                coluna1 = row.Cells[1].Text.ToString();
-                coluna2 = row.Cells[2].Text.ToString();
-                assunto = row.Cells[3].Text.ToString();
-                mensagem = row.Cells[4].Text.ToString();
+                coluna1 = row.Cells[1].Text;
+                coluna2 = row.Cells[2].Text;
+                assunto = row.Cells[3].Text;
+                mensagem = row.Cells[4].Text;
 
                 if (((CheckBox)row.FindControl("chkSelect")).Checked)
                 {
@@ -1482,7 +1481,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
             }
             catch (Exception ex)
             {
-                Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message.ToString(), CtlAlertOnco.Mark.ErrorMark);
+                Alert("Erro", "Ocorreu um erro, contate o administador - " + ex.Message, CtlAlertOnco.Mark.ErrorMark);
             }
         }
 

@@ -94,7 +94,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 // ExibeCurvaAsInt is 1, the "Curva" and "CodCurva" columns are appended after the
                 // markup-defined columns of the client/product, admvendas and state grids. The
                 // representative grids never get them.
-                if (gerenteRepositorio.ListaUnico(UserInfo.UserID.ToString()).ExibeCurvaAsInt == 1)
+                if (gerenteRepositorio.ListaUnico(UserInfo.UserID).ExibeCurvaAsInt == 1)
                 {
                     BoundField boundfieldCurva = new BoundField();
                     boundfieldCurva.DataField = "Curva";
@@ -253,7 +253,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
         {
             // This is the same ExibeCurvaAsInt check as in Page_Load. The flag is passed to the
             // grouped queries only, not to Listar.
-            var exibeCurva = gerenteRepositorio.ListaUnico(UserInfo.UserID.ToString()).ExibeCurvaAsInt == 1;
+            var exibeCurva = gerenteRepositorio.ListaUnico(UserInfo.UserID).ExibeCurvaAsInt == 1;
 
             int tipoNomeCliente = 0;
             // TryParse leaves the value at 0 when the selected search-type value is not numeric.
@@ -334,19 +334,19 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                         grdDevolucoes.DataBind();
                         break;
                     case "estado":
-                        idGerente = UserInfo.UserID.ToString();
+                        idGerente = UserInfo.UserID;
                         grdDevolucoesEstado.AutoGenerateColumns = false;
                         grdDevolucoesEstado.DataSource = fatBiRepositorio.ListarGroupByEstado("Devol", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdDevolucoesEstado.DataBind();
                         break;
                     case "representante":
-                        idGerente = UserInfo.UserID.ToString();
+                        idGerente = UserInfo.UserID;
                         grdDevolucoesRepresentante.AutoGenerateColumns = false;
                         grdDevolucoesRepresentante.DataSource = fatBiRepositorio.ListarGroupByRepresentante("Devol", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdDevolucoesRepresentante.DataBind();
                         break;
                     default:
-                        idGerente = UserInfo.UserID.ToString();
+                        idGerente = UserInfo.UserID;
                         grdDevolucaoClienteProduto.AutoGenerateColumns = false;
                         grdDevolucaoClienteProduto.DataSource = fatBiRepositorio.ListarGroupbyClieProd("Devol", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdDevolucaoClienteProduto.DataBind();
@@ -367,19 +367,19 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                         grdVendas.DataBind();
                         break;
                     case "estado":
-                        idGerente = UserInfo.UserID.ToString();
+                        idGerente = UserInfo.UserID;
                         grdVendasEstado.AutoGenerateColumns = false;
                         grdVendasEstado.DataSource = fatBiRepositorio.ListarGroupByEstado("Fatur", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdVendasEstado.DataBind();
                         break;
                     case "representante":
-                        idGerente = UserInfo.UserID.ToString();
+                        idGerente = UserInfo.UserID;
                         grdVendasRepresentante.AutoGenerateColumns = false;
                         grdVendasRepresentante.DataSource = fatBiRepositorio.ListarGroupByRepresentante("Fatur", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdVendasRepresentante.DataBind();
                         break;
                     default:
-                        idGerente = UserInfo.UserID.ToString();
+                        idGerente = UserInfo.UserID;
                         grdVendasClienteProduto.AutoGenerateColumns = false;
                         grdVendasClienteProduto.DataSource = fatBiRepositorio.ListarGroupbyClieProd("Fatur", tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                         grdVendasClienteProduto.DataBind();
@@ -402,13 +402,9 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
                 // The fixed pt-BR culture shows amounts such as 1234.5 as "1.234,50", whatever the
                 // server culture is.
-                string subtotalDevolString = subtotalDevol.ToString("#,0.00", new CultureInfo("pt-BR"));
-                string subtotalFaturString = subtotalFatur.ToString("#,0.00", new CultureInfo("pt-BR"));
-                string totalLiquidoString = totalLiquido.ToString("#,0.00", new CultureInfo("pt-BR"));
-
-                lblSubtotalDevolucoes.Text = subtotalDevolString;
-                LblSubtotalVendas.Text = subtotalFaturString;
-                lblTotalLiquido.Text = totalLiquidoString;
+                lblSubtotalDevolucoes.Text = subtotalDevol.ToString("#,0.00", new CultureInfo("pt-BR"));
+                LblSubtotalVendas.Text = subtotalFatur.ToString("#,0.00", new CultureInfo("pt-BR"));
+                lblTotalLiquido.Text = totalLiquido.ToString("#,0.00", new CultureInfo("pt-BR"));
             }
         }
 
@@ -427,7 +423,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 dashboard = "cliente";
             }
 
-            GridView gridToPageIndex = new GridView();
+            GridView gridToPageIndex;
 
             switch (dashboard.ToLower())
             {
@@ -466,7 +462,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 dashboard = "cliente";
             }
 
-            GridView gridToPageIndex = new GridView();
+            GridView gridToPageIndex;
 
             switch (dashboard.ToLower())
             {
@@ -612,7 +608,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             string idGerente = null;
             // The curve flag comes from the same manager lookup that Page_Load and FiltraGrids
             // use.
-            bool exibeCurva = gerenteRepositorio.ListaUnico(UserInfo.UserID.ToString()).ExibeCurvaAsInt == 1;
+            bool exibeCurva = gerenteRepositorio.ListaUnico(UserInfo.UserID).ExibeCurvaAsInt == 1;
             #endregion
 
             var dashboard = Request.QueryString["Dashboard"];
@@ -628,26 +624,23 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 // is one query for the view type rather than the two separate grids. Every branch
                 // writes the file as "NotasFiscais.xls".
                 case "admvendas":
-                    var listFatBi = new List<FatBi>();
-                    listFatBi = fatBiRepositorio.Listar(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim);
+                    var listFatBi = fatBiRepositorio.Listar(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim);
                     ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<FatBi>(listFatBi), "NotasFiscais.xls");
                     break;
                 case "estado":
                     // As in FiltraGrids, the grouped exports are scoped by the current user id,
                     // while the admvendas export is not.
-                    idGerente = UserInfo.UserID.ToString();
-                    var listFatBiEstado = new List<FatBiGroupByEstado>();
-                    listFatBiEstado = fatBiRepositorio.ListarGroupByEstado(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
+                    idGerente = UserInfo.UserID;
+                    var listFatBiEstado = fatBiRepositorio.ListarGroupByEstado(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                     ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<FatBiGroupByEstado>(listFatBiEstado), "NotasFiscais.xls");
                     break;
                 case "representante":
-                    idGerente = UserInfo.UserID.ToString();
+                    idGerente = UserInfo.UserID;
                     ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<FatBiGroupByRepresentante>(fatBiRepositorio.ListarGroupByRepresentante(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva)), "NotasFiscais.xls");
                     break;
                 default:
-                    idGerente = UserInfo.UserID.ToString();
-                    var listFatBiClienteProduto = new List<FatBiGroupByClienteProduto>();
-                    listFatBiClienteProduto = fatBiRepositorio.ListarGroupbyClieProd(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
+                    idGerente = UserInfo.UserID;
+                    var listFatBiClienteProduto = fatBiRepositorio.ListarGroupbyClieProd(null, tipoNomeCliente, txtNomeCliente.Text, tipoCodigoCliente, txtCodigoCliente.Text, tipoNomeProduto, txtNomeProduto.Text, tipoCodigoProduto, txtCodigoProduto.Text, tipoNomeFornecedor, txtFornecedor.Text, tipoCodigoFornecedor, txtCodigoFornecedor.Text, cboEstabelecimento.SelectedItem.Value, cboGrupoCliente.SelectedItem.Value, cboRepresentante.SelectedItem.Value, cboEstado.SelectedItem.Value, emissaoDataInicio, emissaoDataFim, idGerente, exibeCurva);
                     ExportExcel.ExportDataSetToExcel(ExportExcel.CreateDataSet<FatBiGroupByClienteProduto>(listFatBiClienteProduto), "NotasFiscais.xls");
                     break;
             }

@@ -60,13 +60,10 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
                 CarregaDrop(drpEstab, estabelecimentoRepositorio.Listar(), "estabelecimentoRazaoSocial", "estabelecimentoId");
                 CarregaDrop(drpProd, produtoRepositorio.Listar(), "itemDescricaoFull", "itemId");
                 
-                DateTime inicio = DateTime.Now;
-                DateTime final = DateTime.Now;
-
                 // The default range is the last 60 days up to now; it is set only on the first
                 // load, so the user's range survives postbacks.
-                dtAt.DataInicio = inicio.AddDays(-60);
-                dtAt.DataTermino = final;
+                dtAt.DataInicio = DateTime.Now.AddDays(-60);
+                dtAt.DataTermino = DateTime.Now;
                 
                 filtrar();
             }

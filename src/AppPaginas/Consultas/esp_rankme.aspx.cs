@@ -38,7 +38,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             scriptManager.RegisterPostBackControl(this.btnExportarExcelViscell);
             if (!IsPostBack)
             {
-                userAtivo = usuarioKraftRepositorio.Listar(UserInfo.UserID.ToString());
+                userAtivo = usuarioKraftRepositorio.Listar(UserInfo.UserID);
                 this.LblUserName.Text = userAtivo.usuarioNome;
                 this.CarregaDrop(this.drpEmissor, usuarioKraftRepositorio.Listar(), "usuarioNomeFull", "usuarioId");
                 drpEmissor.SelectedValue = userAtivo.usuarioLogin;
@@ -68,17 +68,16 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
             this.LblUserName.Text = userAtivo.usuarioNome;
 
-            UsuarioMeta _meta = new UsuarioMeta();
-            _meta = operaPayRepositorio.GetMeta(this.drpEmissor.SelectedValue);
+            UsuarioMeta _meta = operaPayRepositorio.GetMeta(this.drpEmissor.SelectedValue);
             this.lblMercado.Text = !string.IsNullOrEmpty(_meta.tipoMercado) ? _meta.tipoMercado : "";
             this.lblVmeta.Text = _meta.UsuarioMEta.ToString("c");
             if (_meta.UsuarioMEta != 0)
             {
-                lblPercReached.Text = (Convert.ToDecimal(operaPayRepositorio.TotalLiquido(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue)))
-                                      / Convert.ToDecimal(_meta.UsuarioMEta) * 100).ToString("n2") + "%";
+                lblPercReached.Text = (operaPayRepositorio.TotalLiquido(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue))
+                                      / _meta.UsuarioMEta * 100).ToString("n2") + "%";
                 
-                if ((Convert.ToDecimal(operaPayRepositorio.TotalLiquido(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue)))
-                                      / Convert.ToDecimal(_meta.UsuarioMEta) * 100) > 100)
+                if ((operaPayRepositorio.TotalLiquido(drpEmissor.SelectedValue, Convert.ToInt32(drpMes.SelectedValue), Convert.ToInt32(this.drpAno.SelectedValue))
+                                      / _meta.UsuarioMEta * 100) > 100)
                 {
                     imgMetaStat.ImageUrl = "~/imagemCliente/firemeta.gif";
                     imgMetaStat.Visible = true;
@@ -170,7 +169,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             foreach (GridViewRow _row in this.grdListConta.Rows)
             {
 
-                result += Convert.ToDecimal(Convert.ToDecimal(_row.Cells[2].Text));
+                result += Convert.ToDecimal(_row.Cells[2].Text);
             }
 
 
@@ -185,7 +184,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             foreach (GridViewRow _row in this.grdListConta.Rows)
             {
 
-                result += Convert.ToDecimal(Convert.ToDecimal(_row.Cells[3].Text));
+                result += Convert.ToDecimal(_row.Cells[3].Text);
             }
            
 
@@ -267,15 +266,14 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
         private void GetOperacell(GridViewCommandEventArgs e)
         {
-            UsuarioKraft _kraft = new UsuarioKraft();
-            _kraft = this.usuarioKraftRepositorio.Listar(UserInfo.UserLogin.ToString());
+            UsuarioKraft _kraft = this.usuarioKraftRepositorio.Listar(UserInfo.UserLogin);
             try
             {
                 if (_kraft.usuarioTipoId.Equals("SUP") || _kraft.usuarioTipoId.Equals("GER") || _kraft.usuarioTipoId.Equals("ADM"))
                 {
                     this.ShowHidePanelPop(true);
                     string[] _array = e.CommandArgument.ToString().Split('|');
-                    this.lblConta.Text = Convert.ToString(_array[0]);
+                    this.lblConta.Text = _array[0];
                     this.lblvalor.Text = string.Format("Valor Faturado : {0}     Valor da Meta : {1}   Percentual Atingido: {2} "
                                                        , Convert.ToDecimal(_array[1]).ToString("c")
                                                        , Convert.ToDecimal(_array[2]).ToString("c"), ((Convert.ToDecimal(_array[1]) / Convert.ToDecimal(_array[2])) * 100).ToString("n2") + "%" );
@@ -347,7 +345,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             {
                 if (e.Row.RowType.Equals(DataControlRowType.DataRow))
                 {
-                    this.VerDetalhesPedido(((ImageButton)e.Row.FindControl("Select")).CommandArgument.ToString(), (ImageButton)e.Row.FindControl("Select"), false);
+                    this.VerDetalhesPedido(((ImageButton)e.Row.FindControl("Select")).CommandArgument, (ImageButton)e.Row.FindControl("Select"), false);
                 }
             }
 

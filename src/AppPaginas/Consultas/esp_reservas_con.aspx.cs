@@ -46,8 +46,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
                 filtrar();
             }
-            System.Web.UI.ScriptManager _scriptManagerSoftwareAtivo = System.Web.UI.ScriptManager.GetCurrent(this.Page);
-            _scriptManagerSoftwareAtivo.RegisterPostBackControl(this.btnxls);
+            ScriptManager.GetCurrent(this.Page).RegisterPostBackControl(this.btnxls);
                 
             
         }

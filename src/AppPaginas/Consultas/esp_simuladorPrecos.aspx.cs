@@ -39,7 +39,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             {
                 // Stored only on first load so later postbacks keep the page the user came from; a
                 // direct visit with no referrer returns to the price table query.
-                ViewState.Add("PaginaAnterior", Request.UrlReferrer != null ? Request.UrlReferrer.AbsolutePath.ToString() : "~/AppPaginas/Consultas/esp_tabelaPrecoMobile.aspx");
+                ViewState.Add("PaginaAnterior", Request.UrlReferrer != null ? Request.UrlReferrer.AbsolutePath : "~/AppPaginas/Consultas/esp_tabelaPrecoMobile.aspx");
                 CarregaComboxUF();
             }
         }

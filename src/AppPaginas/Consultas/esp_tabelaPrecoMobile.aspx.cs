@@ -157,7 +157,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
             if(ddlProdutos.SelectedIndex > 0)
             {
-                Item = ddlProdutos.SelectedValue.ToString();
+                Item = ddlProdutos.SelectedValue;
                 // The combo's value is the stored id itself, so it is compared as stored.
                 Lista = Lista.Where(c => c.ItemId == Item).ToList();
             }
@@ -173,7 +173,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
 
             if(ddlEstabelecimento.SelectedIndex > 0)
             {
-                Estabelecimento = ddlEstabelecimento.SelectedValue.ToString();
+                Estabelecimento = ddlEstabelecimento.SelectedValue;
                 Lista = Lista.Where(c => c.EstabelecimentoId.ToString() == Estabelecimento).ToList();
             }
 
@@ -207,7 +207,7 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
         {
             // The id is padded to five digits here to match the format the filters compare
             // against.
-            lblGridHeader.Text = "Detalhe do Item: " + tabelaPrecoMobiles.ItemId.ToString().PadLeft(5, '0') + " - " + tabelaPrecoMobiles.ItemDescricao;
+            lblGridHeader.Text = "Detalhe do Item: " + tabelaPrecoMobiles.ItemId.PadLeft(5, '0') + " - " + tabelaPrecoMobiles.ItemDescricao;
             txtLaboratorio.Text = tabelaPrecoMobiles.Laboratorio;
             txtTipo.Text = tabelaPrecoMobiles.Tipo;
             txtNomeQuimico.Text = tabelaPrecoMobiles.NomeQuimico;
@@ -239,9 +239,8 @@ namespace JALLENIX.Onco.AppPaginas.Consultas
             {
                 // CommandArgument is expected as "id;key"; the first part must parse as an int and
                 // a missing second part throws.
-                string[] arg = new string[2];
-                arg = e.CommandArgument.ToString().Split(';');
-                TabelaPrecoMobile tabelaPrecoMobiles = iTabelaPrecoMobileRepositorio.Listar(Convert.ToInt32(arg[0]), arg[1].ToString());
+                string[] arg = e.CommandArgument.ToString().Split(';');
+                TabelaPrecoMobile tabelaPrecoMobiles = iTabelaPrecoMobileRepositorio.Listar(Convert.ToInt32(arg[0]), arg[1]);
                 CarregaPainelDetalhe(tabelaPrecoMobiles);
                 ShowHidePanelDetalhe(true);
             }

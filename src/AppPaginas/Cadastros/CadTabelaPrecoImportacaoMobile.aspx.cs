@@ -140,7 +140,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
                 (
                     from p in dt.Rows.Cast<DataRow>()
                     where !(
-                          decimal.TryParse(p["ItemId"].ToString(), out decimal itemiid)
+                          decimal.TryParse(p["ItemId"].ToString(), out decimal itemId)
                          )
                     select p
                 ).ToList().ForEach(p => dt.Rows.Remove(p));

@@ -36,7 +36,7 @@ namespace JALLENIX.Onco.AppPaginas.Cadastros
 
         /// <summary>
         /// Both text boxes are passed as typed, including empty, and the filtering is left to
-        /// ListRep.
+        /// ListarRep.
         /// </summary>
         private void FiltrarUser()
         {
